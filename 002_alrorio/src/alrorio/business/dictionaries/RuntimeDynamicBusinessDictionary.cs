@@ -1,0 +1,153 @@
+using System;
+using System.Xml.Serialization;
+using System.Xml.Linq;
+using System.Xml.Schema;
+using System.Collections;
+using draretra.data.serialization;
+using draretra.data;
+using draretra.utils;
+using draretra.business.dictionaries;
+using draretra.business.libraries;
+using draretra.system.tracking;
+using alrorio.business.libraries;
+using System.Collections.Generic;
+
+/// <summary>
+/// Dictionaries allows all business library
+/// Presentation Layer dictionaries class reading XML representation
+/// </sum>
+namespace alrorio.business.dictionaries
+{
+    /// <summary>
+    /// Presentation Layer Dynamic Business Dictionnary class
+    /// </sum>
+    public class RuntimeDynamicBusinessDictionary : DynamicBusinessDictionary
+    {
+        //-------------------------------------------------------------------
+
+        /// <summary>
+        /// Loading Mode
+        /// </sum>
+        public enum LoadingMode
+        {
+            /// <summary>
+            /// Complete Loading
+            /// </sum>
+            All,
+            /// <summary>
+            /// Complete Business Entities Loading
+            /// </sum>
+            BusinessEntities,
+            /// <summary>
+            /// Complete Business Tasks Loading
+            /// </sum>
+            BusinessTasks,
+            /// <summary>
+            /// Complete Scripts Loading
+            /// </sum>
+            Scripts
+        };
+        //-------------------------------------------------------------------
+        /// <summary>
+        /// The dynamic business dictionary protected attribute function,
+        /// to central business dictionary.
+        /// </sum>
+        protected RuntimeCentralBusinessDictionary myCentralBusinessDictionary;
+
+        //-------------------------------------------------------------------
+        /// <summary>
+        /// Constructor of the dynamic business dictionary,
+        /// </sum>
+        /// <param name="aCentralBusinessDictionary">A central business dictionary object type is required</param>
+        public RuntimeDynamicBusinessDictionary(RuntimeCentralBusinessDictionary aCentralBusinessDictionary)
+        {
+            // A null dictionary is accepted here, but then Load loads nothing.
+            myCentralBusinessDictionary = aCentralBusinessDictionary;
+        }
+
+        //-------------------------------------------------------------------
+        /// <summary>
+        /// Load dynamic business library,
+        /// </sum>
+        /// <param name="someBusinessLibraryIds">A business library identification is required</param>b
+        /// <param name="someLoadingModes">Loading mode</param>b
+        /// <param name="aLibFolderPath">The library folder path is required</param>
+        public virtual TaskLog Load(List<string> someBusinessLibraryIds, List<LoadingMode> someLoadingModes, List<DataSourceKind> someDataSourceKinds = null, string aLibFolderPath = null)
+        {
+            // This log is returned empty; no result from the per-library loads is added to it.
+            TaskLog lReturnTaskLog = new TaskLog();
+
+            // Same default source order as the central dictionary: embedded resource first, then
+            // the local folder.
+            someDataSourceKinds = someDataSourceKinds ?? new List<DataSourceKind>(new DataSourceKind[] { DataSourceKind.DefaultFile, DataSourceKind.LocalFile });
+
+            // A central business dictionary object type is required
+            if(myCentralBusinessDictionary != null)
+            {
+                // Id is required
+                if (someBusinessLibraryIds == null)
+                {
+                    // Using currently specified dependencies
+                    someBusinessLibraryIds = myCentralBusinessDictionary.GetBusinessLibraryIds();                    
+                }
+                
+                // Load every business library inside the dictionary
+                foreach (String lCurrentDictionaryId in someBusinessLibraryIds)
+                {
+                    // Null ids are skipped. Ids are lower-cased, so "Sales" and "sales" share one
+                    // slot in the loaded set.
+                    if (lCurrentDictionaryId != null)
+                    {
+                        string lBusinessLibraryId = lCurrentDictionaryId.ToLower();
+
+                        // Reloading an id replaces the earlier entry. If the id is then not found
+                        // centrally, the library stays removed and is not kept in its old state.
+                        if (myLoadedBusinessLibraries.ContainsKey(lBusinessLibraryId))
+                            myLoadedBusinessLibraries.Remove(lBusinessLibraryId);
+
+                        // Verify that the current dynamic business library is inside central dictionary
+                        BusinessLibrary lCurrentDLibDict = myCentralBusinessDictionary.GetBusinessLibraryWithId(lBusinessLibraryId);
+
+                        // Ids missing from the central dictionary are skipped without any log
+                        // entry.
+                        if (lCurrentDLibDict != null)
+                        {
+                            // Create a run dynamic business library
+                            RuntimeDynamicBusinessLibrary lRunDLib = new RuntimeDynamicBusinessLibrary(lCurrentDLibDict, aLibFolderPath);
+
+                            // The library is added only after Load returns, so an exception here
+                            // leaves it absent and ends the loop for the remaining ids.
+                            lRunDLib.Load(someLoadingModes, someDataSourceKinds);
+
+                            // Load into dictionary
+                            myLoadedBusinessLibraries.Add(lBusinessLibraryId, lRunDLib);
+                        }
+                    }
+                }
+            }
+
+            return lReturnTaskLog;
+        }
+
+        //-------------------------------------------------------------------
+        /// <summary>
+        /// Load completely dynamic business library,
+        /// </sum>
+        /// <param name="someBusinessLibraryIds">A business library identification is required</param>
+        /// <param name="someLoadingModes">Loading mode</param>
+        /// <param name="aLibFolderPath">The library folder path is required</param>
+        public TaskLog FullLoad(List<string> someBusinessLibraryIds, List<LoadingMode> someLoadingModes, List<DataSourceKind> someDataSourceKinds = null, string aLibFolderPath = null)
+        {
+            // Starting from a new table drops every library from earlier loads, whereas Load only
+            // replaces the ids it is given.
+            myLoadedBusinessLibraries = new Hashtable();
+
+            TaskLog lReturn = new TaskLog();
+            // The result is a new log wrapping Load's log, which is currently always empty.
+            lReturn.AddTaskResults(Load(someBusinessLibraryIds, someLoadingModes, someDataSourceKinds, aLibFolderPath));
+
+            return lReturn;
+        }
+        //-------------------------------------------------------------------
+    }
+}
