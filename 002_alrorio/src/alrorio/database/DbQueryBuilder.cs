@@ -724,7 +724,7 @@ namespace alrorio.database
                     { 
                         Field = new DbDataField {  
                             DataTable = aDataTable, 
-                            Name = Object.DO_COLS_GROUP_LEVEL},
+                            Name = draretra.data.database.io.Object.DO_COLS_GROUP_LEVEL},
                         Sorting = DbDataQuerySortingOrder.Ascending
                     },
                     new DbDataQueryOrderByStatement()
@@ -738,7 +738,7 @@ namespace alrorio.database
                     { 
                         Field = new DbDataField {  
                             DataTable = aDataTable, 
-                            Name = Object.DO_COLS_NAME},
+                            Name = draretra.data.database.io.Object.DO_COLS_NAME},
                         Sorting = DbDataQuerySortingOrder.Ascending
                     },
                     new DbDataQueryOrderByStatement()
