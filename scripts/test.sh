@@ -4,6 +4,8 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 
 dotnet build Enterprise.sln
+# MariaDB for the database tests; exports ENTERPRISE_TEST_OLEDB.
+source scripts/mariadb.sh
 lOutput=$(mktemp)
 lStatus=0
 dotnet test Enterprise.sln --no-build 2>&1 | tee "$lOutput" || lStatus=$?
