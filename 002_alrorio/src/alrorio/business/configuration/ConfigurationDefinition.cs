@@ -2,6 +2,7 @@
 
 using System.Collections.Generic;
 using System.Xml.Linq;
+using System.Xml.Schema;
 using System.Xml.Serialization;
 using alrorio;
 using alrorio.business.objects;

@@ -1,7 +1,10 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using draretra.data.@global;
+using draretra.data.configuration;
+using draretra.data.information;
 using draretra.system.script;
 
 namespace draretra.data.objects
@@ -55,6 +58,37 @@ namespace draretra.data.objects
         /// <summary>Gets or sets the description.</summary>
         [XmlElement("description")]
         public GlobalObjectAttribute Description { get; set; } = new GlobalObjectAttribute();
+
+        /// <summary>Gets or sets what carries the information the attribute locates.</summary>
+        [XmlAttribute("informationCarrier")]
+        public InformationCarrier InformationCarrier { get; set; }
+
+        /// <summary>Gets or sets the configuration of the information the attribute locates.</summary>
+        [XmlElement("configuration")]
+        public InformationConfigurationStatement Configuration { get; set; }
+
+        /// <summary>Gets the stored value.</summary>
+        [XmlIgnore]
+        public string Value { get { return GetStringValue(); } }
+
+        /// <summary>Gets the script that gives the value.</summary>
+        [XmlIgnore]
+        public string Expression { get { return Script; } }
+
+        /// <summary>Gets the field a "#Name#" script reads, or "".</summary>
+        [XmlIgnore]
+        public string InputExpression
+        {
+            get
+            {
+                string lScript = (Script ?? "").Trim();
+                return lScript.Length > 1 && lScript.StartsWith("#") && lScript.EndsWith("#") ? lScript.Substring(1, lScript.Length - 2) : "";
+            }
+        }
+
+        /// <summary>Gets the field the attribute gives its value to: its name.</summary>
+        [XmlIgnore]
+        public string OutputExpression { get { return Name; } }
         #endregion
 
         #region Methods
@@ -70,6 +104,19 @@ namespace draretra.data.objects
             if (aKind == DataExpressionKind.Script || aKind == DataExpressionKind.TransformationScript)
             {
                 return Script ?? "";
+            }
+            return GetStringValue();
+        }
+
+        /// <summary>
+        /// Gets the value for the given kind: a script attribute's script evaluated with the
+        /// interpreter and variables, else the stored value whatever the kind.
+        /// </summary>
+        public string GetStringValue(DataExpressionKind aKind, ScriptInterpreter aScriptInterpreter, Hashtable someVariables)
+        {
+            if (ValueType == ObjectAttributeValueType.Script)
+            {
+                return new DataExpression(Script).GetValue(aKind, aScriptInterpreter, someVariables);
             }
             return GetStringValue();
         }

@@ -38,25 +38,30 @@ namespace draretra.system.script
         /// <summary>Gets the value of the script as the given kind.</summary>
         public string GetValue(DataExpressionKind aKind, ScriptInterpreter aScriptInterpreter)
         {
-            throw new NotImplementedException();
+            return GetValue(aKind, aScriptInterpreter, null);
         }
 
         /// <summary>Gets the value of the script as the given kind, with variables.</summary>
         public string GetValue(DataExpressionKind aKind, ScriptInterpreter aScriptInterpreter, Hashtable someVariables)
         {
-            throw new NotImplementedException();
+            TaskLog lTaskLog = new TaskLog(TaskLog.LogMode.NoLog);
+            return GetValue(aKind, aScriptInterpreter, ref lTaskLog, someVariables);
         }
 
         /// <summary>Gets the value of the script as the given kind, with variables; problems go to the log.</summary>
         public string GetValue(DataExpressionKind aKind, ScriptInterpreter aScriptInterpreter, ref TaskLog aTaskLog, Hashtable someVariables)
         {
-            throw new NotImplementedException();
+            if (aTaskLog == null)
+            {
+                aTaskLog = new TaskLog();
+            }
+            return ScriptInterpreter.GetValue(Script, aKind, someVariables, aTaskLog);
         }
 
         /// <summary>Gets the value of the script as the given kind, with variables and no interpreter.</summary>
         public string GetValue(DataExpressionKind aKind, Hashtable someVariables)
         {
-            throw new NotImplementedException();
+            return GetValue(aKind, null, someVariables);
         }
         #endregion
     }

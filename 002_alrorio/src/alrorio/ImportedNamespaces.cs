@@ -1,0 +1,2 @@
+// Namespaces imported by the first-commit files; they hold nothing.
+namespace draretra.utils { }
