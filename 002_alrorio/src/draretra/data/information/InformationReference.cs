@@ -1,4 +1,5 @@
 using System.Xml.Serialization;
+using draretra.data.database;
 
 namespace draretra.data.information
 {
@@ -21,6 +22,10 @@ namespace draretra.data.information
         /// <summary>Gets or sets the data string holding the object.</summary>
         [XmlElement("dataString")]
         public string DataString { get; set; }
+
+        /// <summary>Gets or sets the query whose first row holds the object.</summary>
+        [XmlElement("dataQuery")]
+        public DbDataQuery DataQuery { get; set; }
 
         /// <summary>Gets or sets the name of the query field holding the object.</summary>
         [XmlAttribute("dataFieldName")]
