@@ -82,14 +82,14 @@ namespace ext_docBird_wdl.view
         }
 
         /// <summary>
-        /// The add panel opens unless the license is inactive and the project already holds more
-        /// than 4 mappings. Because of the single &amp;, Mappings is read even when the license is
+        /// The add panel opens unless the license is inactive and the project already holds 4 or
+        /// more mappings. Because of the single &amp;, Mappings is read even when the license is
         /// active.
         /// </summary>
         private void ViewEditBox_Mappings_OnAdding(object aDocBirdProject, TaskLog aTaskLog)
         {
             // Contrôle de licence qui n'autorise pas plus de 4 valeurs
-            if (!this.mWindow_Main.MainView.LicenseManager.IsActive & this.mWindow_Main.GetSelectedProject().Mappings.Count > 4)
+            if (!this.mWindow_Main.MainView.LicenseManager.IsActive & this.mWindow_Main.GetSelectedProject().Mappings.Count >= 4)
             {
                 MessageBox.Show("vous êtes limité à 4 mappings en version gratuite. Veuillez acquérir la licence pour dépasser cette limite", "4 mappings limit", MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.OK);
                 return;
