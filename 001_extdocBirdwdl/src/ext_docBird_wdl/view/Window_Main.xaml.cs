@@ -9,7 +9,7 @@ using draretra.system.basic;
 using draretra.system.exceptions;
 using sol_winControls_wdl.classes.DataDisplay;
 using swh_security_blb.classes;
-using ext_docBird_wdl.view.controls.ObjectListGridBox;
+using static ext_docBird_wdl.view.controls.ObjectListGridBox;
 
 namespace ext_docBird_wdl.view
 {
