@@ -1,81 +1,5 @@
 namespace alrorio.ENT_CentralInformationService {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="ENT_CentralInformationService.ICentralInformationService")]
-    public interface ICentralInformationService {
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://Ent_CentralInformationService/ICentralInformationService/OpenSession", ReplyAction="http://Ent_CentralInformationService/ICentralInformationService/OpenSessionResponse")]
-        draretra.business.services.WebRequestResult OpenSession(long aPlatformDomainId, string aLogUserCompleteLogin, string aLogUserPassword, long aAliasUserId);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://Ent_CentralInformationService/ICentralInformationService/OpenSession", ReplyAction="http://Ent_CentralInformationService/ICentralInformationService/OpenSessionResponse")]
-        System.IAsyncResult BeginOpenSession(long aPlatformDomainId, string aLogUserCompleteLogin, string aLogUserPassword, long aAliasUserId, System.AsyncCallback callback, object asyncState);
-        
-        draretra.business.services.WebRequestResult EndOpenSession(System.IAsyncResult result);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://Ent_CentralInformationService/ICentralInformationService/GetUnreadInternalM" +
-            "essages", ReplyAction="http://Ent_CentralInformationService/ICentralInformationService/GetUnreadInternalM" +
-            "essagesResponse")]
-        draretra.business.services.WebRequestResult GetUnreadInternalMessages(long aPlatformDomainId, string aLogUserCompleteLogin, string aLogUserTokenValue, int aLimitNumber);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://Ent_CentralInformationService/ICentralInformationService/GetUnreadInternalM" +
-            "essages", ReplyAction="http://Ent_CentralInformationService/ICentralInformationService/GetUnreadInternalM" +
-            "essagesResponse")]
-        System.IAsyncResult BeginGetUnreadInternalMessages(long aPlatformDomainId, string aLogUserCompleteLogin, string aLogUserTokenValue, int aLimitNumber, System.AsyncCallback callback, object asyncState);
-        
-        draretra.business.services.WebRequestResult EndGetUnreadInternalMessages(System.IAsyncResult result);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://Ent_CentralInformationService/ICentralInformationService/GetNews", ReplyAction="http://Ent_CentralInformationService/ICentralInformationService/GetNewsResponse")]
-        draretra.business.services.WebRequestResult GetNews(long aPlatformDomainId, string aLogUserCompleteLogin, string aLogUserTokenValue, int aLimitNumber, draretra.business.objects.BusinessObjectVisibility aVisibility, string[] someLanguages, string[] someNewsGroups, string[] someKeyWords);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://Ent_CentralInformationService/ICentralInformationService/GetNews", ReplyAction="http://Ent_CentralInformationService/ICentralInformationService/GetNewsResponse")]
-        System.IAsyncResult BeginGetNews(long aPlatformDomainId, string aLogUserCompleteLogin, string aLogUserTokenValue, int aLimitNumber, draretra.business.objects.BusinessObjectVisibility aVisibility, string[] someLanguages, string[] someNewsGroups, string[] someKeyWords, System.AsyncCallback callback, object asyncState);
-        
-        draretra.business.services.WebRequestResult EndGetNews(System.IAsyncResult result);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://Ent_CentralInformationService/ICentralInformationService/GetDocuments", ReplyAction="http://Ent_CentralInformationService/ICentralInformationService/GetDocumentsResponse" +
-            "")]
-        draretra.business.services.WebRequestResult GetDocuments(long aPlatformDomainId, string aLogUserCompleteLogin, string aLogUserTokenValue, int aLimitNumber, draretra.business.objects.BusinessObjectVisibility aVisibility, string[] someLanguageCodes, string[] someResourceGroups, string[] someKeyWords);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://Ent_CentralInformationService/ICentralInformationService/GetDocuments", ReplyAction="http://Ent_CentralInformationService/ICentralInformationService/GetDocumentsResponse" +
-            "")]
-        System.IAsyncResult BeginGetDocuments(long aPlatformDomainId, string aLogUserCompleteLogin, string aLogUserTokenValue, int aLimitNumber, draretra.business.objects.BusinessObjectVisibility aVisibility, string[] someLanguageCodes, string[] someResourceGroups, string[] someKeyWords, System.AsyncCallback callback, object asyncState);
-        
-        draretra.business.services.WebRequestResult EndGetDocuments(System.IAsyncResult result);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://Ent_CentralInformationService/ICentralInformationService/GetEvents", ReplyAction="http://Ent_CentralInformationService/ICentralInformationService/GetEventsResponse")]
-        draretra.business.services.WebRequestResult GetEvents(long aPlatformDomainId, string aLogUserCompleteLogin, string aLogUserTokenValue, int aLimitNumber, draretra.business.objects.BusinessObjectVisibility aVisibility, string[] someLanguageCodes, string[] someEventsGroups, string[] someKeyWords);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://Ent_CentralInformationService/ICentralInformationService/GetEvents", ReplyAction="http://Ent_CentralInformationService/ICentralInformationService/GetEventsResponse")]
-        System.IAsyncResult BeginGetEvents(long aPlatformDomainId, string aLogUserCompleteLogin, string aLogUserTokenValue, int aLimitNumber, draretra.business.objects.BusinessObjectVisibility aVisibility, string[] someLanguageCodes, string[] someEventsGroups, string[] someKeyWords, System.AsyncCallback callback, object asyncState);
-        
-        draretra.business.services.WebRequestResult EndGetEvents(System.IAsyncResult result);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://Ent_CentralInformationService/ICentralInformationService/GetBusinessActio" +
-            "ns", ReplyAction="http://Ent_CentralInformationService/ICentralInformationService/GetBusinessActio" +
-            "nsResponse")]
-        draretra.business.services.WebRequestResult GetBusinessActions(string aLogUserCompleteLogin, string aLogUserTokenValue, int aLimitNumber);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://Ent_CentralInformationService/ICentralInformationService/GetBusinessActio" +
-            "ns", ReplyAction="http://Ent_CentralInformationService/ICentralInformationService/GetBusinessActio" +
-            "nsResponse")]
-        System.IAsyncResult BeginGetBusinessActions(string aLogUserCompleteLogin, string aLogUserTokenValue, int aLimitNumber, System.AsyncCallback callback, object asyncState);
-        
-        draretra.business.services.WebRequestResult EndGetBusinessActions(System.IAsyncResult result);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://Ent_CentralInformationService/ICentralInformationService/GetProductPric" +
-            "ing_StandAloneSoftware", ReplyAction="http://Ent_CentralInformationService/ICentralInformationService/GetProductPric" +
-            "ing_StandAloneSoftwareResponse")]
-        draretra.business.services.WebRequestResult GetProductPricing_StandAloneSoftware(long aPlatformDomainId, string aLogUserCompleteLogin, string aLogUserTokenValue, int aLimitNumber, string aCurrencyCode, string[] someKeyWords);
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://Ent_CentralInformationService/ICentralInformationService/GetProductPric" +
-            "ing_StandAloneSoftware", ReplyAction="http://Ent_CentralInformationService/ICentralInformationService/GetProductPric" +
-            "ing_StandAloneSoftwareResponse")]
-        System.IAsyncResult BeginGetProductPricing_StandAloneSoftware(long aPlatformDomainId, string aLogUserCompleteLogin, string aLogUserTokenValue, int aLimitNumber, string aCurrencyCode, string[] someKeyWords, System.AsyncCallback callback, object asyncState);
-        
-        draretra.business.services.WebRequestResult EndGetProductPricing_StandAloneSoftware(System.IAsyncResult result);
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public partial class CentralInformationServiceClient : System.ServiceModel.ClientBase<ICentralInformationService>, ICentralInformationService {
         
@@ -121,19 +45,19 @@ namespace alrorio.ENT_CentralInformationService {
 
         private System.Threading.SendOrPostCallback onGetProductPricing_StandAloneSoftwareCompletedDelegate;
 
-        public CentralInformationServiceClient() {
+        public CentralInformationServiceClient() : this(CentralServiceBinding.Create(), new System.ServiceModel.EndpointAddress(Properties.Settings.Default.ENT_CentralInformationServiceUrl)) {
         }
         
         public CentralInformationServiceClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName) {
+                this() {
         }
         
         public CentralInformationServiceClient(string endpointConfigurationName, string remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                this(CentralServiceBinding.Create(), new System.ServiceModel.EndpointAddress(remoteAddress)) {
         }
         
         public CentralInformationServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                this(CentralServiceBinding.Create(), remoteAddress) {
         }
         
         public CentralInformationServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 

@@ -1,4 +1,4 @@
-namespace alrorio.LORMEZA_CentralService {
+namespace alrorio.SWH_CentralService {
     using System;
 
 
@@ -30,19 +30,19 @@ namespace alrorio.LORMEZA_CentralService {
 
         private System.EventHandler<GetLastStandAloneVersionsCompletedEventArgs> getLastStandAloneVersionsCompletedHandler;
 
-        public CentralServiceClient() {
+        public CentralServiceClient() : this(CentralServiceBinding.Create(), new System.ServiceModel.EndpointAddress(Properties.Settings.Default.SWH_CentralServiceUrl)) {
         }
 
         public CentralServiceClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName) {
+                this() {
         }
 
         public CentralServiceClient(string endpointConfigurationName, string remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                this(CentralServiceBinding.Create(), new System.ServiceModel.EndpointAddress(remoteAddress)) {
         }
 
         public CentralServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                this(CentralServiceBinding.Create(), remoteAddress) {
         }
 
         public CentralServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 

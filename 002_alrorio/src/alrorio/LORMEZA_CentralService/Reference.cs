@@ -1,4 +1,4 @@
-namespace alrorio.LORMEZA_CentralService {
+namespace alrorio.SWH_CentralService {
     using System.Runtime.Serialization;
     using System;
 
@@ -21,7 +21,7 @@ namespace alrorio.LORMEZA_CentralService {
         private long ModuleIdField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private alrorio.LORMEZA_CentralService.ModuleOperatingSystem[] OperatingSystemsField;
+        private alrorio.SWH_CentralService.ModuleOperatingSystem[] OperatingSystemsField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string PlatformModuleInstanceNameField;
@@ -30,7 +30,7 @@ namespace alrorio.LORMEZA_CentralService {
         private string PlatformModuleNameField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private alrorio.LORMEZA_CentralService.ProductKind ProductKindField;
+        private alrorio.SWH_CentralService.ProductKind ProductKindField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string SpecificFileNameField;
@@ -45,7 +45,7 @@ namespace alrorio.LORMEZA_CentralService {
         private long StandardFileSizeField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private alrorio.LORMEZA_CentralService.UpdateLevel UpdateLevelField;
+        private alrorio.SWH_CentralService.UpdateLevel UpdateLevelField;
         
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
@@ -97,7 +97,7 @@ namespace alrorio.LORMEZA_CentralService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public alrorio.LORMEZA_CentralService.ModuleOperatingSystem[] OperatingSystems {
+        public alrorio.SWH_CentralService.ModuleOperatingSystem[] OperatingSystems {
             get {
                 return this.OperatingSystemsField;
             }
@@ -136,7 +136,7 @@ namespace alrorio.LORMEZA_CentralService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public alrorio.LORMEZA_CentralService.ProductKind ProductKind {
+        public alrorio.SWH_CentralService.ProductKind ProductKind {
             get {
                 return this.ProductKindField;
             }
@@ -201,7 +201,7 @@ namespace alrorio.LORMEZA_CentralService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public alrorio.LORMEZA_CentralService.UpdateLevel UpdateLevel {
+        public alrorio.SWH_CentralService.UpdateLevel UpdateLevel {
             get {
                 return this.UpdateLevelField;
             }
@@ -224,7 +224,7 @@ namespace alrorio.LORMEZA_CentralService {
     }
 }
 
-namespace alrorio.LORMEZA_CentralService {
+namespace alrorio.SWH_CentralService {
     using System.Runtime.Serialization;
     using System;
 
@@ -249,7 +249,7 @@ namespace alrorio.LORMEZA_CentralService {
     }
 }
 
-namespace alrorio.LORMEZA_CentralService {
+namespace alrorio.SWH_CentralService {
     using System.Runtime.Serialization;
     using System;
 

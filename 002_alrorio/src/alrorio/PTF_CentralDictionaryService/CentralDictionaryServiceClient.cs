@@ -34,19 +34,19 @@ namespace alrorio.PTF_CentralDictionaryService {
         
         private System.Threading.SendOrPostCallback OnGetScriptDictionaryCompletedDelegate;
         
-        public CentralDictionaryServiceClient() {
+        public CentralDictionaryServiceClient() : this(CentralServiceBinding.Create(), new System.ServiceModel.EndpointAddress(Properties.Settings.Default.PTF_CentralDictionaryServiceUrl)) {
         }
         
         public CentralDictionaryServiceClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName) {
+                this() {
         }
         
         public CentralDictionaryServiceClient(string endpointConfigurationName, string remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                this(CentralServiceBinding.Create(), new System.ServiceModel.EndpointAddress(remoteAddress)) {
         }
         
         public CentralDictionaryServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                this(CentralServiceBinding.Create(), remoteAddress) {
         }
         
         public CentralDictionaryServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 

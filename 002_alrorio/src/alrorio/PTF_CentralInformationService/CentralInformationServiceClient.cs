@@ -24,19 +24,19 @@ namespace alrorio.PTF_CentralInformationService
         public event System.EventHandler<GetApplicationInstanceInformationCompletedEventArgs> GetApplicationInstanceInformationCompleted;
         public event System.EventHandler<GetSessionInformationCompletedEventArgs> GetSessionInformationCompleted;
         public event System.EventHandler<GetInstanceInformationCompletedEventArgs> GetInstanceInformationCompleted;
-        public CentralInformationServiceClient()
+        public CentralInformationServiceClient() : this(CentralServiceBinding.Create(), new System.ServiceModel.EndpointAddress(Properties.Settings.Default.PTF_CentralInformationServiceUrl))
         {
         }
         public CentralInformationServiceClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName)
+                this()
         {
         }
         public CentralInformationServiceClient(string endpointConfigurationName, string remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress)
+                this(CentralServiceBinding.Create(), new System.ServiceModel.EndpointAddress(remoteAddress))
         {
         }
         public CentralInformationServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress)
+                this(CentralServiceBinding.Create(), remoteAddress)
         {
         }
         public CentralInformationServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 

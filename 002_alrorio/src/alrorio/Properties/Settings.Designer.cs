@@ -63,5 +63,53 @@ namespace alrorio.Properties {
                 return ((string)(this["SQL2008R2_837641_swhcentraldbConnectionString"]));
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731/PTF_CentralInformationService")]
+        public string PTF_CentralInformationServiceUrl {
+            get {
+                return ((string)(this["PTF_CentralInformationServiceUrl"]));
+            }
+            set {
+                this["PTF_CentralInformationServiceUrl"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731/PTF_CentralDictionaryService")]
+        public string PTF_CentralDictionaryServiceUrl {
+            get {
+                return ((string)(this["PTF_CentralDictionaryServiceUrl"]));
+            }
+            set {
+                this["PTF_CentralDictionaryServiceUrl"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731/ENT_CentralInformationService")]
+        public string ENT_CentralInformationServiceUrl {
+            get {
+                return ((string)(this["ENT_CentralInformationServiceUrl"]));
+            }
+            set {
+                this["ENT_CentralInformationServiceUrl"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731/SWH_CentralService")]
+        public string SWH_CentralServiceUrl {
+            get {
+                return ((string)(this["SWH_CentralServiceUrl"]));
+            }
+            set {
+                this["SWH_CentralServiceUrl"] = value;
+            }
+        }
     }
 }

@@ -464,6 +464,11 @@ namespace alrorio.application
             get { return myScriptInterpreter; }
         }
 
+        /// <summary>
+        /// Names of the application's pages.
+        /// </summary>
+        public ApplicationInformation ApplicationInformation { get; } = new ApplicationInformation();
+
         #endregion
 
         #region Methods : Interface

@@ -79,7 +79,7 @@ namespace alrorio.data
 							{
 								OleDbDataReader l_DataReader = null;
 
-								aTaskLog.AddTaskResults(aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, out l_DataReader));
+								aTaskLog.AddTaskResults(aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, ref l_DataReader));
 								// The check reads the whole task log, so an error logged earlier
 								// by the caller also skips reading the row.
 								if (!aTaskLog.HasTaskErrorsOrExceptions() && l_DataReader.Read())
@@ -111,7 +111,7 @@ namespace alrorio.data
 							{
 								OleDbDataReader l_DataReader = null;
 
-								aTaskLog.AddTaskResults(aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, out l_DataReader));
+								aTaskLog.AddTaskResults(aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, ref l_DataReader));
 								
 								if (!aTaskLog.HasTaskErrorsOrExceptions() && l_DataReader.Read())
 								{
@@ -151,7 +151,7 @@ namespace alrorio.data
 									IdFields = new List<DbDataField> { aDbDataIdField }
 								};
 
-								aTaskLog.AddTaskResults(aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, out l_DataReader));
+								aTaskLog.AddTaskResults(aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, ref l_DataReader));
 								if (!aTaskLog.HasTaskErrorsOrExceptions() && l_DataReader.Read())
 								{
 									// The value column is taken from aDbDataValueField's name

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests set the central service addresses through the internal Settings.
+[assembly: InternalsVisibleTo("alrorio.Tests")]
