@@ -749,10 +749,9 @@ namespace alrorio.database
 							}
 							else
 							{
-								// Strings and all other types are stored as the raw element text;
-								// the quotes GetDataTableToXml adds around strings stay in the
-								// stored value.
-								newRow[aDataColumn.ColumnName] = nodeString;
+								// Strings and all other types are stored as the element text, less
+								// the quotes GetDataTableToXml adds around strings.
+								newRow[aDataColumn.ColumnName] = (aDataColumn.DataType == typeof(string) && nodeString.Length >= 2 && nodeString.StartsWith("\"") && nodeString.EndsWith("\"")) ? nodeString.Substring(1, nodeString.Length - 2) : nodeString;
 							}
 						}
 					}
