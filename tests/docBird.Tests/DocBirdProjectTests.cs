@@ -1,5 +1,4 @@
 using System.IO;
-using System.Xml.Serialization;
 using draretra.data;
 using draretra.data.objects;
 using draretra.data.repository;
@@ -31,8 +30,8 @@ namespace docBird.Tests
             Assert.Equal("in", lProfile.Input.Configuration.TemplateDefinitionReference.ObjectId);
             // The output settings come back through their reference, as the editor loads them.
             Assert.Equal(DataSourceKind.DocumentFile, lProfile.Output.Configuration.SettingsDefinitionReference.DataSourceKind);
-            SettingsDefinition_File_PlainTextDelimited lSettings = (SettingsDefinition_File_PlainTextDelimited)new XmlSerializer(typeof(SettingsDefinition_File_PlainTextDelimited))
-                .Deserialize(new StringReader(lProfile.Output.Configuration.SettingsDefinitionReference.DataString));
+            SettingsDefinition_File_PlainTextDelimited lSettings = (SettingsDefinition_File_PlainTextDelimited)alrorio.data.InformationReferenceLoader.LoadReferedObject(
+                lProfile.Output.Configuration.SettingsDefinitionReference, typeof(SettingsDefinition_File_PlainTextDelimited), new TaskLog());
             Assert.Equal("\t", lSettings.Delimiter);
             Assert.Equal(new[] { "Reference", "Source", "Text" }, lLoaded.GetTemplateWithId("out").GetFieldNames());
             ObjectDetail lStatement = lLoaded.GetMappingWithId(lProfile.MappingId).MappingStatement;
