@@ -51,7 +51,7 @@ using System.Threading;
           }
           } finally {Monitor.Exit(syncRoot);}
         }
-        return (Assembly)assemblies[e.Name];
+        return assemblies == null ? null : (Assembly)assemblies[e.Name];
       }
       
       private static void LoadAssemblies(Stream stream) {

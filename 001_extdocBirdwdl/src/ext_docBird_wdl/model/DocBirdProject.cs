@@ -235,6 +235,26 @@ namespace ext_docBird_wdl.model
             }
         }
 
+        /// <summary>
+        /// Opens the project of a file; when there is none, creates it there with one option
+        /// profile. An unreadable file gives a new project, not saved over it, and the error in
+        /// the log.
+        /// </summary>
+        public static DocBirdProject LoadOrCreate(string aFilePath, TaskLog aTaskLog)
+        {
+            DocBirdProject lProject = File.Exists(aFilePath) ? Load(aFilePath, aTaskLog) : null;
+            if (lProject == null)
+            {
+                lProject = new DocBirdProject { Name = Path.GetFileNameWithoutExtension(aFilePath) };
+                lProject.AddOptionProfile();
+                if (!File.Exists(aFilePath))
+                {
+                    aTaskLog.AddTaskResults(lProject.Save(aFilePath));
+                }
+            }
+            return lProject;
+        }
+
         // An input or output of a new profile.
         private static ObjectAttribute NewLocation(string aName, InformationCarrier aInformationCarrier)
         {

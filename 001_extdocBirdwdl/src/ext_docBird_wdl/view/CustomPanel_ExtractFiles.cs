@@ -272,6 +272,29 @@ namespace ext_docBird_wdl.view
 
         #endregion
 
+        #region Execution
+
+        /// <summary>
+        /// Checks the current option profile and shows the errors; a valid profile is run by the
+        /// project executor on a foreground thread, whose progression the timer polls.
+        /// </summary>
+        public void ExecuteNow()
+        {
+            TaskLog lTaskLog = CheckValues(CurrentOptionProfile);
+            if (lTaskLog.HasTaskErrorsOrExceptions())
+            {
+                MainWindow.MainView.ShowMessageBox(lTaskLog);
+                return;
+            }
+
+            MainWindow.MainView.ExecutionThread = new Thread(MainWindow.ProjectExecutor.Start) { IsBackground = false };
+            MainWindow.MainView.ExecutionThread.Start();
+
+            TimerRefreshProject.Start();
+            RefreshCurrentExecutionButtons();
+        }
+        #endregion
+
         #region Events
 
         private void Hyperlink_Navigate_Click(object sender, System.Windows.RoutedEventArgs e)

@@ -34,6 +34,7 @@ namespace ext_docBird_wdl.view
 
         public CustomPanel_Mapping_View(Window_Main aWindow_Main)
         {
+            this.Name = "CustomPanel_Mapping";
             InitializeComponent();
             Parent_Window_View = aWindow_Main;
         }

@@ -723,9 +723,9 @@ namespace ext_docBird_wdl.view
 				return;
 			}
 			
-			// A folder path passed to Process.Start with the default shell execute opens in the
-			// shell's file browser.
-			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(lFolderPath));
+			// A folder path passed to Process.Start with shell execute opens in the shell's file
+			// browser.
+			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(lFolderPath) { UseShellExecute = true });
 		}
 		
 		private void InputFolderPathOpenButton_Click(object sender, System.EventArgs e)
@@ -746,7 +746,7 @@ namespace ext_docBird_wdl.view
 				lFolderPath = TextBox_InputFolderPath.Text;
 			}
 			
-			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(lFolderPath));
+			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(lFolderPath) { UseShellExecute = true });
 		}
 		
 		private void Hyperlink_DetectInputTemplate_Click(object sender, System.EventArgs e)
@@ -984,7 +984,7 @@ namespace ext_docBird_wdl.view
 				OptionProfile.Output.Configuration.SettingsDefinitionReference = new InformationReference();
 				
 			OptionProfile.Output.Configuration.SettingsDefinitionReference.DataSourceKind = draretra.data.DataSourceKind.DocumentFile;
-			OptionProfile.Output.Configuration.SettingsDefinitionReference.DataString = lSetting.ToXml();
+			OptionProfile.Output.Configuration.SettingsDefinitionReference.DataString = lSetting == null ? "" : lSetting.ToXml();
 		}
 		
 		#endregion
@@ -1186,7 +1186,7 @@ namespace ext_docBird_wdl.view
 				return;
 			}
 			
-			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(lFolderPath));
+			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(lFolderPath) { UseShellExecute = true });
 		}
 		
 		private void ComboBox_OutputFormat_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
@@ -1266,9 +1266,8 @@ namespace ext_docBird_wdl.view
 			
 			if (lFile == null) lFile = new RepositoryFile();
 			
-			// An empty stored filter becomes "*.*". Otherwise the text box content is stored,
-			// which RefreshOutputFolder has lowercased and turned into the display tokens.
-			if (string.IsNullOrEmpty(lFile.Filter) == true) lFile.Filter = "*.*"; else lFile.Filter = TextBox_OutputFolderFilter.Text;
+			// An empty stored filter becomes "*.*"; otherwise the stored filter is kept.
+			if (string.IsNullOrEmpty(lFile.Filter) == true) lFile.Filter = "*.*";
 			
 			lFile.Path = lFolderPath;
 			
@@ -1291,7 +1290,7 @@ namespace ext_docBird_wdl.view
 			
 			if (lFile == null) lFile = new RepositoryFile();
 			
-			if (TextBox_OutputFolderFilter.Text == "") lFile.Filter = "*.*"; else lFile.Filter = TextBox_OutputFolderFilter.Text;
+			if (string.IsNullOrEmpty(lFile.Filter)) lFile.Filter = "*.*";
 			
 			lFile.Path = TextBox_OutputFolderPath.Text;
 			
@@ -1430,9 +1429,6 @@ namespace ext_docBird_wdl.view
 				
 				if (System.Windows.MessageBox.Show(lMessage, "[HeaderInformation_Question]", System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Information) == System.Windows.MessageBoxResult.Yes)
 				{
-					// This switches the input kind to File. That handler clears the input file
-					// path and writes an empty path into the input value.
-					ComboBox_InputKind.SelectedIndex = 1;
 					TextBox_OutputFolderPath.Text = lPath;
 				}
 			}

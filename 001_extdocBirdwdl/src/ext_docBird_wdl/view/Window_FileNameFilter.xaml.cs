@@ -20,8 +20,7 @@ namespace ext_docBird_wdl.view
             myMainWindow = aWindow_Main;
             this.Owner = myMainWindow;
 
-            // A null filter becomes empty so Refresh can call ToLower and Replace without a null
-            // check.
+            // A null filter becomes empty so Refresh can call Replace without a null check.
             myFilter = aFilter == null ? "" : aFilter;
 
             this.KeyDown += new KeyEventHandler(Window_KeyDown);
@@ -42,7 +41,7 @@ namespace ext_docBird_wdl.view
 
         public void Refresh()
         {
-            this.TextBox_Filter.Text = myFilter.ToLower();
+            this.TextBox_Filter.Text = myFilter;
             // Stored tokens are shown as readable placeholders, and ButtonUpdate_Click maps the
             // same pairs back. Example: "*.pdf" is shown as "{+}.pdf".
             this.TextBox_Filter.Text = this.TextBox_Filter.Text.Replace("*", "{+}");

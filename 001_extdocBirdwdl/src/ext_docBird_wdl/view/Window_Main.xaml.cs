@@ -21,6 +21,57 @@ namespace ext_docBird_wdl.view
         MainView myMainView;
         public DocBirdProjectExtractionExecutor myProjectExecutor;
 
+        #region Constants
+        // Panel names: each equals the name the panel is shown under (MainView points the names
+        // the views use at the name a panel carries).
+        /// <summary>The extraction panel.</summary>
+        public const string INT_DB_ProjectProperties_2nd_EP_22_RunAutoExtract = "Panel_ExtractFiles";
+        /// <summary>The results of the last run: not a panel, MainView raises OnViewResults for it.</summary>
+        public const string INT_DB_ProjectProperties_2nd_EP_24_ViewExtractionResults = "ViewExtractionResults";
+        /// <summary>The configure hub of the extraction.</summary>
+        public const string INT_DB_ProjectProperties_2nd_EP_21_ViewExtractionSettings = "CustomPanel_Configure";
+        /// <summary>The errors of the runs (no panel).</summary>
+        public const string INT_DB_ProjectProperties_2nd_EP_25_ViewErrors = "ViewExtractionErrors";
+        /// <summary>The archive control (no panel).</summary>
+        public const string INT_DB_ProjectProperties_2nd_EP_ArchiveControl = "ArchiveControl";
+        /// <summary>The project's hub.</summary>
+        public const string INT_DB_STR_1st_Panel_Projects = "CustomPanel_Configure";
+        /// <summary>The project's templates (no panel).</summary>
+        public const string INT_DB_STR_2nd_Panel_TemplateProperties = "[Panel_Templates]";
+        /// <summary>The fields of a template.</summary>
+        public const string INT_DB_STR_3rd_Panel_Template = "CustomPanel_Templates_Text_Table";
+        /// <summary>The details of a template field.</summary>
+        public const string INT_DB_STR_3rd_Panel_FieldDetail = "CustomPanel_Template_Field_View";
+
+        // Title link texts.
+        /// <summary>After the project name.</summary>
+        public const string INT_DB_STR_HeaderPart2 = " >";
+        /// <summary>The templates link.</summary>
+        public const string INT_DB_STR_2nd_Panel_TemplateProperties_Name = "Templates >";
+        /// <summary>After the template name.</summary>
+        public const string INT_DB_STR_HeaderPart3Model = " >";
+
+        // Properties of a template field edited by the field panel (names and labels).
+        /// <summary>The field's position, 1 to 255.</summary>
+        public const string INT_DB_attribute_templ_1_Title = "Index";
+        /// <summary>The field's name.</summary>
+        public const string INT_DB_attribute_templ_Description = "Name";
+        /// <summary>Whether the field's data entry is helped.</summary>
+        public const string INT_DB_attribute_grid_12_Field_DataEntryHelper = "DataEntryHelper";
+
+        // Images of the field panel's form: path + folder + file make an absolute pack URI.
+        /// <summary>The pack URI of the application.</summary>
+        public const string INT_DB_STR_ImgPathIn = "pack://application:,,,";
+        /// <summary>The images folder of this assembly.</summary>
+        public const string INT_DB_STR_ImagesFolder = "/ext_docBird_wdl;component/view/resources/images/";
+        /// <summary>Edit image.</summary>
+        public const string INT_DB_STR_ImgExt_Edit = "image_editbox_edit_24x24.png";
+        /// <summary>Save image.</summary>
+        public const string INT_DB_STR_ImgExt_Save = "image_editbox_save_24x24.png";
+        /// <summary>Cancel image.</summary>
+        public const string INT_DB_STR_ImgExt_SaveCancel = "image_editbox_savecancel_24x24.png";
+        #endregion
+
         public Window_Main()
         {
             InitializeComponent();

@@ -53,10 +53,10 @@ namespace ext_docBird_wdl.view
             {
                 this.Title = myMappedField.Name + " (Mapping Editor)";
 
-                // The converted script picks the start mode. "=" or "==" selects Value,
-                // "MODE_SCRIPT" selects Custom, "===" selects none and shows no editor, and
-                // anything else selects Mapped.
-                String tScript = new Converter_GaldeVioScript().Convert(myMappedField.Script, typeof(string), null, null).ToString();
+                // A Value attribute opens in Value mode ("="). Otherwise the converted script picks
+                // the start mode: "MODE_SCRIPT" selects Custom, "===" selects none and shows no
+                // editor, and anything else selects Mapped.
+                String tScript = myMappedField.ValueType == ObjectAttributeValueType.Value ? "=" : new Converter_GaldeVioScript().Convert(myMappedField.Script, typeof(string), null, null).ToString();
 
                 // Clearing all three first lets the following assignment raise Checked, and so run
                 // UpdateFilter, even when Refresh is called again with the same mode.
@@ -114,7 +114,7 @@ namespace ext_docBird_wdl.view
 
                 // Get Mapping Name
 
-                String tScript = new Converter_GaldeVioScript().Convert(myMappedField.Script, typeof(string), null, null).ToString();
+                String tScript = myMappedField.Script;
                 String tMappedName = "";
 
                 if (tScript.Contains("#"))
@@ -223,7 +223,6 @@ namespace ext_docBird_wdl.view
 
         private void RadioButton_Value_Checked(object sender, RoutedEventArgs e)
         {
-            myMappedField.Values.Clear();
             myMappedField.Script = "";
             UpdateFilter();
         }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Xml.Serialization;
 using draretra.data.@global;
@@ -58,6 +59,10 @@ namespace draretra.data.objects
         /// <summary>Gets or sets the description.</summary>
         [XmlElement("description")]
         public GlobalObjectAttribute Description { get; set; } = new GlobalObjectAttribute();
+
+        /// <summary>Gets or sets whether entering the value is helped (a template field's data entry helper).</summary>
+        [XmlAttribute("dataEntryHelper"), DefaultValue(false)]
+        public bool DataEntryHelper { get; set; }
 
         /// <summary>Gets or sets what carries the information the attribute locates.</summary>
         [XmlAttribute("informationCarrier")]
