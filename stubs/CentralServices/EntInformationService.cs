@@ -1,5 +1,6 @@
 // Stand-in for the maker's central servers (not the real services): the operations of
-// ENT_CentralInformationService, answered from data/enterprise.xml. OpenSession signs nobody in.
+// ENT_CentralInformationService, answered from data/enterprise.xml. OpenSession checks no password;
+// the other operations answer only a login with a token OpenSession gave it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,7 +17,10 @@ namespace CentralServices
     public class EntInformationService
     {
         #region Fields
+        private const string mySource = "ENT_CentralInformationService";
         private readonly string myDataFilePath;
+        // The tokens OpenSession gave, with their login.
+        private readonly Dictionary<string, string> mySessions = new Dictionary<string, string>();
         #endregion
 
         #region Constructors
@@ -35,20 +39,31 @@ namespace CentralServices
             {
                 return new Dictionary<string, Func<XElement, (TaskLog, string)>>
                 {
-                    // A fresh token for any login: the stand-in checks no credential.
-                    ["OpenSession"] = o => (new TaskLog(), Guid.NewGuid().ToString("N")),
-                    ["GetNews"] = o => GetPublished(o, "NEWS", "PUBLICATIONDATE", "someLanguages", "someNewsGroups"),
-                    ["GetDocuments"] = o => GetPublished(o, "DOCUMENT", "PUBLICATIONDATE", "someLanguageCodes", "someResourceGroups"),
-                    ["GetEvents"] = o => GetPublished(o, "EVENT", "STARTTIME", "someLanguageCodes", "someEventsGroups"),
-                    ["GetUnreadInternalMessages"] = GetUnreadInternalMessages,
-                    ["GetBusinessActions"] = GetBusinessActions,
-                    ["GetProductPricing_StandAloneSoftware"] = GetProductPricing,
+                    ["OpenSession"] = OpenSession,
+                    ["GetNews"] = Signed(o => GetPublished(o, "NEWS", "PUBLICATIONDATE", "someLanguages", "someNewsGroups")),
+                    ["GetDocuments"] = Signed(o => GetPublished(o, "DOCUMENT", "PUBLICATIONDATE", "someLanguageCodes", "someResourceGroups")),
+                    ["GetEvents"] = Signed(o => GetPublished(o, "EVENT", "STARTTIME", "someLanguageCodes", "someEventsGroups")),
+                    ["GetUnreadInternalMessages"] = Signed(GetUnreadInternalMessages),
+                    ["GetBusinessActions"] = Signed(GetBusinessActions),
+                    ["GetProductPricing_StandAloneSoftware"] = Signed(GetProductPricing),
                 };
             }
         }
         #endregion
 
         #region Operations
+        // (aPlatformDomainId, aLogUserCompleteLogin, aLogUserPassword, aAliasUserId): a fresh token
+        // for any login; the stand-in checks no password.
+        private (TaskLog, string) OpenSession(XElement aOperation)
+        {
+            string lToken = Guid.NewGuid().ToString("N");
+            lock (mySessions)
+            {
+                mySessions[lToken] = Soap.Text(aOperation, "aLogUserCompleteLogin") ?? "";
+            }
+            return (new TaskLog(), lToken);
+        }
+
         // (aPlatformDomainId, aLogUserCompleteLogin, aLogUserTokenValue, aLimitNumber, aVisibility,
         // languages, groups, someKeyWords): the rows of the domain (or of every domain), of that
         // visibility, language, group (the column named after the table + "GROUP") and key word,
@@ -103,6 +118,27 @@ namespace CentralServices
         #endregion
 
         #region Private methods
+        // Answers an operation only for a login with a token of its session.
+        private Func<XElement, (TaskLog, string)> Signed(Func<XElement, (TaskLog, string)> aOperation)
+        {
+            return o =>
+            {
+                string lLogin = Soap.Text(o, "aLogUserCompleteLogin") ?? "";
+                bool lIsSigned;
+                lock (mySessions)
+                {
+                    lIsSigned = mySessions.TryGetValue(Soap.Text(o, "aLogUserTokenValue") ?? "", out string lTokenLogin) && lTokenLogin == lLogin;
+                }
+                if (lIsSigned)
+                {
+                    return aOperation(o);
+                }
+                TaskLog lTaskLog = new TaskLog();
+                lTaskLog.AddTaskError("No open session of " + lLogin + " with this token", TaskResult.TaskResultCriticality.Critical, mySource, "");
+                return (lTaskLog, "");
+            };
+        }
+
         // The rows of a table for the requested domain; a row without a domain is for every domain.
         private IEnumerable<XElement> DomainRows(XElement aOperation, string aTableName)
         {

@@ -265,7 +265,7 @@ namespace alrorio.application
             myAppFolderPath = aAppFolderPath;
             // The configuration file always sits at this fixed place under the application folder.
             // PrivateTryLoadConfigurationFile reports a critical error when it is absent.
-            myAppConfigurationFilePath = aAppFolderPath + @"\settings\configuration.xml";
+            myAppConfigurationFilePath = Path.Combine(aAppFolderPath.TrimEnd('\\'), "settings", "configuration.xml");
             myAppLibraryFolderPath = aAppFolderPath + @"\libraries\";
 
             // Mode de fonctionnement
@@ -2032,7 +2032,7 @@ namespace alrorio.application
                     {
                         aWebRequestResult = new WebRequestResult();
                         aWebRequestResult.TaskLog = (new TaskLog()).ToXml();
-                        string aFilePath = myAppFolderPath + @"\data\platform.xml";
+                        string aFilePath = Path.Combine(myAppFolderPath.TrimEnd('\\'), "data", "platform.xml");
                         string aValue = "";
 
                         // A missing local file leaves an empty value with an empty log, so the
@@ -2195,9 +2195,10 @@ namespace alrorio.application
             {
                 aCentralInformationServiceClient = new ENT_CentralInformationService.CentralInformationServiceClient(); 
                 Credential aCredential = GetCredential("Portal");
+                aCredential.TokenValue = aCentralInformationServiceClient.OpenSession(aCredential.DomainId, aCredential.Login, aCredential.Password, -1).Value;
                 // Uses the "Portal" credential and the impersonated domain. Null lists throw on
                 // ToArray and also end with an empty table.
-                WebRequestResult aWebRequestResult = aCentralInformationServiceClient.GetNews(myImpersonateDomainId, aCredential.Login, aCredential.Password, aLimitNumber,
+                WebRequestResult aWebRequestResult = aCentralInformationServiceClient.GetNews(myImpersonateDomainId, aCredential.Login, aCredential.TokenValue, aLimitNumber,
                     aVisibility, someLanguageCodes.ToArray(), someNewsGroups.ToArray(), someKeyWords.ToArray()); 
                 TaskLog aSubTaskLog = TaskLog.LoadFromXmlString(aWebRequestResult.TaskLog, false, myTaskLog);
 
