@@ -238,7 +238,7 @@ namespace alrorio.application
         #region Constructor
 
         public ApplicationManager(ApplicationInstanceKind aApplicationInstanceKind, List<ApplicationLoadingMode> someLoadingModes, string aAppFolderPath, RuntimeMode aRuntimeMode, List<DataSourceKind> someDataSourceKinds = null)
-            : this(someLoadingModes, aAppFolderPath, aRuntimeMode)
+            : this(someLoadingModes, aAppFolderPath, aRuntimeMode, someDataSourceKinds)
         {
             myKind = aApplicationInstanceKind;
         }
@@ -256,17 +256,17 @@ namespace alrorio.application
             // Modes de chargement ressources
             myLoadingModes = someLoadingModes;
 
-            // Forces a trailing backslash so the later concatenations produce a separator, e.g.
-            // "C:\app" becomes "C:\app\". An empty string makes Substring throw here, so the
+            // Forces a trailing separator so the later concatenations produce one, e.g.
+            // "C:\app" becomes "C:\app\" (on Windows). An empty string makes Substring throw here, so the
             // caller must pass a non-empty path.
-            aAppFolderPath = (aAppFolderPath.Substring(aAppFolderPath.Length - 1, 1) == @"\") ? aAppFolderPath : aAppFolderPath + @"\";
+            aAppFolderPath = (aAppFolderPath.Substring(aAppFolderPath.Length - 1, 1) == Path.DirectorySeparatorChar.ToString()) ? aAppFolderPath : aAppFolderPath + Path.DirectorySeparatorChar;
 
             // Application PATH
             myAppFolderPath = aAppFolderPath;
             // The configuration file always sits at this fixed place under the application folder.
             // PrivateTryLoadConfigurationFile reports a critical error when it is absent.
-            myAppConfigurationFilePath = aAppFolderPath + @"\settings\configuration.xml";
-            myAppLibraryFolderPath = aAppFolderPath + @"\libraries\";
+            myAppConfigurationFilePath = aAppFolderPath + @"settings/configuration.xml";
+            myAppLibraryFolderPath = aAppFolderPath + @"libraries/";
 
             // Mode de fonctionnement
             myRuntimeMode = aRuntimeMode;
@@ -281,7 +281,7 @@ namespace alrorio.application
             myServerInstanceName = System.Environment.MachineName.ToUpper();
 
             // Création de la trace fonctionnelle
-            myTaskLog = new TaskLog(aAppFolderPath + @"\logs\", "", TaskLog.LogMode.Foreground);
+            myTaskLog = new TaskLog(aAppFolderPath + @"logs/", "", TaskLog.LogMode.Foreground);
             // The trace carries the same tick-based identifier as the manager, so its entries can
             // be matched to this instance.
             myTaskLog.Id = myId;
@@ -631,7 +631,7 @@ namespace alrorio.application
 
         public string GetApplicationTempFolderPath()
         {
-            return myAppFolderPath + @"\temp";
+            return myAppFolderPath + @"temp";
         }
 
         public PlatformDataset.APPLICATIONMODULERow GetApplicationModule(String aApplicationModuleName)
@@ -876,7 +876,7 @@ namespace alrorio.application
 
                             if (aApplicationModuleInstance.FULLURL == "")
                             {
-                                aApplicationModuleInstance.FULLURL = @"/" + aApplicationModuleNameRequest;
+                                aUrl = @"/" + aApplicationModuleNameRequest;
                             }
                             else
                             {
@@ -1234,23 +1234,22 @@ namespace alrorio.application
 
                                     if (aFolderPath == "")
                                     {
-                                        aFolderPath = @"\";
+                                        aFolderPath = Path.DirectorySeparatorChar.ToString();
                                     }
                                     else
                                     {
-                                        // Ensures a trailing backslash before the working-folder
-                                        // token is replaced. Both the token and the whole path are
-                                        // lower-cased, e.g. "$WorkingFolder$Conf" becomes "<app
-                                        // folder>conf\" in lower case.
-                                        aFolderPath = (aFolderPath.Last() == '\\') ? aFolderPath : aFolderPath + '\\';
+                                        // Ensures a trailing separator before the working-folder
+                                        // token is replaced whatever its case, e.g.
+                                        // "$WorkingFolder$Conf" becomes "<app folder>Conf\".
+                                        aFolderPath = (aFolderPath.Last() == Path.DirectorySeparatorChar) ? aFolderPath : aFolderPath + Path.DirectorySeparatorChar;
                                     }
 
                                     // Change node value with the working folder
-                                    aFolderPath = aFolderPath.ToLower().Replace(@"$workingfolder$", myAppFolderPath.ToLower());
+                                    aFolderPath = aFolderPath.Replace(@"$workingfolder$", myAppFolderPath, StringComparison.OrdinalIgnoreCase);
                                 }
                                 else
                                 {
-                                    aFolderPath = myAppFolderPath.ToLower() + @"settings\";
+                                    aFolderPath = myAppFolderPath + @"settings/";
                                 }
 
                                 // Chemin d'accès au fichier XML de paramétrage
@@ -1315,7 +1314,7 @@ namespace alrorio.application
                                                 foreach (XElement aXDirectoryDocument in aRows)
                                                 {
                                                     string aDirectoryDocumentPath = aXDirectoryDocument.Attribute("PATH").Value;
-                                                    aDirectoryDocumentPath = aDirectoryDocumentPath.ToLower().Replace(@"$workingfolder$", myAppFolderPath.ToLower());
+                                                    aDirectoryDocumentPath = aDirectoryDocumentPath.Replace(@"$workingfolder$", myAppFolderPath, StringComparison.OrdinalIgnoreCase);
 
                                                     if (Directory.Exists(aDirectoryDocumentPath) == false)
                                                     {
@@ -1590,7 +1589,7 @@ namespace alrorio.application
                         {
                             // This reads the PATH attribute, whereas the settings folder uses the
                             // PATH child element, so the two locations are set independently.
-                            aLogsFolderPath = aXElement.Attribute("PATH").Value;
+                            aLogsFolderPath = aXElement.Attribute("PATH")?.Value;
 
                             // Auto correction for folder path
                             if (aLogsFolderPath == null)
@@ -1600,11 +1599,11 @@ namespace alrorio.application
 
                             if (aLogsFolderPath != "")
                             {
-                                aLogsFolderPath = (aLogsFolderPath.Last() == '\\') ? aLogsFolderPath : aLogsFolderPath + @"\";
+                                aLogsFolderPath = (aLogsFolderPath.Last() == Path.DirectorySeparatorChar) ? aLogsFolderPath : aLogsFolderPath + Path.DirectorySeparatorChar;
                             }
 
                             // Change node value with the working folder
-                            aLogsFolderPath = aLogsFolderPath.ToLower().Replace(@"$workingfolder$", myAppFolderPath.ToLower());
+                            aLogsFolderPath = aLogsFolderPath.Replace(@"$workingfolder$", myAppFolderPath, StringComparison.OrdinalIgnoreCase);
                         }
                     }
 
@@ -1692,31 +1691,31 @@ namespace alrorio.application
 
                                 if (myModuleSettingsFolderPath == "")
                                 {
-                                    myModuleSettingsFolderPath = @"\";
+                                    myModuleSettingsFolderPath = Path.DirectorySeparatorChar.ToString();
                                 }
                                 else
                                 {
-                                    myModuleSettingsFolderPath = (myModuleSettingsFolderPath.Last() == '\\') ? myModuleSettingsFolderPath : myModuleSettingsFolderPath + @"\";
+                                    myModuleSettingsFolderPath = (myModuleSettingsFolderPath.Last() == Path.DirectorySeparatorChar) ? myModuleSettingsFolderPath : myModuleSettingsFolderPath + Path.DirectorySeparatorChar;
                                 }
 
                                 // Change node value with the working folder
-                                myModuleSettingsFolderPath = myModuleSettingsFolderPath.ToLower().Replace(@"$workingfolder$", myAppFolderPath.ToLower());
-
-                                aFilePath = myModuleSettingsFolderPath + myModuleSettingsFilePreffix + @".xml";
-                                if (System.IO.File.Exists(aFilePath) == false)
-                                {
-                                    aFilePath = myModuleSettingsFolderPath + myModuleSettingsDefaultFilePreffix + @".xml";
-                                }
-                                if (System.IO.File.Exists(aFilePath) == false)
-                                {
-                                    aFilePath = myModuleSettingsFolderPath + @".xml";
-                                }
+                                myModuleSettingsFolderPath = myModuleSettingsFolderPath.Replace(@"$workingfolder$", myAppFolderPath, StringComparison.OrdinalIgnoreCase);
                             }
                             else
                             {
-                                // With no PATH element the folder is still empty here, so it
-                                // becomes the relative "settings\".
-                                myModuleSettingsFolderPath += @"settings\";
+                                // With no PATH element the settings folder is the application's
+                                // "settings" folder, as in validation.
+                                myModuleSettingsFolderPath = myAppFolderPath + @"settings/";
+                            }
+
+                            aFilePath = myModuleSettingsFolderPath + myModuleSettingsFilePreffix + @".xml";
+                            if (System.IO.File.Exists(aFilePath) == false)
+                            {
+                                aFilePath = myModuleSettingsFolderPath + myModuleSettingsDefaultFilePreffix + @".xml";
+                            }
+                            if (System.IO.File.Exists(aFilePath) == false)
+                            {
+                                aFilePath = myModuleSettingsFolderPath + @".xml";
                             }
 
                             // When no log folder was configured, logs go to a "logs" folder beside
@@ -1726,7 +1725,7 @@ namespace alrorio.application
                                 DirectoryInfo aDirectoryInfo = new DirectoryInfo(myModuleSettingsFolderPath);
                                 if (aDirectoryInfo != null)
                                 {
-                                    aLogsFolderPath = aDirectoryInfo.Parent.FullName + @"\logs\";
+                                    aLogsFolderPath = aDirectoryInfo.Parent.FullName + @"/logs/";
                                 }
                             }
                         }
@@ -1792,15 +1791,15 @@ namespace alrorio.application
                                     }
 
                                     // Change node value with the working folder
-                                    aDirectoryDocumentPath = aDirectoryDocumentPath.ToLower().Replace(@"$workingfolder$", myAppFolderPath.ToLower());
+                                    aDirectoryDocumentPath = aDirectoryDocumentPath.Replace(@"$workingfolder$", myAppFolderPath, StringComparison.OrdinalIgnoreCase);
 
                                     if (aDirectoryDocumentPath == "")
                                     {
-                                        aDirectoryDocumentPath = @"\";
+                                        aDirectoryDocumentPath = Path.DirectorySeparatorChar.ToString();
                                     }
                                     else
                                     {
-                                        aDirectoryDocumentPath = (aDirectoryDocumentPath.Last() == '\\') ? aDirectoryDocumentPath : aDirectoryDocumentPath + '\\';
+                                        aDirectoryDocumentPath = (aDirectoryDocumentPath.Last() == Path.DirectorySeparatorChar) ? aDirectoryDocumentPath : aDirectoryDocumentPath + Path.DirectorySeparatorChar;
                                     }
 
                                     DataModuleInstance aDataModuleInstance = new DataModuleInstance(aXElement.Attribute("NAME").Value, aDirectoryDocumentPath);
@@ -2032,7 +2031,7 @@ namespace alrorio.application
                     {
                         aWebRequestResult = new WebRequestResult();
                         aWebRequestResult.TaskLog = (new TaskLog()).ToXml();
-                        string aFilePath = myAppFolderPath + @"\data\platform.xml";
+                        string aFilePath = myAppFolderPath + @"data/platform.xml";
                         string aValue = "";
 
                         // A missing local file leaves an empty value with an empty log, so the
@@ -2276,7 +2275,7 @@ namespace alrorio.application
 
             try
             {
-                string aFilePath = myAppFolderPath + @"\data\platform.xml";
+                string aFilePath = myAppFolderPath + @"data/platform.xml";
                 
                 // Export des rangées de la librairie
                 string aDatasetString = "";

@@ -30,9 +30,9 @@ namespace alrorio.application
 		public DataModuleInstance(string aDataModuleName, string aPath)
 		{
 			_dataModuleName = aDataModuleName;
-			// Guarantees a trailing backslash, so "C:\data" becomes "C:\data\". An empty path
+			// Guarantees a trailing separator, so "C:\data" becomes "C:\data\" (on Windows). An empty path
 			// throws here, since Substring starts at index -1.
-			_path = (aPath.Substring(aPath.Length - 1, 1) == "\\") ? aPath : aPath + "\\";
+			_path = (aPath.Substring(aPath.Length - 1, 1) == System.IO.Path.DirectorySeparatorChar.ToString()) ? aPath : aPath + System.IO.Path.DirectorySeparatorChar;
 			_kind = DataModuleKind.Repository;
 			_connectionStrings = new Hashtable();
 			// Runs with no connection strings yet, so a repository takes its instance name from
