@@ -74,7 +74,7 @@ namespace alrorio.business.dictionaries
         /// <param name="aLibFolderPath">The library folder path is required</param>
         public virtual TaskLog Load(List<string> someBusinessLibraryIds, List<LoadingMode> someLoadingModes, List<DataSourceKind> someDataSourceKinds = null, string aLibFolderPath = null)
         {
-            // This log is returned empty; no result from the per-library loads is added to it.
+            // Receives the results of the per-library loads.
             TaskLog lReturnTaskLog = new TaskLog();
 
             // Same default source order as the central dictionary: embedded resource first, then
@@ -117,7 +117,7 @@ namespace alrorio.business.dictionaries
 
                             // The library is added only after Load returns, so an exception here
                             // leaves it absent and ends the loop for the remaining ids.
-                            lRunDLib.Load(someLoadingModes, someDataSourceKinds);
+                            lReturnTaskLog.AddTaskResults(lRunDLib.Load(someLoadingModes, someDataSourceKinds));
 
                             // Load into dictionary
                             myLoadedBusinessLibraries.Add(lBusinessLibraryId, lRunDLib);
@@ -143,7 +143,7 @@ namespace alrorio.business.dictionaries
             myLoadedBusinessLibraries = new Hashtable();
 
             TaskLog lReturn = new TaskLog();
-            // The result is a new log wrapping Load's log, which is currently always empty.
+            // The result is a new log wrapping Load's log.
             lReturn.AddTaskResults(Load(someBusinessLibraryIds, someLoadingModes, someDataSourceKinds, aLibFolderPath));
 
             return lReturn;

@@ -282,8 +282,8 @@ namespace alrorio.business.libraries
             try
             {
                 aStreamReader = null;
-                aFolderPath  = aFolderPath. EndsWith("\\")? aFolderPath : aFolderPath + "\\";
-                if (someLoadingModes.Contains(RuntimeDynamicBusinessDictionary.LoadingMode.Scripts))
+                aFolderPath  = aFolderPath. EndsWith(Path.DirectorySeparatorChar.ToString())? aFolderPath : aFolderPath + Path.DirectorySeparatorChar;
+                if (someLoadingModes.Contains(RuntimeDynamicBusinessDictionary.LoadingMode.All) || someLoadingModes.Contains(RuntimeDynamicBusinessDictionary.LoadingMode.Scripts))
                 {
                     aStreamReader = new StreamReader( aFolderPath + rs.af(36655) +this.Id.ToLower()+ rs.af(36638));
                     if (aStreamReader != null)
@@ -293,7 +293,7 @@ namespace alrorio.business.libraries
                         ReBuildScriptTree(aDictionary);
                     }
                 }
-                if (someLoadingModes.Contains(RuntimeDynamicBusinessDictionary.LoadingMode.BusinessTasks))
+                if (someLoadingModes.Contains(RuntimeDynamicBusinessDictionary.LoadingMode.All) || someLoadingModes.Contains(RuntimeDynamicBusinessDictionary.LoadingMode.BusinessTasks))
                 {
                     aStreamReader = new StreamReader(  aFolderPath + rs.af(36623)+ this.Id.ToLower() + rs.af(36638));
                     if ( aStreamReader !=null)
@@ -309,7 +309,7 @@ namespace alrorio.business.libraries
                         }
                     }
                 }
-                if (someLoadingModes.Contains(RuntimeDynamicBusinessDictionary.LoadingMode.BusinessEntities))
+                if (someLoadingModes.Contains(RuntimeDynamicBusinessDictionary.LoadingMode.All) || someLoadingModes.Contains(RuntimeDynamicBusinessDictionary.LoadingMode.BusinessEntities))
                 {                        
                     aStreamReader = new StreamReader( aFolderPath + rs.af(36530) + this.Id.ToLower() + rs.af(36638));
                     if ( aStreamReader != null)

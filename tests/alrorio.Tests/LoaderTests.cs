@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using alrorio.application;
+using alrorio.data;
+using alrorio.database;
+using draretra.data;
+using draretra.data.configuration;
+using draretra.data.database;
+using draretra.data.information;
+using draretra.data.settings;
+using draretra.data.templates;
+using draretra.system.script;
+using draretra.system.tracking;
+using MySqlConnector;
+using Xunit;
+
+namespace alrorio.Tests
+{
+    public class LoaderTests
+    {
+        public class TestSettings : SettingsDefinition
+        {
+            public string Delimiter { get; set; }
+        }
+
+        public class TestTemplate : TemplateDefinition
+        {
+            public string Title { get; set; }
+        }
+
+        private static string SettingsXml(string aDelimiter)
+        {
+            return new TestSettings { Delimiter = aDelimiter }.ToXml();
+        }
+
+        [Fact]
+        public void ReferedObjectLoadsFromAFileAndFromADataString()
+        {
+            string lPath = Path.Combine(Path.GetTempPath(), "irl_" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(lPath, SettingsXml(";"));
+            TaskLog lLog = new TaskLog();
+
+            TestSettings lFromFile = (TestSettings)InformationReferenceLoader.LoadReferedObject(new InformationReference { DataSourceKind = DataSourceKind.SimpleFilePath, FilePath = lPath }, typeof(TestSettings), lLog);
+            TestSettings lFromString = (TestSettings)InformationReferenceLoader.LoadReferedObject(new InformationReference { DataSourceKind = DataSourceKind.SimpleDataString, DataString = SettingsXml("|") }, typeof(TestSettings), lLog);
+            Assert.Equal(";", lFromFile.Delimiter);
+            Assert.Equal("|", lFromString.Delimiter);
+            Assert.False(lLog.HasTaskErrorsOrExceptions());
+            File.Delete(lPath);
+        }
+
+        [Fact(Skip = "DbQueryBuilder's MySql dialect quotes names with [ ], which MariaDB rejects (survey-002 6.20)")]
+        public void ReferedObjectLoadsFromADatabaseField()
+        {
+            string lConnection = Environment.GetEnvironmentVariable("ENTERPRISE_TEST_OLEDB");
+            string lTable = "irl_" + Guid.NewGuid().ToString("N");
+            DbConnectionStringBuilder lOleDb = new DbConnectionStringBuilder { ConnectionString = lConnection };
+            MySqlConnection lMySql = new MySqlConnection("Server=" + lOleDb["Data Source"] + ";Port=" + lOleDb["Port"] + ";Database=" + lOleDb["Initial Catalog"] + ";User ID=" + lOleDb["User ID"] + ";Password=" + lOleDb["Password"]);
+            lMySql.Open();
+            new MySqlCommand("CREATE TABLE " + lTable + " (ID INT, CONTENT TEXT)", lMySql).ExecuteNonQuery();
+            try
+            {
+                MySqlCommand lInsert = new MySqlCommand("INSERT INTO " + lTable + " VALUES (1, @a), (2, @b)", lMySql);
+                lInsert.Parameters.AddWithValue("@a", SettingsXml(","));
+                lInsert.Parameters.AddWithValue("@b", SettingsXml(";"));
+                lInsert.ExecuteNonQuery();
+
+                ApplicationManager lApplication = new ApplicationManager(new List<ApplicationManager.ApplicationLoadingMode>(), Path.GetTempPath(), ApplicationManager.RuntimeMode.Normal);
+                DataModuleInstance lModule = new DataModuleInstance("IRLTEST");
+                lModule.AddConnectionString(DataModuleInstance.ConnectionStringKind.OleDb, lConnection);
+                lApplication.AddDataModuleInstance(lModule);
+                DbDataQuerySimple lQuery = new DbDataQuerySimple { DataModule = "IRLTEST", DataTable = lTable, Type = DbDataQueryType.SelectSimple };
+                lQuery.Fields.Add(new DbDataField { Name = "CONTENT", DataTable = lTable });
+                lQuery.IdFields.Add(new DbDataField { Name = "ID", DataTable = lTable, Value = new DataExpression("2") });
+                TaskLog lLog = new TaskLog();
+
+                object lObject = InformationReferenceLoader.LoadReferedObject(new InformationReference { DataSourceKind = DataSourceKind.OleDbDataField, DataQuery = lQuery, DataFieldName = "CONTENT" }, typeof(TestSettings), lLog, null, new DbConnectionManager(lApplication));
+                Assert.False(lLog.HasTaskErrorsOrExceptions());
+                Assert.Equal(";", ((TestSettings)lObject).Delimiter);
+            }
+            finally
+            {
+                new MySqlCommand("DROP TABLE " + lTable, lMySql).ExecuteNonQuery();
+                lMySql.Close();
+            }
+        }
+
+        [Fact]
+        public void ConfigurationLoaderFillsSettingsAndTemplateFromTheDictionary()
+        {
+            string lSettingsClass = typeof(TestSettings).FullName + ", alrorio.Tests";
+            string lTemplateClass = typeof(TestTemplate).FullName + ", alrorio.Tests";
+            DictionaryTests.OpenDictionary lDictionary = DictionaryTests.LoadTestLibrary(
+                "<businessEntityDictionary xmlns='http://www.w3.org/2001/galdevio.xsd'><businessEntity id='t.table' name='table' templateClassName='" + lTemplateClass + "'>"
+                + "<format name='csv' settingsClassName='" + lSettingsClass + "' /></businessEntity></businessEntityDictionary>");
+            // The settings as the docBird editor stores them: DocumentFile with the settings in the data string.
+            InformationConfigurationStatement lStatement = new InformationConfigurationStatement
+            {
+                InformationBusinessEntityId = "t.table",
+                InformationFormatId = "csv",
+                SettingsDefinitionReference = new InformationReference { DataSourceKind = DataSourceKind.DocumentFile, DataString = SettingsXml(";") },
+                TemplateDefinitionReference = new InformationReference { DataSourceKind = DataSourceKind.SimpleDataString, DataString = "<TestTemplate><Title>Orders</Title></TestTemplate>" }
+            };
+            TaskLog lLog = new TaskLog();
+
+            InformationConfigurationLoader.LoadSettingsObject(lLog, lStatement, lDictionary);
+            InformationConfigurationLoader.LoadTemplateObject(lLog, lStatement, lDictionary);
+            Assert.False(lLog.HasTaskErrorsOrExceptions());
+            Assert.Equal(";", ((TestSettings)lStatement.SettingsDefinitionObject).Delimiter);
+            Assert.Equal("Orders", ((TestTemplate)lStatement.TemplateDefinitionObject).Title);
+
+            lStatement.InformationFormatId = "xls";
+            InformationConfigurationLoader.LoadSettingsObject(lLog, lStatement, lDictionary);
+            Assert.True(lLog.HasTaskErrors());
+            Assert.Null(lStatement.SettingsDefinitionObject);
+        }
+    }
+}
