@@ -10,8 +10,9 @@ namespace System.Data.OleDb
 	{
 		#region Constructors
 
-		internal OleDbCommand(MySqlCommand aCommand)
+		internal OleDbCommand(OleDbConnection aConnection, MySqlCommand aCommand)
 		{
+			Connection = aConnection;
 			Command = aCommand;
 		}
 
@@ -35,6 +36,8 @@ namespace System.Data.OleDb
 
 		internal MySqlCommand Command { get; }
 
+		internal OleDbConnection Connection { get; }
+
 		#endregion
 
 		#region Public methods
@@ -42,19 +45,25 @@ namespace System.Data.OleDb
 		/// <summary>Runs the statement and returns the number of rows it changed.</summary>
 		public int ExecuteNonQuery()
 		{
+			Connection.CloseOpenReader();
 			return Command.ExecuteNonQuery();
 		}
 
 		/// <summary>Runs the statement and returns the first column of the first row.</summary>
 		public object ExecuteScalar()
 		{
+			Connection.CloseOpenReader();
 			return Command.ExecuteScalar();
 		}
 
-		/// <summary>Runs the statement and returns a reader over its rows.</summary>
+		/// <summary>
+		/// Runs the statement and returns a reader over its rows; the reader stays open until the
+		/// next command on the connection runs (OLE DB would open a second connection for it).
+		/// </summary>
 		public OleDbDataReader ExecuteReader()
 		{
-			return new OleDbDataReader(Command.ExecuteReader());
+			Connection.CloseOpenReader();
+			return Connection.OpenReader = new OleDbDataReader(Command.ExecuteReader());
 		}
 
 		#endregion

@@ -43,6 +43,9 @@ namespace System.Data.OleDb
 
 		#region Properties
 
+		/// <summary>The reader of the last ExecuteReader, open until the next command runs.</summary>
+		internal OleDbDataReader OpenReader { get; set; }
+
 		/// <summary>Whether the connection is open.</summary>
 		public ConnectionState State
 		{
@@ -68,7 +71,7 @@ namespace System.Data.OleDb
 		/// <summary>A new command on this connection.</summary>
 		public OleDbCommand CreateCommand()
 		{
-			return new OleDbCommand(myConnection.CreateCommand());
+			return new OleDbCommand(this, myConnection.CreateCommand());
 		}
 
 		/// <summary>
@@ -82,6 +85,7 @@ namespace System.Data.OleDb
 			{
 				throw new NotSupportedException("OLE DB schema rowset " + aSchema + " is not served here.");
 			}
+			CloseOpenReader();
 			MySqlCommand lCommand = myConnection.CreateCommand();
 			List<string> lConditions = new List<string>();
 			for (int t = 0; t < lQuery.Length - 1; t++)
@@ -101,6 +105,13 @@ namespace System.Data.OleDb
 			DataTable lTable = new DataTable();
 			new MySqlDataAdapter(lCommand).Fill(lTable);
 			return lTable;
+		}
+
+		/// <summary>Closes the reader left open by the last ExecuteReader, if any.</summary>
+		internal void CloseOpenReader()
+		{
+			OpenReader?.Close();
+			OpenReader = null;
 		}
 
 		#endregion

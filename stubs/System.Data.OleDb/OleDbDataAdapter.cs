@@ -35,12 +35,14 @@ namespace System.Data.OleDb
 		/// <summary>Adds the rows to the table aTableName of aDataSet (made when missing); returns their count.</summary>
 		public int Fill(DataSet aDataSet, string aTableName)
 		{
+			SelectCommand.Connection.CloseOpenReader();
 			return new MySqlDataAdapter(SelectCommand.Command).Fill(aDataSet, aTableName);
 		}
 
 		/// <summary>Adds the rows to aDataTable, updating rows of the same primary key; returns their count.</summary>
 		public int Fill(DataTable aDataTable)
 		{
+			SelectCommand.Connection.CloseOpenReader();
 			return new MySqlDataAdapter(SelectCommand.Command).Fill(aDataTable);
 		}
 

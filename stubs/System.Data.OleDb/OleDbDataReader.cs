@@ -31,6 +31,12 @@ namespace System.Data.OleDb
 			get { return myReader[aName]; }
 		}
 
+		/// <summary>Closes the reader.</summary>
+		internal void Close()
+		{
+			myReader.Close();
+		}
+
 		#endregion
 
 		#region Private fields

@@ -92,9 +92,8 @@ namespace alrorio.database
 			DbProvider databaseProvider;
 
 			databaseProvider = DbProvider.DB_PROVIDER_UNSUPPORTED;
-			// Matching is done on upper-case text, and the order of the checks matters: any string
-			// containing "OLEDB", including SQLOLEDB ones, is classified as OLEDB before the SQL
-			// Server checks are reached.
+			// Matching is done on upper-case text, and the order of the checks matters: SQLOLEDB
+			// strings are left to the SQL Server checks.
 			aConnectionString = aConnectionString.ToUpper().Trim();
 
 			// ODBC
@@ -103,7 +102,7 @@ namespace alrorio.database
 				databaseProvider = DbProvider.DB_PROVIDER_ODBC;
 			}
 			// OLEDB (includes Excel)
-			else if (aConnectionString.ToUpper().Contains("OLEDB"))
+			else if (aConnectionString.ToUpper().Contains("OLEDB") & !aConnectionString.Contains("SQLOLEDB"))
 			{
 				databaseProvider = DbProvider.DB_PROVIDER_OLEDB;
 			}
@@ -160,7 +159,7 @@ namespace alrorio.database
 			}
 			// The query runs only when the condition evaluates to "TRUE" (any case); otherwise the
 			// log is returned with nothing executed.
-			if ((aDbDataQuery.ExecutionCondition != null) && (aDbDataQuery.ExecutionCondition.GetValue(DataExpressionKind.BOOLEAN, sessionManager.ScriptInterpreter, null).ToUpper() != "TRUE"))
+			if ((aDbDataQuery.ExecutionCondition != null) && (aDbDataQuery.ExecutionCondition.GetValue(DataExpressionKind.BOOLEAN, sessionManager?.ScriptInterpreter, null).ToUpper() != "TRUE"))
 			{
 				return (taskLog);
 			}
@@ -233,9 +232,9 @@ namespace alrorio.database
 			{
 				return (taskLog);
 			}
-			// The condition is evaluated through sessionManager's interpreter, so a query with an
-			// ExecutionCondition requires this instance to have been built with a session.
-			if ((aDbDataQuery.ExecutionCondition != null) && (aDbDataQuery.ExecutionCondition.GetValue(DataExpressionKind.BOOLEAN, sessionManager.ScriptInterpreter, null).ToUpper() != "TRUE"))
+			// The condition is evaluated through sessionManager's interpreter, or none without a
+			// session.
+			if ((aDbDataQuery.ExecutionCondition != null) && (aDbDataQuery.ExecutionCondition.GetValue(DataExpressionKind.BOOLEAN, sessionManager?.ScriptInterpreter, null).ToUpper() != "TRUE"))
 			{
 				return (taskLog);
 			}
@@ -268,8 +267,8 @@ namespace alrorio.database
 						// Custom query
 						oleDbCommand.CommandText = query;
 						oleDbCommand.CommandType = CommandType.Text;
-						// The reader is returned open on the shared connection; the caller must
-						// close it before another command runs on this connection.
+						// The reader is returned open on the shared connection; the next command
+						// run on this connection closes it.
 						aOleDbDataReader = oleDbCommand.ExecuteReader();
 					}
 				}
@@ -392,9 +391,8 @@ namespace alrorio.database
 					// it must run on the same open connection right after the insert.
 					oleDbCommand.CommandText = "SELECT @@IDENTITY";
 					oleDbCommand.CommandType = CommandType.Text;
-					// The scalar is parsed as an int, so an identity above int.MaxValue throws
-					// here and is recorded as an exception even though aId is a long.
-					aId = int.Parse(oleDbCommand.ExecuteScalar().ToString());
+					// The scalar is parsed as a long, as aId is.
+					aId = long.Parse(oleDbCommand.ExecuteScalar().ToString());
 				}
 				catch (Exception anException)
 				{
@@ -599,9 +597,8 @@ namespace alrorio.database
 				}
 				else if (aObject.GetType() == Type.GetType("System.String"))
 				{
-					// Strings are wrapped in double quotes and not XML-escaped, so a value
-					// containing '<' or '&' produces text that XDocument.Parse rejects.
-					returnedString = returnedString + "\"" + aObject.ToString() + "\"";
+					// Strings are XML-escaped and wrapped in double quotes.
+					returnedString = returnedString + "\"" + new XText(aObject.ToString()).ToString() + "\"";
 				}
 				else if (aObject.GetType() == Type.GetType("System.Single"))
 				{
@@ -650,7 +647,7 @@ namespace alrorio.database
 						}
 						else if (aDataColumn.DataType == Type.GetType("System.String"))
 						{
-							returnedString = returnedString + "\"" + aDataRow[aDataColumn.ColumnName].ToString() + "\"";
+							returnedString = returnedString + "\"" + new XText(aDataRow[aDataColumn.ColumnName].ToString()).ToString() + "\"";
 						}
 						else if (aDataColumn.DataType == Type.GetType("System.Single"))
 						{
@@ -777,7 +774,7 @@ namespace alrorio.database
 
 			new CultureInfo("en-US", true);
 			xmlDocument = XDocument.Parse(aXmlString, LoadOptions.PreserveWhitespace);
-			nodeValue = xmlDocument.Root.Descendants(aNodeName).Where(e => e.Name.ToString().ToUpper() == aNodeName.ToUpper()).Select(e => e).FirstOrDefault();
+			nodeValue = xmlDocument.Root.Descendants().Where(e => e.Name.ToString().ToUpper() == aNodeName.ToUpper()).Select(e => e).FirstOrDefault();
 			if (nodeValue != null)
 			{
 				return (nodeValue.Value);

@@ -376,8 +376,8 @@ namespace alrorio.database
                                     {
                                         if (i > 0)
                                             aQuery += ", ";
-                                        aQuery += "[" + aDbDataTableIODefinition.DataTable + "].";
-                                        aQuery += "[" + lColumn + "]";
+                                        aQuery += "`" + aDbDataTableIODefinition.DataTable + "`.";
+                                        aQuery += "`" + lColumn + "`";
                                         i++;
                                     }
                                     //Recherche données Global
@@ -396,12 +396,12 @@ namespace alrorio.database
                                                     lDatabaseName = mApplicationManager.GetDatabaseName(
                                                         lKeyFieldDefinition.FileField.DataModule);
                                                     if (lDatabaseName != "")
-                                                        aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                                 }
                                                 if (lKeyFieldDefinition.FileField.DataTable != null)
-                                                    aQuery += "[" + lKeyFieldDefinition.FileField.DataTable + "].";
-                                                aQuery += "[" + lKeyFieldDefinition.FileField.Name + "] ";
-                                                aQuery += " AS [" + lKeyFieldDefinition.FileField.Name + "_LANGUAGE]";
+                                                    aQuery += "`" + lKeyFieldDefinition.FileField.DataTable + "`.";
+                                                aQuery += "`" + lKeyFieldDefinition.FileField.Name + "` ";
+                                                aQuery += " AS `" + lKeyFieldDefinition.FileField.Name + "_LANGUAGE`";
                                                 i++;
                                             }
                                         }
@@ -421,13 +421,13 @@ namespace alrorio.database
                                                     lDatabaseName = mApplicationManager.GetDatabaseName(
                                                         lKeyFieldDefinition.FileField.DataModule);
                                                     if (lDatabaseName != "")
-                                                        aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                                 }
                                                 if (lKeyFieldDefinition.FileField.DataTable != null)
-                                                    aQuery += "[" + lKeyFieldDefinition.FileField.DataTable + "].";
-                                                aQuery += "[" + lKeyFieldDefinition.FileField.Name + "] ";
-                                                aQuery += " AS [" + lKeyFieldDefinition.FileField.DataTable + "_"
-                                                    + lKeyFieldDefinition.FileField.Name + "_LANGUAGE]";
+                                                    aQuery += "`" + lKeyFieldDefinition.FileField.DataTable + "`.";
+                                                aQuery += "`" + lKeyFieldDefinition.FileField.Name + "` ";
+                                                aQuery += " AS `" + lKeyFieldDefinition.FileField.DataTable + "_"
+                                                    + lKeyFieldDefinition.FileField.Name + "_LANGUAGE`";
                                                 i++;
                                             }
                                         }
@@ -436,9 +436,9 @@ namespace alrorio.database
 
                                     lDatabaseName = mApplicationManager.GetDatabaseName(aDbDataTableIODefinition.DataModule);
                                     if (lDatabaseName != "")
-                                        aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
 
-                                    aQuery += "[" + aDbDataTableIODefinition.DataTable + "]";
+                                    aQuery += "`" + aDbDataTableIODefinition.DataTable + "`";
 
                                     if (aDbDataTableIODefinition.SecondaryKeyFields != null)
                                         foreach (DbIODataKeyFieldDefinition lKeyFieldDefinition
@@ -456,11 +456,11 @@ namespace alrorio.database
                                                     lDatabaseName = mApplicationManager.GetDatabaseName(
                                                         lKeyFieldDefinition.FileField.DataModule);
                                                     if (lDatabaseName != "")
-                                                        aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                                 }
                                                 if (lKeyFieldDefinition.FileField.DataTable != null)
-                                                    aQuery += "[" + lKeyFieldDefinition.FileField.DataTable + "].";
-                                                aQuery += "[" + lKeyFieldDefinition.FileField.Name + "] ";
+                                                    aQuery += "`" + lKeyFieldDefinition.FileField.DataTable + "`.";
+                                                aQuery += "`" + lKeyFieldDefinition.FileField.Name + "` ";
                                                 i++;
                                             }
                                         }
@@ -1055,7 +1055,7 @@ namespace alrorio.database
                     }
                     if (aDbDataQuery.OrderByStatements.Count > 0)
                     {
-                        aQuery += "ORDER BY ";
+                        aQuery += " ORDER BY ";
                         i = 0;
                         foreach (DbDataQueryOrderByStatement lDbDataQueryOrderByClause in aDbDataQuery.OrderByStatements)
                         {
@@ -1662,7 +1662,7 @@ namespace alrorio.database
                     }
                     if (aDbDataQuery.GroupByClause != null)
                     {
-                        aQuery += "GROUP BY ";
+                        aQuery += " GROUP BY ";
                         i = 0;
                         foreach (DbDataField lDbField in aDbDataQuery.GroupByClause.Fields)
                         {
@@ -1698,14 +1698,14 @@ namespace alrorio.database
                     }
                     if (aDbDataQuery.HavingClause != null)
                     {
-                        aQuery += "HAVING ";
-                        string lHavingClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
+                        aQuery += " HAVING ";
+                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
                                     ref tasklog, hashtable);
                         aQuery += lHavingClause;
                     }
                     if (aDbDataQuery.OrderByStatements.Count > 0)
                     {
-                        aQuery += "ORDER BY ";
+                        aQuery += " ORDER BY ";
                         i = 0;
                         foreach (DbDataQueryOrderByStatement lDbDataQueryOrderByClause in aDbDataQuery.OrderByStatements)
                         {
@@ -1760,7 +1760,8 @@ namespace alrorio.database
                 case DbDataQueryType.UpdateSimple:
                     aQuery = "UPDATE ";
                     string lDbDatabasName3 = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    aQuery += "[" + lDbDatabasName3.ToUpper() + "].";
+                    if (lDbDatabasName3 != "")
+                        aQuery += "[" + lDbDatabasName3.ToUpper() + "].";
                     aQuery += "[" + aDbDataQuery.DataTable + "]";
                     aQuery += " SET ";
                     i = 0;
@@ -1882,7 +1883,8 @@ namespace alrorio.database
                 case DbDataQueryType.DeleteSimple:
                     aQuery = "DELETE FROM ";
                     string lDbDatabasName2 = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    aQuery += "[" + lDbDatabasName2.ToUpper() + "].";
+                    if (lDbDatabasName2 != "")
+                        aQuery += "[" + lDbDatabasName2.ToUpper() + "].";
                     aQuery += "[" + aDbDataQuery.DataTable + "]";
                     if (aDbDataQuery.WhereClause != null)
                     {
@@ -1895,7 +1897,8 @@ namespace alrorio.database
                 case DbDataQueryType.InsertSimple:
                     aQuery = "INSERT INTO ";
                     string lDbDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    aQuery += "[" + lDbDatabaseName.ToUpper() + "].";
+                    if (lDbDatabaseName != "")
+                        aQuery += "[" + lDbDatabaseName.ToUpper() + "].";
                     aQuery += "[" + aDbDataQuery.DataTable + "]";
                     aQuery += " (";
 
@@ -1972,8 +1975,6 @@ namespace alrorio.database
                     {
                         aQuery += "DISTINCT ";
                     }
-                    if (aDbDataQuery.Top > -1)
-                        aQuery += "TOP " + aDbDataQuery.Top.ToString() + " ";
                     int i = 0;
                     foreach (DbDataField lDbField in aDbDataQuery.Fields)
                     {
@@ -1984,15 +1985,15 @@ namespace alrorio.database
                             if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTableAlias != null & lDbField.DataTableAlias != "")
                             {
-                                aQuery += "[" + lDbField.DataTableAlias.ToUpper() + "].";
+                                aQuery += "`" + lDbField.DataTableAlias.ToUpper() + "`.";
                             }
                             else if (lDbField.DataTable != null & lDbField.DataTable != "")
                             {
-                                aQuery += "[" + lDbField.DataTable.ToUpper() + "].";
+                                aQuery += "`" + lDbField.DataTable.ToUpper() + "`.";
                             }
                             aQuery += "*";
                         }
@@ -2001,11 +2002,11 @@ namespace alrorio.database
                             if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTable != null && lDbField.DataTable != "")
                             {
-                                aQuery += "[" + lDbField.DataTable + "].";
+                                aQuery += "`" + lDbField.DataTable + "`.";
                             }
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
@@ -2013,14 +2014,14 @@ namespace alrorio.database
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
                                 lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                aQuery += "[" + output.ToUpper() + "]";
+                                aQuery += "`" + output.ToUpper() + "`";
                             }
                             else
-                                aQuery += "[" + lDbField.Name.ToUpper() + "]";
+                                aQuery += "`" + lDbField.Name.ToUpper() + "`";
 
                             if (lDbField.Alias != null & lDbField.Alias != "")
                             {
-                                aQuery += " AS [" + lDbField.Alias.ToUpper() + "]";
+                                aQuery += " AS `" + lDbField.Alias.ToUpper() + "`";
                             }
                         }
                         else
@@ -2038,7 +2039,7 @@ namespace alrorio.database
                             }
                             if (lDbField.Alias != null & lDbField.Alias != "")
                             {
-                                aQuery += " AS [" + lDbField.Alias.ToUpper() + "]";
+                                aQuery += " AS `" + lDbField.Alias.ToUpper() + "`";
                             }
                         }
                         i++;
@@ -2048,7 +2049,7 @@ namespace alrorio.database
                     //WITHOUT JOINTURES
                     if (aDbDataQuery.FromClause == null || aDbDataQuery.FromClause.Count == 0)
                     {
-                        aQuery += "[" + aDbDataQuery.DataTable + "]";
+                        aQuery += "`" + aDbDataQuery.DataTable + "`";
                     }
                     else
                     {
@@ -2078,12 +2079,12 @@ namespace alrorio.database
                                     && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryJointureStatement.DataModule);
-                                    aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
-                                aQuery += "[" + lDbDataQueryJointureStatement.DataTable + "] ";
+                                aQuery += "`" + lDbDataQueryJointureStatement.DataTable + "` ";
                                 if (lDbDataQueryJointureStatement.DataTableAlias != null & lDbDataQueryJointureStatement.DataTableAlias != "")
                                 {
-                                    aQuery += " AS [" + lDbDataQueryJointureStatement.DataTableAlias.ToUpper() + "]";
+                                    aQuery += " AS `" + lDbDataQueryJointureStatement.DataTableAlias.ToUpper() + "`";
                                 }
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
@@ -2120,11 +2121,11 @@ namespace alrorio.database
                             if (lDbField.DataModule != null & lDbField.DataModule != "")
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTable != null & lDbField.DataTable != "")
                             {
-                                aQuery += "[" + lDbField.DataTable + "].";
+                                aQuery += "`" + lDbField.DataTable + "`.";
                             }
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
@@ -2132,10 +2133,10 @@ namespace alrorio.database
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
                                 lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                aQuery += "[" + output.ToUpper() + "]=";
+                                aQuery += "`" + output.ToUpper() + "`=";
                             }
                             else
-                                aQuery += "[" + lDbField.Name.ToUpper() + "]=";
+                                aQuery += "`" + lDbField.Name.ToUpper() + "`=";
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
@@ -2160,7 +2161,7 @@ namespace alrorio.database
                     }
                     if (aDbDataQuery.OrderByStatements.Count > 0)
                     {
-                        aQuery += "ORDER BY ";
+                        aQuery += " ORDER BY ";
                         i = 0;
                         foreach (DbDataQueryOrderByStatement lDbDataQueryOrderByClause in aDbDataQuery.OrderByStatements)
                         {
@@ -2176,19 +2177,19 @@ namespace alrorio.database
                                 if (lDbDataQueryOrderByClause.Field.DataModule != null && lDbDataQueryOrderByClause.Field.DataModule != "" && lDbDataQueryOrderByClause.Field.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryOrderByClause.Field.DataModule);
-                                    aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
                                 if (lDbDataQueryOrderByClause.Field.DataTableAlias != null & lDbDataQueryOrderByClause.Field.DataTableAlias != "")
                                 {
-                                    aQuery += "[" + lDbDataQueryOrderByClause.Field.DataTableAlias.ToUpper() + "].";
+                                    aQuery += "`" + lDbDataQueryOrderByClause.Field.DataTableAlias.ToUpper() + "`.";
                                 }
                                 else if (lDbDataQueryOrderByClause.Field.DataTable != null & lDbDataQueryOrderByClause.Field.DataTable != "")
                                 {
-                                    aQuery += "[" + lDbDataQueryOrderByClause.Field.DataTable.ToUpper() + "].";
+                                    aQuery += "`" + lDbDataQueryOrderByClause.Field.DataTable.ToUpper() + "`.";
                                 }
                                 if (lDbDataQueryOrderByClause.Field.Alias != null & lDbDataQueryOrderByClause.Field.Alias != "")
                                 {
-                                    aQuery += "[" + lDbDataQueryOrderByClause.Field.Alias.ToUpper() + "] ";
+                                    aQuery += "`" + lDbDataQueryOrderByClause.Field.Alias.ToUpper() + "` ";
                                 }
                                 else if (lDbDataQueryOrderByClause.Field.IsNameAsScript | lDbDataQueryOrderByClause.Field.IsGlobal)
                                 {
@@ -2196,10 +2197,10 @@ namespace alrorio.database
                                     if (lDbDataQueryOrderByClause.Field.IsGlobal)
                                         lDbDataQueryOrderByClause.Field.Name = "G";
                                     lScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, hashtable);
-                                    aQuery += "[" + output.ToUpper() + "]";
+                                    aQuery += "`" + output.ToUpper() + "`";
                                 }
                                 else
-                                    aQuery += "[" + lDbDataQueryOrderByClause.Field.Name.ToUpper() + "]";
+                                    aQuery += "`" + lDbDataQueryOrderByClause.Field.Name.ToUpper() + "`";
                                 if (lDbDataQueryOrderByClause.Sorting == DbDataQuerySortingOrder.Ascending)
                                 {
                                     aQuery += " ASC";
@@ -2212,10 +2213,12 @@ namespace alrorio.database
                             i++;
                         }
                     }
+                    if (aDbDataQuery.Top > -1)
+                        aQuery += " LIMIT " + aDbDataQuery.Top.ToString();
                     break;
                 case DbDataQueryType.UpdateSimple:
                     aQuery = "UPDATE ";
-                    aQuery += "[" + aDbDataQuery.DataTable + "]";
+                    aQuery += "`" + aDbDataQuery.DataTable + "`";
                     aQuery += " SET ";
                     i = 0;
                     foreach (DbDataField lDbField in aDbDataQuery.Fields)
@@ -2229,10 +2232,10 @@ namespace alrorio.database
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
                             lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                            aQuery += "[" + output.ToUpper() + "]=";
+                            aQuery += "`" + output.ToUpper() + "`=";
                         }
                         else
-                            aQuery += "[" + lDbField.Name.ToUpper() + "]=";
+                            aQuery += "`" + lDbField.Name.ToUpper() + "`=";
                         string lValue = null;
                         if (lDbField.Value != null)
                         {
@@ -2283,12 +2286,12 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryJointureStatement.DataModule);
-                                    aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
-                                aQuery += "[" + lDbDataQueryJointureStatement.DataTable + "] ";
+                                aQuery += "`" + lDbDataQueryJointureStatement.DataTable + "` ";
                                 if (lDbDataQueryJointureStatement.DataTableAlias != null & lDbDataQueryJointureStatement.DataTableAlias != "")
                                 {
-                                    aQuery += " AS [" + lDbDataQueryJointureStatement.DataTableAlias.ToUpper() + "]";
+                                    aQuery += " AS `" + lDbDataQueryJointureStatement.DataTableAlias.ToUpper() + "`";
                                 }
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
@@ -2327,18 +2330,18 @@ namespace alrorio.database
                             if (lDbField.DataModule != null & lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTableAlias != null & lDbField.DataTableAlias != "")
                             {
-                                aQuery += "[" + lDbField.DataTableAlias.ToUpper() + "].";
+                                aQuery += "`" + lDbField.DataTableAlias.ToUpper() + "`.";
                             }
                             else if (lDbField.DataTable != null & lDbField.DataTable != "")
                             {
-                                aQuery += "[" + lDbField.DataTable.ToUpper() + "].";
+                                aQuery += "`" + lDbField.DataTable.ToUpper() + "`.";
                             }
                             if (lDbField.Alias != null & lDbField.Alias != "")
-                                aQuery += "[" + lDbField.Alias.ToUpper() + "]=";
+                                aQuery += "`" + lDbField.Alias.ToUpper() + "`=";
                             else
                             {
                                 if (lDbField.IsNameAsScript | lDbField.IsGlobal)
@@ -2347,10 +2350,10 @@ namespace alrorio.database
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
                                     lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                    aQuery += "[" + output.ToUpper() + "]=";
+                                    aQuery += "`" + output.ToUpper() + "`=";
                                 }
                                 else
-                                    aQuery += "[" + lDbField.Name.ToUpper() + "]=";
+                                    aQuery += "`" + lDbField.Name.ToUpper() + "`=";
                             }
                             string lValue = null;
                             if (lDbField.Value != null)
@@ -2377,7 +2380,7 @@ namespace alrorio.database
                     break;
                 case DbDataQueryType.DeleteSimple:
                     aQuery = "DELETE FROM ";
-                    aQuery += "[" + aDbDataQuery.DataTable + "]";
+                    aQuery += "`" + aDbDataQuery.DataTable + "`";
                     if (aDbDataQuery.IdFields.Count > 0)
                     {
                         aQuery += " WHERE ";
@@ -2392,10 +2395,10 @@ namespace alrorio.database
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
                                 lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                aQuery += "[" + output.ToUpper() + "]=";
+                                aQuery += "`" + output.ToUpper() + "`=";
                             }
                             else
-                                aQuery += "[" + lDbField.Name.ToUpper() + "]=";
+                                aQuery += "`" + lDbField.Name.ToUpper() + "`=";
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
@@ -2421,7 +2424,7 @@ namespace alrorio.database
                     break;
                 case DbDataQueryType.InsertSimple:
                     aQuery = "INSERT INTO ";
-                    aQuery += "[" + aDbDataQuery.DataTable + "]";
+                    aQuery += "`" + aDbDataQuery.DataTable + "`";
                     aQuery += " (";
 
                     i = 0;
@@ -2436,10 +2439,10 @@ namespace alrorio.database
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
                             lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                            aQuery += "[" + output.ToUpper() + "]";
+                            aQuery += "`" + output.ToUpper() + "`";
                         }
                         else
-                            aQuery += "[" + lDbField.Name.ToUpper() + "]";
+                            aQuery += "`" + lDbField.Name.ToUpper() + "`";
                         i++;
                     }
                     aQuery += ") VALUES (";
@@ -2501,14 +2504,14 @@ namespace alrorio.database
                             }
                         }
                         aQuery = "INSERT INTO ";
-                        aQuery += "[" + aDbDataQuery.DataTable + "]";
+                        aQuery += "`" + aDbDataQuery.DataTable + "`";
                         aQuery += " (";
                         i = 0;
                         foreach (DataRow lColumnNameRow in lColumnsToCopy.Rows)
                         {
                             if (i > 0)
                                 aQuery += ", ";
-                            aQuery += "[" + lColumnNameRow[""].ToString().ToUpper() + "]";
+                            aQuery += "`" + lColumnNameRow[""].ToString().ToUpper() + "`";
                             i++;
                         }
                         aQuery += "";
@@ -2520,7 +2523,7 @@ namespace alrorio.database
                             if (lColumnValueRow[""].ToString().ToUpper() == Level.LEVEL_FIELD_NAME_NESTED_LEVEL)
                             {
                                 aQuery += "" + mApplicationManager.GetCurrentTimeStamp() + ""
-                                    + lColumnValueRow[""].ToString().ToUpper() + "]";
+                                    + lColumnValueRow[""].ToString().ToUpper() + "`";
                             }
                             else if (lColumnValueRow[""].ToString().ToUpper() == "__IS_MODIFIED")
                             {
@@ -2532,11 +2535,11 @@ namespace alrorio.database
                             }
                             else
                             {
-                                aQuery += "[" + lColumnValueRow[""].ToString().ToUpper() + "]";
+                                aQuery += "`" + lColumnValueRow[""].ToString().ToUpper() + "`";
                             }
                             i++;
                         }
-                        aQuery += "" + aDbDataQuery.DataTable + "] ";
+                        aQuery += "" + aDbDataQuery.DataTable + "` ";
                         aQuery += " WHERE ";
                         i = 0;
                         foreach (DbDataField lDbField in aDbDataQuery.IdFields)
@@ -2549,10 +2552,10 @@ namespace alrorio.database
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
                                 lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                aQuery += "[" + output.ToUpper() + "]=";
+                                aQuery += "`" + output.ToUpper() + "`=";
                             }
                             else
-                                aQuery += "[" + lDbField.Name.ToUpper() + "]=";
+                                aQuery += "`" + lDbField.Name.ToUpper() + "`=";
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
@@ -2599,8 +2602,6 @@ namespace alrorio.database
                     {
                         aQuery += "DISTINCT ";
                     }
-                    if (aDbDataQuery.Top > -1)
-                        aQuery += "TOP " + aDbDataQuery.Top.ToString() + " ";
                     int i = 0;
                     foreach (DbDataField lDbField in aDbDataQuery.Fields)
                     {
@@ -2611,15 +2612,15 @@ namespace alrorio.database
                             if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTableAlias != null & lDbField.DataTableAlias != "")
                             {
-                                aQuery += "[" + lDbField.DataTableAlias.ToUpper() + "].";
+                                aQuery += "`" + lDbField.DataTableAlias.ToUpper() + "`.";
                             }
                             else if (lDbField.DataTable != null & lDbField.DataTable != "")
                             {
-                                aQuery += "[" + lDbField.DataTable.ToUpper() + "].";
+                                aQuery += "`" + lDbField.DataTable.ToUpper() + "`.";
                             }
                             if (lDbField.IsAll)
                             {
@@ -2633,13 +2634,13 @@ namespace alrorio.database
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
                                     lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                    aQuery += "[" + output.ToUpper() + "]";
+                                    aQuery += "`" + output.ToUpper() + "`";
                                 }
                                 else
-                                    aQuery += "[" + lDbField.Name.ToUpper() + "]";
+                                    aQuery += "`" + lDbField.Name.ToUpper() + "`";
                                 if (lDbField.Alias != null & lDbField.Alias != "")
                                 {
-                                    aQuery += " AS [" + lDbField.Alias.ToUpper() + "]";
+                                    aQuery += " AS `" + lDbField.Alias.ToUpper() + "`";
                                 }
                             }
                         }
@@ -2658,7 +2659,7 @@ namespace alrorio.database
                             }
                             if (lDbField.Alias != null & lDbField.Alias != "")
                             {
-                                aQuery += " AS [" + lDbField.Alias.ToUpper() + "]";
+                                aQuery += " AS `" + lDbField.Alias.ToUpper() + "`";
                             }
                         }
                         i++;
@@ -2689,12 +2690,12 @@ namespace alrorio.database
                             if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryJointureStatement.DataModule);
-                                aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
-                            aQuery += "[" + lDbDataQueryJointureStatement.DataTable + "] ";
+                            aQuery += "`" + lDbDataQueryJointureStatement.DataTable + "` ";
                             if (lDbDataQueryJointureStatement.DataTableAlias != null & lDbDataQueryJointureStatement.DataTableAlias != "")
                             {
-                                aQuery += " AS [" + lDbDataQueryJointureStatement.DataTableAlias.ToUpper() + "]";
+                                aQuery += " AS `" + lDbDataQueryJointureStatement.DataTableAlias.ToUpper() + "`";
                             }
                             if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                             {
@@ -2728,7 +2729,7 @@ namespace alrorio.database
                     }
                     if (aDbDataQuery.GroupByClause != null)
                     {
-                        aQuery += "GROUP BY ";
+                        aQuery += " GROUP BY ";
                         i = 0;
                         foreach (DbDataField lDbField in aDbDataQuery.GroupByClause.Fields)
                         {
@@ -2736,7 +2737,7 @@ namespace alrorio.database
                                 aQuery += ", ";
 
                             if (lDbField.Alias != null)
-                                aQuery += "[" + lDbField.Alias.ToUpper() + "]";
+                                aQuery += "`" + lDbField.Alias.ToUpper() + "`";
                             else
                             {
                                 if (lDbField.DataTable != null & lDbField.DataTable != "")
@@ -2744,9 +2745,9 @@ namespace alrorio.database
                                     if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                                     {
                                         string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                        aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                     }
-                                    aQuery += "[" + lDbField.DataTable + "].";
+                                    aQuery += "`" + lDbField.DataTable + "`.";
                                 }
                                 if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                                 {
@@ -2754,24 +2755,24 @@ namespace alrorio.database
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
                                     lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                    aQuery += "[" + output.ToUpper() + "]";
+                                    aQuery += "`" + output.ToUpper() + "`";
                                 }
                                 else
-                                    aQuery += "[" + lDbField.Name.ToUpper() + "]";
+                                    aQuery += "`" + lDbField.Name.ToUpper() + "`";
                             }
                             i++;
                         }
                     }
                     if (aDbDataQuery.HavingClause != null)
                     {
-                        aQuery += "HAVING ";
-                        string lHavingClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
+                        aQuery += " HAVING ";
+                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
                                     ref tasklog, hashtable);
                         aQuery += lHavingClause;
                     }
                     if (aDbDataQuery.OrderByStatements.Count > 0)
                     {
-                        aQuery += "ORDER BY ";
+                        aQuery += " ORDER BY ";
                         i = 0;
                         foreach (DbDataQueryOrderByStatement lDbDataQueryOrderByClause in aDbDataQuery.OrderByStatements)
                         {
@@ -2786,19 +2787,19 @@ namespace alrorio.database
                                 if (lDbDataQueryOrderByClause.Field.DataModule != null && lDbDataQueryOrderByClause.Field.DataModule != "" && lDbDataQueryOrderByClause.Field.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryOrderByClause.Field.DataModule);
-                                    aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
                                 if (lDbDataQueryOrderByClause.Field.DataTableAlias != null & lDbDataQueryOrderByClause.Field.DataTableAlias != "")
                                 {
-                                    aQuery += "[" + lDbDataQueryOrderByClause.Field.DataTableAlias.ToUpper() + "].";
+                                    aQuery += "`" + lDbDataQueryOrderByClause.Field.DataTableAlias.ToUpper() + "`.";
                                 }
                                 else if (lDbDataQueryOrderByClause.Field.DataTable != null & lDbDataQueryOrderByClause.Field.DataTable != "")
                                 {
-                                    aQuery += "[" + lDbDataQueryOrderByClause.Field.DataTable.ToUpper() + "].";
+                                    aQuery += "`" + lDbDataQueryOrderByClause.Field.DataTable.ToUpper() + "`.";
                                 }
                                 if (lDbDataQueryOrderByClause.Field.Alias != null & lDbDataQueryOrderByClause.Field.Alias != "")
                                 {
-                                    aQuery += "[" + lDbDataQueryOrderByClause.Field.Alias.ToUpper() + "] ";
+                                    aQuery += "`" + lDbDataQueryOrderByClause.Field.Alias.ToUpper() + "` ";
                                 }
                                 else if (lDbDataQueryOrderByClause.Field.IsNameAsScript | lDbDataQueryOrderByClause.Field.IsGlobal)
                                 {
@@ -2806,10 +2807,10 @@ namespace alrorio.database
                                     if (lDbDataQueryOrderByClause.Field.IsGlobal)
                                         lDbDataQueryOrderByClause.Field.Name = "G";
                                     lScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, hashtable);
-                                    aQuery += "[" + output.ToUpper() + "]";
+                                    aQuery += "`" + output.ToUpper() + "`";
                                 }
                                 else
-                                    aQuery += "[" + lDbDataQueryOrderByClause.Field.Name.ToUpper() + "]";
+                                    aQuery += "`" + lDbDataQueryOrderByClause.Field.Name.ToUpper() + "`";
                                 if (lDbDataQueryOrderByClause.Sorting == DbDataQuerySortingOrder.Ascending)
                                 {
                                     aQuery += " ASC";
@@ -2822,12 +2823,15 @@ namespace alrorio.database
                             i++;
                         }
                     }
+                    if (aDbDataQuery.Top > -1)
+                        aQuery += " LIMIT " + aDbDataQuery.Top.ToString();
                     break;
                 case DbDataQueryType.UpdateSimple:
                     aQuery = "UPDATE ";
                     string lDbDatabasName3 = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    aQuery += "[" + lDbDatabasName3.ToUpper() + "].";
-                    aQuery += "[" + aDbDataQuery.DataTable + "]";
+                    if (lDbDatabasName3 != "")
+                        aQuery += "`" + lDbDatabasName3.ToUpper() + "`.";
+                    aQuery += "`" + aDbDataQuery.DataTable + "`";
                     aQuery += " SET ";
                     i = 0;
                     foreach (DbDataField lDbField in aDbDataQuery.Fields)
@@ -2837,11 +2841,11 @@ namespace alrorio.database
                         if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                         {
                             string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                            aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                            aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                         }
                         if (lDbField.DataTable != null)
                         {
-                            aQuery += "[" + lDbField.DataTable.ToUpper() + "].";
+                            aQuery += "`" + lDbField.DataTable.ToUpper() + "`.";
                         }
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
@@ -2849,10 +2853,10 @@ namespace alrorio.database
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
                             lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                            aQuery += "[" + output.ToUpper() + "]=";
+                            aQuery += "`" + output.ToUpper() + "`=";
                         }
                         else
-                            aQuery += "[" + lDbField.Name.ToUpper() + "]=";
+                            aQuery += "`" + lDbField.Name.ToUpper() + "`=";
 
                         string lValue = null;
                         if (lDbField.Value != null)
@@ -2904,12 +2908,12 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryJointureStatement.DataModule);
-                                    aQuery += "[" + lDatabaseName.ToUpper() + "].";
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
-                                aQuery += "[" + lDbDataQueryJointureStatement.DataTable + "] ";
+                                aQuery += "`" + lDbDataQueryJointureStatement.DataTable + "` ";
                                 if (lDbDataQueryJointureStatement.DataTableAlias != null & lDbDataQueryJointureStatement.DataTableAlias != "")
                                 {
-                                    aQuery += " AS [" + lDbDataQueryJointureStatement.DataTableAlias.ToUpper() + "]";
+                                    aQuery += " AS `" + lDbDataQueryJointureStatement.DataTableAlias.ToUpper() + "`";
                                 }
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
@@ -2948,8 +2952,9 @@ namespace alrorio.database
                 case DbDataQueryType.DeleteSimple:
                     aQuery = "DELETE FROM ";
                     string lDbDatabasName2 = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    aQuery += "[" + lDbDatabasName2.ToUpper() + "].";
-                    aQuery += "[" + aDbDataQuery.DataTable + "]";
+                    if (lDbDatabasName2 != "")
+                        aQuery += "`" + lDbDatabasName2.ToUpper() + "`.";
+                    aQuery += "`" + aDbDataQuery.DataTable + "`";
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
@@ -2961,8 +2966,9 @@ namespace alrorio.database
                 case DbDataQueryType.InsertSimple:
                     aQuery = "INSERT INTO ";
                     string lDbDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    aQuery += "[" + lDbDatabaseName.ToUpper() + "].";
-                    aQuery += "[" + aDbDataQuery.DataTable + "]";
+                    if (lDbDatabaseName != "")
+                        aQuery += "`" + lDbDatabaseName.ToUpper() + "`.";
+                    aQuery += "`" + aDbDataQuery.DataTable + "`";
                     aQuery += " (";
 
                     i = 0;
@@ -2977,10 +2983,10 @@ namespace alrorio.database
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
                             lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                            aQuery += "[" + output.ToUpper() + "]";
+                            aQuery += "`" + output.ToUpper() + "`";
                         }
                         else
-                            aQuery += "[" + lDbField.Name.ToUpper() + "]";
+                            aQuery += "`" + lDbField.Name.ToUpper() + "`";
                         i++;
                     }
                     aQuery += ") VALUES (";
