@@ -50,7 +50,7 @@ namespace alrorio.Tests
             File.Delete(lPath);
         }
 
-        [Fact(Skip = "DbQueryBuilder's MySql dialect quotes names with [ ], which MariaDB rejects (survey-002 6.20)")]
+        [Fact]
         public void ReferedObjectLoadsFromADatabaseField()
         {
             string lConnection = Environment.GetEnvironmentVariable("ENTERPRISE_TEST_OLEDB");
