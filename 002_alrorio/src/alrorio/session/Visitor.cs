@@ -1155,7 +1155,7 @@ namespace alrorio.session
         /// </summary>
         public bool IsSettingsObjectExists(string aApplicationModuleName, string aObjectName)
         {
-            return mySettings.IsSettingsObjectExists(Navigation.GetCurrentBaseApplicationModuleName(), aObjectName);
+            return mySettings.IsSettingsObjectExists(aApplicationModuleName, aObjectName);
         }
 
         /// <summary>
@@ -1176,7 +1176,7 @@ namespace alrorio.session
             {
                 myUICulture = mySettings.GetSettingsObject("$", "UICulture").Value;
             }
-            else if (myPlatformUser != null && myPlatformUser.IsDEFAULTCULTURENull() == false)
+            else if (myPlatformUser != null && myPlatformUser.IsNull("DEFAULTUICULTURE") == false)
             {
                 myUICulture = myPlatformUser.DEFAULTUICULTURE;
             }

@@ -123,7 +123,7 @@ namespace alrorio.session
 			var lResult = "";
 			if ((mySessionManager != null) && (myVisitor != null))
 			{
-				lResult = mySessionManager.GetPlatformFolderPath() + @"Visitors\"+ myVisitor.Id + @"\Selection.xml";
+				lResult = mySessionManager.GetPlatformFolderPath() + @"Visitors/"+ myVisitor.Id + @"/Selection.xml";
 			}
 			return lResult;
 		}
@@ -144,9 +144,9 @@ namespace alrorio.session
 			{
 				VisitorSelectionObject lVSO = default(VisitorSelectionObject);
 				lVSO = (VisitorSelectionObject)(lObject.Value);					
-				// Case-sensitive comparison against the stored module name, which the selection
-				// object upper-cases on construction, so only an upper-case argument matches.
-				if (lVSO.ApplicationModuleName==aApplicationModuleName)
+				// Compared in upper case, the form in which the selection object stores the
+				// module name.
+				if (lVSO.ApplicationModuleName==aApplicationModuleName.ToUpper())
 				{
 					// The object's key is unique within the main table, so Add cannot meet a
 					// duplicate here.
@@ -366,7 +366,7 @@ namespace alrorio.session
 												lDate = lXPathSelectObjectNodesList[0].InnerText;
 											}
 
-											XmlNodeList lXPathSelectIDNodesList = lObject.SelectNodes("ID");
+											XmlNodeList lXPathSelectIDNodesList = lObject.SelectNodes("ID_VALUES/ID");
 											// Each ID becomes a row of {name, value}; an ID
 											// element without a NAME attribute gets an empty name.
 											string[][] lIdInfoArray = new string[lXPathSelectIDNodesList.Count][];

@@ -49,14 +49,14 @@ namespace alrorio.session
 
         /// <summary>
         /// Returns an empty string unless both the visitor and its session manager are present. For
-        /// visitor Id 42 the result is the platform folder followed by Visitors\42\settings.xml.
+        /// visitor Id 42 the result is the platform folder followed by Visitors/42/settings.xml.
         /// </summary>
         public string GetSettingsFilePath()
         {
             string str = "";
             if ((this.mySessionManager != null) && (this.myVisitor != null))
             {
-                str = this.mySessionManager.GetPlatformFolderPath() + @"Visitors\" + this.myVisitor.Id + @"\settings.xml";
+                str = this.mySessionManager.GetPlatformFolderPath() + @"Visitors/" + this.myVisitor.Id + @"/settings.xml";
             }
             return str;
         }
@@ -81,7 +81,7 @@ namespace alrorio.session
             foreach (DictionaryEntry entry in this.mySettingsObjects)
             {
                 VisitorSettingsObject obj2 = (VisitorSettingsObject) entry.Value;
-                if (obj2.ApplicationModuleName == aApplicationModuleName)
+                if (obj2.ApplicationModuleName == aApplicationModuleName.ToUpper())
                 {
                     hashtable.Add(obj2.GetKey(), obj2);
                 }

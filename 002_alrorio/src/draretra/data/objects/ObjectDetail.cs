@@ -22,7 +22,8 @@ namespace draretra.data.objects
 
         #region Methods
         /// <summary>
-        /// Adds an attribute with one value, or replaces the value of the attribute of that name.
+        /// Adds an attribute with one value (also its script for a script attribute), or replaces
+        /// the value of the attribute of that name.
         /// </summary>
         public ObjectAttribute AddAttribute(string aName, string aValue, ObjectAttributeValueType aValueType)
         {
@@ -34,6 +35,10 @@ namespace draretra.data.objects
             }
             lAttribute.ValueType = aValueType;
             lAttribute.SetValue(aValue);
+            if (aValueType == ObjectAttributeValueType.Script)
+            {
+                lAttribute.Script = aValue ?? "";
+            }
             return lAttribute;
         }
 

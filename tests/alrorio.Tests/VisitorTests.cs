@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using System.Data.OleDb;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Threading;
+using alrorio.application;
+using alrorio.data.session;
+using alrorio.session;
+using draretra.data.database;
+using draretra.system.tracking;
+using Xunit;
+
+namespace alrorio.Tests
+{
+    public class VisitorTests : IDisposable
+    {
+        private readonly List<string> myFolders = new List<string>();
+
+        public void Dispose()
+        {
+            myFolders.ForEach(f => Directory.Delete(f, true));
+        }
+
+        // A session on a temporary copy of the sample instance; user 7 (ann@sample.example, en-US)
+        // may not view RESOURCES_COM, and user 8 (bob, of the customer domain PARTNER) has no rule.
+        private SessionManager OpenSession([CallerFilePath] string aSourceFilePath = "")
+        {
+            string lSample = Path.Combine(Path.GetDirectoryName(aSourceFilePath), "..", "..", "002_alrorio", "example", "sample");
+            string lFolder = Path.Combine(Path.GetTempPath(), "vis_" + Guid.NewGuid().ToString("N"));
+            myFolders.Add(lFolder);
+            foreach (string tFile in Directory.GetFiles(lSample, "*", SearchOption.AllDirectories))
+            {
+                string lTarget = Path.Combine(lFolder, Path.GetRelativePath(lSample, tFile));
+                Directory.CreateDirectory(Path.GetDirectoryName(lTarget));
+                File.Copy(tFile, lTarget);
+            }
+            string lSettings = Path.Combine(lFolder, "settings", "sample.xml");
+            string lConnection = Environment.GetEnvironmentVariable("ENTERPRISE_TEST_OLEDB");
+            if (lConnection != null)
+                File.WriteAllText(lSettings, Regex.Replace(File.ReadAllText(lSettings), "VALUE=\"[^\"]*\"", "VALUE=\"" + lConnection + "\""));
+            ApplicationManager lManager = new ApplicationManager(new List<ApplicationManager.ApplicationLoadingMode> { ApplicationManager.ApplicationLoadingMode.LoadSettings, ApplicationManager.ApplicationLoadingMode.LoadPlatformInfo_Local }, lFolder, ApplicationManager.RuntimeMode.Normal);
+            lManager.Start();
+            Assert.True(lManager.IsLoadCompleted);
+
+            SessionManager lSession = new SessionManager(lManager);
+            SessionDataset lData = lSession.SessionDataset;
+            lData.PLATFORMDOMAIN.Rows.Add(1L, "SAMPLE", "sample.example", null);
+            lData.PLATFORMDOMAIN.Rows.Add(2L, "PARTNER", "partner.example", 5L);
+            lData.PLATFORMUSER.Rows.Add(7L, 1L, "ann", "STANDARD", "en-US", null);
+            lData.PLATFORMUSER.Rows.Add(8L, 2L, "bob", "STANDARD", null, "EN");
+            // Columns: owner, kind, name, CREATE, DELETE, DUPLICATE, EDIT, EXPORT, FULLEDIT, IMPORT, SEARCH, VIEW.
+            lData.PLATFORMUSERRULE.Rows.Add(7L, "Section", "RESOURCES_COM", null, null, null, "'TRUE'", null, null, null, null, "'FALSE'");
+            AddContact(lData, 7L, "Ann office", true, "ann@sample.example");
+            AddContact(lData, 7L, "Ann home", false, "ann@home.example");
+            AddContact(lData, 8L, "Bob", true, "bob@partner.example");
+            return lSession;
+        }
+
+        private static void AddContact(SessionDataset aData, long aUserId, string aName, bool aIsPrimary, string aEmail)
+        {
+            SessionDataset.PLATFORMUSERCONTACTRow lContact = aData.PLATFORMUSERCONTACT.NewPLATFORMUSERCONTACTRow();
+            lContact.PLATFORMUSER_ID = aUserId;
+            lContact.NAME = aName;
+            lContact.ISPRIMARY = aIsPrimary;
+            lContact.CONTACT_EMAILADDRESS = aEmail;
+            aData.PLATFORMUSERCONTACT.Rows.Add(lContact);
+        }
+
+        // The visitor of a user, its information defined, current and logged in its session.
+        private static Visitor OpenVisitor(SessionManager aSession, long aUserId)
+        {
+            Visitor lVisitor = new Visitor(aSession.SessionDataset.PLATFORMUSER.Single(u => u.ID == aUserId), "secret", "token", aSession);
+            lVisitor.DefineInformation();
+            aSession.CurrentVisitor = lVisitor;
+            aSession.LogVisitor = lVisitor;
+            return lVisitor;
+        }
+
+        private static string VisitorFile(SessionManager aSession, string aName)
+        {
+            return Path.Combine(aSession.ApplicationManager.GetSettingsFolderPath(), "Visitors", "7", aName);
+        }
+
+        [Fact]
+        public void VisitorOfAUserDefinesItsRulesModulesAndServices()
+        {
+            SessionManager lSession = OpenSession();
+            Visitor lVisitor = OpenVisitor(lSession, 7);
+
+            Assert.Equal("ann@sample.example", lVisitor.CompleteLogin);
+            Assert.Equal(UserKind.Standard, lVisitor.UserKind);
+            Assert.Equal(UserDomainKind.Internal, lVisitor.UserDomainKind);
+            Assert.Equal(4, lVisitor.GetRules().Count);
+            Assert.Equal(new[] { "CONNECT_ASP", "EXTRACTOR" }, lVisitor.AvailableApplicationModules.Select(m => m.Name));
+            VisitorApplicationModule lExtractor = lVisitor.AvailableApplicationModules[1];
+            Assert.Equal("http://127.0.0.1/extractor/", lExtractor.Url);
+            Assert.Equal("EXTRACTOR_HELP", lExtractor.SubModules.Single().Name);
+            Assert.Equal(new[] { "CONNECT_ASP", "EXTRACTOR" }, lVisitor.AvailablePlatformServices.Keys.Cast<string>().OrderBy(k => k));
+            Assert.Equal(UserDomainKind.Customer, OpenVisitor(lSession, 8).UserDomainKind);
+        }
+
+        [Fact]
+        public void MissingRightFallsBackToTheParentSectionThenToTheDefault()
+        {
+            Visitor lVisitor = OpenVisitor(OpenSession(), 7);
+
+            Assert.False(lVisitor.GetRuleValue("Section", "RESOURCES_COM$NEWS$LIST", "View"));   // RESOURCES_COM, denied to ann
+            Assert.True(lVisitor.GetRuleValue("Section|RESOURCES_COM$Edit"));
+            Assert.True(lVisitor.GetRuleValue("Section", "UNKNOWN$PAGE", "View"));   // the default "."
+            Assert.False(lVisitor.GetRuleValue("Entity", "CLIENTS", "View"));   // no default for this kind
+            lVisitor.SetRuleValue("Section", ".", "View", false);
+            Assert.False(lVisitor.GetRuleValue("Section|UNKNOWN$View"));
+            Assert.True(lVisitor.GetRuleValue("Section", "EXTRACTOR$TABLES", "View"));   // the parent's rule, not the default
+        }
+
+        [Fact]
+        public void NavigationAndUrlHelpersOnTheSampleModules()
+        {
+            Visitor lVisitor = OpenVisitor(OpenSession(), 7);
+            ApplicationInformation lPages = lVisitor.SessionManager.ApplicationManager.ApplicationInformation;
+
+            Assert.Equal("CONNECT_ASP", lVisitor.GetApplicationModuleOfUrl("http://127.0.0.1/connect/x.aspx").Name);
+            Assert.Equal("EXTRACTOR_HELP", lVisitor.GetApplicationModuleOfUrl("http://127.0.0.1/Extractor/Help/").Name);
+            Assert.Null(lVisitor.GetApplicationModuleOfUrl("http://127.0.0.1/extractor/tables/"));   // a module with sub-modules matches only through them
+            Assert.Equal("http://127.0.0.1/extractor/help/", lVisitor.GetApplicationModuleWithName("extractor_help").Url);
+            string lSection = lVisitor.GetCompleteSectionNameOfUrl("http://127.0.0.1/extractor/tables/list/" + lPages.ApplicationMainPage);
+            Assert.Equal("EXTRACTOR$TABLES$LIST", lSection);
+            Assert.Equal("EXTRACTOR$TABLES", lVisitor.GetCompleteSectionNameOfLevel(lSection, 1));
+            Assert.Equal("EXTRACTOR$TABLES", lVisitor.GetCompleteSectionNameOfUpSection(lSection));
+            Assert.Equal("EXTRACTOR", lVisitor.GetSectionNameOfCompleteSectionName(lSection));
+            Assert.Equal("http://127.0.0.1/extractor/tables/list/", lVisitor.GetUrlOfCompleteSectionName(lSection));
+            Assert.Equal("http://127.0.0.1/connect/" + lPages.ApplicationLoginPage, lVisitor.GetUrlOfPageWithKind(PageKind.Login, "http://127.0.0.1/connect/a/b.aspx"));
+            Assert.Equal("http://127.0.0.1/connect/a/" + lPages.ApplicationConnectionPage, lVisitor.GetUrlOfPageWithKind(PageKind.Default, "http://127.0.0.1/connect/a/b.aspx"));
+            Assert.Equal(PageKind.Login, lVisitor.GetPageKindOfUrl("http://127.0.0.1/connect/" + lPages.ApplicationLoginPage.ToLower()));
+            Assert.Equal(PageKind.Standard, lVisitor.GetPageKindOfUrl("http://127.0.0.1/connect/a/b.aspx"));
+        }
+
+        [Fact]
+        public void UICultureComesFromTheUserThenTheModuleAndIsChanged()
+        {
+            CultureInfo lThreadCulture = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                Visitor lVisitor = OpenVisitor(OpenSession(), 7);
+                VisitorApplicationModule lConnect = lVisitor.GetApplicationModuleWithName("CONNECT_ASP");
+                VisitorApplicationModule lExtractor = lVisitor.GetApplicationModuleWithName("EXTRACTOR");
+
+                lVisitor.Navigation.CurrentApplicationModule = lConnect;
+                Assert.Equal(new[] { "en-US", "fr-FR" }, lVisitor.GetAvailableLanguages().Select(l => l.UICULTURE));
+                Assert.True(lVisitor.IsUICultureAvailable("EN-us"));
+                Assert.False(lVisitor.IsUICultureAvailable("de-DE"));
+                lVisitor.DefineUICulture(lConnect);
+                Assert.Equal("en-US", lVisitor.Settings.GetSettingsObjectValue("$", "UICulture"));   // the user's, before the instance's fr-FR
+
+                lVisitor.Navigation.CurrentApplicationModule = lExtractor;
+                lVisitor.DefineUICulture(lExtractor);   // EXTRACTOR speaks French only
+                Assert.Equal("fr-FR", lVisitor.Settings.GetSettingsObjectValue("$", "UICulture"));
+                Assert.Equal("fr-FR", lVisitor.Navigation.UICulture);
+
+                lVisitor.Navigation.CurrentApplicationModule = lConnect;
+                lVisitor.ChangeUICulture("en-US");
+                Assert.Equal("en-US", Thread.CurrentThread.CurrentUICulture.Name);
+                lVisitor.DefineUICulture(lConnect);   // the module's setting outranks "$"
+                Assert.Equal("en-US", lVisitor.Settings.GetSettingsObjectValue("$", "UICulture"));
+                Assert.Contains("UICulture", File.ReadAllText(VisitorFile(lVisitor.SessionManager, "settings.xml")));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = lThreadCulture;
+            }
+        }
+
+        [Fact]
+        public void SelectionsAreSavedAndLoadedBackWithTheirIds()
+        {
+            SessionManager lSession = OpenSession();
+            lSession.ApplicationManager.PlatformDataset.APPLICATIONMODULE.Single(m => m.NAME == "EXTRACTOR").NAME = "Extractor";
+            Visitor lVisitor = OpenVisitor(lSession, 7);
+            lVisitor.Navigation.CurrentApplicationModule = lVisitor.GetApplicationModuleWithName("EXTRACTOR_HELP");
+            lVisitor.AddSelectionObject("Client", new[] { new[] { "ID", "42" }, new[] { "CODE", "C1" } }).Label = "Client 42";
+            lVisitor.AddSelectionObject("Order");
+            Assert.True(lVisitor.IsSelectionObjectExists("CLIENT"));
+
+            Assert.True(lVisitor.Selection.Save());
+            Assert.True(File.Exists(VisitorFile(lSession, "Selection.xml")));
+            lVisitor.Selection = new VisitorSelection(lVisitor);
+            Assert.False(lVisitor.Selection.Load().HasTaskExceptions());
+
+            Assert.Equal("42", lVisitor.GetSelectionObjectIdValue("client", "ID"));
+            Assert.Equal("C1", lVisitor.GetSelectionObjectIdValue("Client", "CODE"));
+            Assert.Equal("Client 42", lVisitor.GetSelectionObject("Client").Label);
+            Assert.True(lVisitor.IsSelectionObjectExists("Order"));
+        }
+
+        [Fact]
+        public void SettingsAreSavedAndLoadedBack()
+        {
+            SessionManager lSession = OpenSession();
+            lSession.ApplicationManager.PlatformDataset.APPLICATIONMODULE.Single(m => m.NAME == "EXTRACTOR").NAME = "Extractor";
+            Visitor lVisitor = OpenVisitor(lSession, 7);
+            lVisitor.Navigation.CurrentApplicationModule = lVisitor.GetApplicationModuleWithName("EXTRACTOR_HELP");
+            lVisitor.AddSettingsObject("Columns", "ID;NAME");
+            Assert.True(lVisitor.IsSettingsObjectExists("extractor", "columns"));
+            Assert.False(lVisitor.IsSettingsObjectExists("CONNECT_ASP", "Columns"));
+
+            Assert.True(lVisitor.Settings.Save());
+            Assert.True(File.Exists(VisitorFile(lSession, "settings.xml")));
+            lVisitor.Settings = new VisitorSettings(lVisitor);
+            Assert.False(lVisitor.Settings.Load().HasTaskExceptions());
+
+            Assert.Equal("ID;NAME", lVisitor.GetSettingsObjectValue("Columns"));
+        }
+
+        [Fact]
+        public void UnreadableSelectionAndSettingsFilesAreReportedNotThrown()
+        {
+            SessionManager lSession = OpenSession();
+            Visitor lVisitor = OpenVisitor(lSession, 7);
+            Directory.CreateDirectory(Path.GetDirectoryName(VisitorFile(lSession, "settings.xml")));
+            File.WriteAllText(VisitorFile(lSession, "settings.xml"), "<visitor.ApplicationModule ID=\"7\">");
+            File.WriteAllText(VisitorFile(lSession, "Selection.xml"), "not xml");
+
+            TaskLog lSettingsLog = lVisitor.Settings.Load();
+            TaskLog lSelectionLog = lVisitor.Selection.Load();
+
+            Assert.Equal(TaskResult.TaskResultCriticality.Error, lSettingsLog.TaskExceptions.Single().Criticality);
+            Assert.Equal(TaskResult.TaskResultLevel.Error, lSettingsLog.ResultLevel);
+            Assert.Equal(TaskResult.TaskResultCriticality.Fatal, lSelectionLog.TaskExceptions.Single().Criticality);
+            Assert.Empty(lVisitor.Settings.GetSettingsObjects());
+            Assert.Empty(lVisitor.Selection.GetSelectionObjects());
+        }
+
+        [Fact]
+        public void ContactRecipientsOfEachDefinitionKind()
+        {
+            SessionManager lSession = OpenSession();
+            long lBobContactId = lSession.SessionDataset.PLATFORMUSERCONTACT.Single(c => c.NAME == "Bob").ID;
+            List<UserContact> lDefinitions = new List<UserContact>
+            {
+                new UserContact { Kind = UserContactKind.Contact, Id = lBobContactId.ToString() },
+                new UserContact { Kind = UserContactKind.Contact, Name = "'ann OFFICE'" },
+                new UserContact { Kind = UserContactKind.User, Id = "7" },
+                new UserContact { Kind = UserContactKind.User, Name = "BOB" },
+                new UserContact { Kind = UserContactKind.UserWorkgroup, Id = "3" },
+                new UserContact { Kind = UserContactKind.Domain, Name = "partner" },
+                new UserContact { Kind = UserContactKind.Domain, Id = "x" },
+                new UserContact { Kind = UserContactKind.Custom, Name = "'Desk'", Email = "'desk@sample.example'" },
+            };
+
+            List<UserContact> lContacts = new UserContactDirectoryManager(lSession).GetDistinctBasicUserContacts(lDefinitions, lSession.ScriptInterpreter, new TaskLog());
+
+            Assert.Equal(new[] { "bob@partner.example", "ann@sample.example", "ann@sample.example", "bob@partner.example", "bob@partner.example", "desk@sample.example" }, lContacts.Select(c => c.Email));
+            Assert.Equal(new long[] { 8, 7, 7, 8, 8, -1 }, lContacts.Select(c => c.UserId));
+            Assert.Equal(UserContactKind.Custom, lContacts.Last().Kind);
+            Assert.Equal("Desk", lContacts.Last().Name);
+            Assert.All(lContacts.Take(5), c => Assert.Equal(UserContactKind.Contact, c.Kind));
+        }
+
+        [Fact]
+        public void ContactDefinitionsFromADatabaseQuery()
+        {
+            SessionManager lSession = OpenSession();
+            string lTable = "vis_contacts_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            OleDbConnection lConnection = new OleDbConnection(lSession.ApplicationManager.GetDataModuleInstanceStringConnection("ENTERPRISE", DataModuleInstance.ConnectionStringKind.OleDb));
+            lConnection.Open();
+            OleDbCommand lCommand = lConnection.CreateCommand();
+            lCommand.CommandText = "CREATE TABLE " + lTable + " (USER_ID BIGINT NULL, USERWORKGROUP_ID BIGINT NULL)";
+            lCommand.ExecuteNonQuery();
+            try
+            {
+                lCommand.CommandText = "INSERT INTO " + lTable + " VALUES (7, NULL), (NULL, 3)";
+                lCommand.ExecuteNonQuery();
+                DbDataQuerySimple lQuery = new DbDataQuerySimple { DataModule = "ENTERPRISE", DataTable = lTable };
+                lQuery.Fields.Add(new DbDataField { Name = "USER_ID" });
+                lQuery.Fields.Add(new DbDataField { Name = "USERWORKGROUP_ID" });
+                UserContactDirectoryManager lDirectory = new UserContactDirectoryManager(lSession);
+
+                List<UserContact> lDefinitions = lDirectory.GetUserContactsFromDbQuery(UserContactKind.User, lQuery);
+
+                Assert.Equal(new[] { UserContactKind.User, UserContactKind.UserWorkgroup }, lDefinitions.Select(d => d.Kind));
+                Assert.Equal(new[] { "7", "3" }, lDefinitions.Select(d => d.Id));
+                Assert.Equal(7, lDefinitions[0].UserId);
+                Assert.Empty(lDirectory.GetUserContactsFromDbQuery(UserContactKind.Domain, lQuery));
+                Assert.Equal("ann@sample.example", lDirectory.GetDistinctBasicUserContacts(lDefinitions, lSession.ScriptInterpreter, new TaskLog()).Single().Email);
+            }
+            finally
+            {
+                lCommand.CommandText = "DROP TABLE " + lTable;
+                lCommand.ExecuteNonQuery();
+                lConnection.Close();
+            }
+        }
+    }
+}
