@@ -100,7 +100,7 @@ namespace alrorio.Tests
 
             Assert.True(lCentral.IsLoadCompleted);
             Assert.Equal("SAMPLE", lCentral.PlatformDataset.APPLICATIONINSTANCE.Single().NAME);
-            Assert.Equal(3, lCentral.PlatformDataset.APPLICATIONMODULE.Count);
+            Assert.Equal(4, lCentral.PlatformDataset.APPLICATIONMODULE.Count);
             Assert.Equal(lLocal.PlatformDataset.GetXml(), lCentral.PlatformDataset.GetXml());
         }
 
