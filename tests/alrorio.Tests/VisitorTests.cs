@@ -188,7 +188,9 @@ namespace alrorio.Tests
             Assert.True(lVisitor.Selection.Save());
             Assert.True(File.Exists(VisitorFile(lSession, "Selection.xml")));
             lVisitor.Selection = new VisitorSelection(lVisitor);
-            Assert.False(lVisitor.Selection.Load().HasTaskExceptions());
+            TaskLog lLoadLog = lVisitor.Selection.Load();
+            Assert.False(lLoadLog.HasTaskExceptions());
+            Assert.Equal(TaskResult.TaskResultLevel.Ok, lLoadLog.ResultLevel);
 
             Assert.Equal("42", lVisitor.GetSelectionObjectIdValue("client", "ID"));
             Assert.Equal("C1", lVisitor.GetSelectionObjectIdValue("Client", "CODE"));
@@ -230,6 +232,7 @@ namespace alrorio.Tests
             Assert.Equal(TaskResult.TaskResultCriticality.Error, lSettingsLog.TaskExceptions.Single().Criticality);
             Assert.Equal(TaskResult.TaskResultLevel.Error, lSettingsLog.ResultLevel);
             Assert.Equal(TaskResult.TaskResultCriticality.Fatal, lSelectionLog.TaskExceptions.Single().Criticality);
+            Assert.Equal(TaskResult.TaskResultLevel.Error, lSelectionLog.ResultLevel);
             Assert.Empty(lVisitor.Settings.GetSettingsObjects());
             Assert.Empty(lVisitor.Selection.GetSelectionObjects());
         }

@@ -212,7 +212,7 @@ namespace draretra.system.tracking
             myResultLevel = aLevel;
         }
 
-        /// <summary>Sets the overall level of the log from its number (0 Ok, 1 Error).</summary>
+        /// <summary>Sets the overall level of the log from its number (1 Ok, 0 Error).</summary>
         public void SetResultLevel(int aLevel)
         {
             myResultLevel = (TaskResult.TaskResultLevel)aLevel;

@@ -33,12 +33,12 @@ namespace draretra.system.tracking
         }
 
         /// <summary>
-        /// The overall level of a log.
+        /// The overall level of a log; as a number (SetResultLevel(int)), 1 is Ok and 0 is Error.
         /// </summary>
         public enum TaskResultLevel
         {
-            Ok = 0,
-            Error = 1
+            Error = 0,
+            Ok = 1
         }
 
         /// <summary>
