@@ -1,3 +1,5 @@
+// STAND-IN KEY (see README, "Stand-ins"): the public key below was generated for this rebuild and
+// its private key was thrown away at once, so no valid signature exists and no licence is active.
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -7,8 +9,6 @@ namespace swh_security_blb.classes
     /// <summary>
     /// Checks a licence: the signature must be an RSA-SHA256 (PKCS#1 v1.5) signature of
     /// "product name:licence key" under the public key below.
-    /// STAND-IN KEY: the public key was generated for this rebuild and its private key was thrown
-    /// away at once, so no valid signature exists and no licence can ever be active.
     /// </summary>
     public class LicenseManager
     {

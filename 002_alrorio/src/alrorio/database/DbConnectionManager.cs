@@ -267,8 +267,8 @@ namespace alrorio.database
 						// Custom query
 						oleDbCommand.CommandText = query;
 						oleDbCommand.CommandType = CommandType.Text;
-						// The reader is returned open on the shared connection; the next command
-						// run on this connection closes it.
+						// The reader is returned open on the shared connection; the caller must
+						// close it before another command runs on this connection.
 						aOleDbDataReader = oleDbCommand.ExecuteReader();
 					}
 				}

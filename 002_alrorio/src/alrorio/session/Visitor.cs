@@ -1176,7 +1176,7 @@ namespace alrorio.session
             {
                 myUICulture = mySettings.GetSettingsObject("$", "UICulture").Value;
             }
-            else if (myPlatformUser != null && myPlatformUser.IsNull("DEFAULTUICULTURE") == false)
+            else if (myPlatformUser != null && myPlatformUser.IsDEFAULTUICULTURENull() == false)
             {
                 myUICulture = myPlatformUser.DEFAULTUICULTURE;
             }

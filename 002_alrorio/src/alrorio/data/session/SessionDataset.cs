@@ -373,7 +373,7 @@ namespace alrorio.data.session {
             public string LOGIN { get { return (string)this["LOGIN"]; } set { this["LOGIN"] = value; } }
             public string KIND { get { return (string)this["KIND"]; } set { this["KIND"] = value; } }
             public string DEFAULTUICULTURE { get { return (string)this["DEFAULTUICULTURE"]; } set { this["DEFAULTUICULTURE"] = value; } }
-            public bool IsDEFAULTCULTURENull() { return this.IsNull("DEFAULTCULTURE"); }
+            public bool IsDEFAULTUICULTURENull() { return this.IsNull("DEFAULTUICULTURE"); }
             public PLATFORMDOMAINRow PLATFORMDOMAINRow {
                 get { return (PLATFORMDOMAINRow)this.GetParentRow(this.Table.ParentRelations["FK_PLATFORMUSER_PLATFORMDOMAIN"]); }
                 set { this.SetParentRow(value, this.Table.ParentRelations["FK_PLATFORMUSER_PLATFORMDOMAIN"]); }

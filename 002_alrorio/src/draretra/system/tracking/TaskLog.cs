@@ -96,9 +96,6 @@ namespace draretra.system.tracking
         /// <summary>Gets the mode the log is kept in.</summary>
         public LogMode Mode { get { return myLogMode; } }
 
-        /// <summary>Gets the parent log, if any.</summary>
-        public TaskLog ParentTaskLog { get { return myParentTaskLog; } }
-
         /// <summary>Gets the task the log follows.</summary>
         public Task Task { get { return myTask; } }
 
