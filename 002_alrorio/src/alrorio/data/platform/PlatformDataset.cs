@@ -66,14 +66,6 @@ namespace alrorio.data.platform {
             this.Tables.Add(lTable);
         }
 
-        // Adds the ID column as an auto-increment primary key, so that imported rows merge by ID.
-        private static void AddIdColumn(DataTable aTable) {
-            DataColumn lColumn = aTable.Columns.Add("ID", typeof(long));
-            lColumn.AutoIncrement = true;
-            lColumn.AutoIncrementSeed = -1;
-            lColumn.AutoIncrementStep = -1;
-            aTable.PrimaryKey = new DataColumn[] { lColumn };
-        }
         #endregion
 
         #region PERMISSION
@@ -81,7 +73,7 @@ namespace alrorio.data.platform {
         public partial class PERMISSIONDataTable : TypedTableBase<PERMISSIONRow> {
             public PERMISSIONDataTable() {
                 this.TableName = "PERMISSION";
-                AddIdColumn(this);
+                DataTableColumns.AddIdColumn(this);
                 this.Columns.Add("ENTITYKIND", typeof(string));
                 this.Columns.Add("ENTITYNAME", typeof(string));
                 this.Columns.Add("DEFINITIONSCRIPT", typeof(string));
@@ -104,7 +96,7 @@ namespace alrorio.data.platform {
         public partial class APPLICATIONINSTANCEDataTable : TypedTableBase<APPLICATIONINSTANCERow> {
             public APPLICATIONINSTANCEDataTable() {
                 this.TableName = "APPLICATIONINSTANCE";
-                AddIdColumn(this);
+                DataTableColumns.AddIdColumn(this);
                 this.Columns.Add("NAME", typeof(string));
                 this.Columns.Add("EXECUTIONLEVEL", typeof(string));
             }
@@ -128,7 +120,7 @@ namespace alrorio.data.platform {
         public partial class APPLICATIONMODULEINSTANCEDataTable : TypedTableBase<APPLICATIONMODULEINSTANCERow> {
             public APPLICATIONMODULEINSTANCEDataTable() {
                 this.TableName = "APPLICATIONMODULEINSTANCE";
-                AddIdColumn(this);
+                DataTableColumns.AddIdColumn(this);
                 this.Columns.Add("APPLICATIONMODULE_ID", typeof(long));
                 this.Columns.Add("APPLICATIONINSTANCE_ID", typeof(long));
                 this.Columns.Add("FULLURL", typeof(string));
@@ -155,7 +147,7 @@ namespace alrorio.data.platform {
         public partial class GLOBALLABELDataTable : DataTable {
             public GLOBALLABELDataTable() {
                 this.TableName = "GLOBALLABEL";
-                AddIdColumn(this);
+                DataTableColumns.AddIdColumn(this);
                 this.Columns.Add("NAME", typeof(string));
                 this.Columns.Add("UICULTURE", typeof(string));
                 this.Columns.Add("VALUE", typeof(string));
@@ -169,7 +161,7 @@ namespace alrorio.data.platform {
         public partial class APPLICATIONMODULEDataTable : TypedTableBase<APPLICATIONMODULERow> {
             public APPLICATIONMODULEDataTable() {
                 this.TableName = "APPLICATIONMODULE";
-                AddIdColumn(this);
+                DataTableColumns.AddIdColumn(this);
                 this.Columns.Add("PARENT_ID", typeof(long));
                 this.Columns.Add("NAME", typeof(string));
                 this.Columns.Add("DEPTH", typeof(int));
@@ -224,7 +216,7 @@ namespace alrorio.data.platform {
         public partial class APPLICATIONMODULESECTIONDataTable : DataTable {
             public APPLICATIONMODULESECTIONDataTable() {
                 this.TableName = "APPLICATIONMODULESECTION";
-                AddIdColumn(this);
+                DataTableColumns.AddIdColumn(this);
                 this.Columns.Add("APPLICATIONMODULE_ID", typeof(long));
                 this.Columns.Add("NAME", typeof(string));
             }
@@ -237,7 +229,7 @@ namespace alrorio.data.platform {
         public partial class APPLICATIONLANGUAGEDataTable : TypedTableBase<APPLICATIONLANGUAGERow> {
             public APPLICATIONLANGUAGEDataTable() {
                 this.TableName = "APPLICATIONLANGUAGE";
-                AddIdColumn(this);
+                DataTableColumns.AddIdColumn(this);
                 this.Columns.Add("NAME", typeof(string));
                 this.Columns.Add("UICULTURE", typeof(string));
             }

@@ -29,11 +29,7 @@ namespace alrorio.data.platform {
         public partial class APPLICATIONINSTANCEDataTable : TypedTableBase<APPLICATIONINSTANCERow> {
             public APPLICATIONINSTANCEDataTable() {
                 this.TableName = "APPLICATIONINSTANCE";
-                DataColumn lID = this.Columns.Add("ID", typeof(long));
-                lID.AutoIncrement = true;
-                lID.AutoIncrementSeed = -1;
-                lID.AutoIncrementStep = -1;
-                this.PrimaryKey = new DataColumn[] { lID };
+                DataTableColumns.AddIdColumn(this);
                 this.Columns.Add("NAME", typeof(string));
                 this.Columns.Add("ACKPERIOD", typeof(TimeSpan));
                 this.Columns.Add("EXECUTIONLEVEL", typeof(string));

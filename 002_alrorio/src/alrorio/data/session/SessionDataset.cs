@@ -70,15 +70,6 @@ namespace alrorio.data.session {
             this.Relations.Add(new DataRelation(aRelationName, aParentColumn, aChildColumn, false));
         }
 
-        // Adds the ID column as an auto-increment primary key.
-        private static void AddIdColumn(DataTable aTable) {
-            DataColumn lColumn = aTable.Columns.Add("ID", typeof(long));
-            lColumn.AutoIncrement = true;
-            lColumn.AutoIncrementSeed = -1;
-            lColumn.AutoIncrementStep = -1;
-            aTable.PrimaryKey = new DataColumn[] { lColumn };
-        }
-
         // Adds the permission entity and one rule script column per action kind ("RULE" + the upper-cased kind).
         private static void AddRuleColumns(DataTable aTable) {
             foreach (string tName in new string[] { "PERMISSION_ENTITYKIND", "PERMISSION_ENTITYNAME", "RULECREATE", "RULEDELETE", "RULEDUPLICATE",
@@ -93,7 +84,7 @@ namespace alrorio.data.session {
         public partial class DOCUMENTDataTable : TypedTableBase<DOCUMENTRow> {
             public DOCUMENTDataTable() {
                 this.TableName = "DOCUMENT";
-                AddIdColumn(this);
+                DataTableColumns.AddIdColumn(this);
                 this.Columns.Add("THUMBIMAGEURL", typeof(string));
                 this.Columns.Add("AUTHORNAME", typeof(string));
                 this.Columns.Add("CONTRIBUTORNAME", typeof(string));
@@ -332,7 +323,7 @@ namespace alrorio.data.session {
         public partial class PLATFORMDOMAINDataTable : TypedTableBase<PLATFORMDOMAINRow> {
             public PLATFORMDOMAINDataTable() {
                 this.TableName = "PLATFORMDOMAIN";
-                AddIdColumn(this);
+                DataTableColumns.AddIdColumn(this);
                 this.Columns.Add("NAME", typeof(string));
                 this.Columns.Add("ALIAS", typeof(string));
                 this.Columns.Add("CLIENT_ID", typeof(long));
@@ -354,7 +345,7 @@ namespace alrorio.data.session {
         public partial class PLATFORMUSERDataTable : TypedTableBase<PLATFORMUSERRow> {
             public PLATFORMUSERDataTable() {
                 this.TableName = "PLATFORMUSER";
-                AddIdColumn(this);
+                DataTableColumns.AddIdColumn(this);
                 this.Columns.Add("PLATFORMDOMAIN_ID", typeof(long));
                 this.Columns.Add("LOGIN", typeof(string));
                 this.Columns.Add("KIND", typeof(string));
@@ -395,7 +386,7 @@ namespace alrorio.data.session {
         public partial class PLATFORMUSERPROFILEDataTable : TypedTableBase<PLATFORMUSERPROFILERow> {
             public PLATFORMUSERPROFILEDataTable() {
                 this.TableName = "PLATFORMUSERPROFILE";
-                AddIdColumn(this);
+                DataTableColumns.AddIdColumn(this);
                 this.Columns.Add("NAME", typeof(string));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PLATFORMUSERPROFILERow(builder); }
