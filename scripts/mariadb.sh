@@ -11,7 +11,7 @@ fi
 if ! mariadb-admin --protocol=tcp -h 127.0.0.1 -P $lDbPort ping >/dev/null 2>&1; then
 	[ -d /var/lib/mysql/mysql ] || mariadb-install-db --user=mysql --datadir=/var/lib/mysql >/dev/null
 	install -d -o mysql -g mysql /run/mysqld
-	mysqld_safe --user=mysql --datadir=/var/lib/mysql --bind-address=127.0.0.1 --port=$lDbPort </dev/null >/var/log/mariadb-test.log 2>&1 &
+	mysqld_safe --user=mysql --datadir=/var/lib/mysql --bind-address=127.0.0.1 --port=$lDbPort --lower-case-table-names=1 </dev/null >/var/log/mariadb-test.log 2>&1 &
 	for t in $(seq 60); do
 		mariadb-admin --protocol=tcp -h 127.0.0.1 -P $lDbPort ping >/dev/null 2>&1 && break
 		[ "$t" = 60 ] && { echo "MariaDB did not start: see /var/log/mariadb-test.log" >&2; exit 1; }

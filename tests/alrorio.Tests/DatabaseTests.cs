@@ -51,7 +51,7 @@ namespace alrorio.Tests
         /// <summary>Creates a uniquely named table with the rows given as value lists; aTables gets its name.</summary>
         internal static string NewTable(List<string> aTables, string aColumns, params string[] someRows)
         {
-            string lTable = "T_" + Guid.NewGuid().ToString("N").Substring(0, 12).ToUpper();
+            string lTable = "t_" + Guid.NewGuid().ToString("N").Substring(0, 12);
             aTables.Add(lTable);
             Rows("CREATE TABLE `" + lTable + "` (" + aColumns + ")");
             foreach (string tRow in someRows)
