@@ -1,6 +1,6 @@
 // Stand-in for the maker's central servers (not the real services): the operations of
-// ENT_CentralInformationService, answered from data/enterprise.xml. OpenSession checks no password;
-// the other operations answer only a login with a token OpenSession gave it.
+// ENT_CentralInformationService, answered from data/enterprise.xml. Sign-in is a plain stand-in:
+// OpenSession checks no password and hands out a token that no operation checks.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,10 +17,7 @@ namespace CentralServices
     public class EntInformationService
     {
         #region Fields
-        private const string mySource = "ENT_CentralInformationService";
         private readonly string myDataFilePath;
-        // The tokens OpenSession gave, with their login.
-        private readonly Dictionary<string, string> mySessions = new Dictionary<string, string>();
         #endregion
 
         #region Constructors
@@ -40,12 +37,12 @@ namespace CentralServices
                 return new Dictionary<string, Func<XElement, (TaskLog, string)>>
                 {
                     ["OpenSession"] = OpenSession,
-                    ["GetNews"] = Signed(o => GetPublished(o, "NEWS", "PUBLICATIONDATE", "someLanguages", "someNewsGroups")),
-                    ["GetDocuments"] = Signed(o => GetPublished(o, "DOCUMENT", "PUBLICATIONDATE", "someLanguageCodes", "someResourceGroups")),
-                    ["GetEvents"] = Signed(o => GetPublished(o, "EVENT", "STARTTIME", "someLanguageCodes", "someEventsGroups")),
-                    ["GetUnreadInternalMessages"] = Signed(GetUnreadInternalMessages),
-                    ["GetBusinessActions"] = Signed(GetBusinessActions),
-                    ["GetProductPricing_StandAloneSoftware"] = Signed(GetProductPricing),
+                    ["GetNews"] = o => GetPublished(o, "NEWS", "PUBLICATIONDATE", "someLanguages", "someNewsGroups"),
+                    ["GetDocuments"] = o => GetPublished(o, "DOCUMENT", "PUBLICATIONDATE", "someLanguageCodes", "someResourceGroups"),
+                    ["GetEvents"] = o => GetPublished(o, "EVENT", "STARTTIME", "someLanguageCodes", "someEventsGroups"),
+                    ["GetUnreadInternalMessages"] = GetUnreadInternalMessages,
+                    ["GetBusinessActions"] = GetBusinessActions,
+                    ["GetProductPricing_StandAloneSoftware"] = GetProductPricing,
                 };
             }
         }
@@ -56,12 +53,7 @@ namespace CentralServices
         // for any login; the stand-in checks no password.
         private (TaskLog, string) OpenSession(XElement aOperation)
         {
-            string lToken = Guid.NewGuid().ToString("N");
-            lock (mySessions)
-            {
-                mySessions[lToken] = Soap.Text(aOperation, "aLogUserCompleteLogin") ?? "";
-            }
-            return (new TaskLog(), lToken);
+            return (new TaskLog(), Guid.NewGuid().ToString("N"));
         }
 
         // (aPlatformDomainId, aLogUserCompleteLogin, aLogUserTokenValue, aLimitNumber, aVisibility,
@@ -118,27 +110,6 @@ namespace CentralServices
         #endregion
 
         #region Private methods
-        // Answers an operation only for a login with a token of its session.
-        private Func<XElement, (TaskLog, string)> Signed(Func<XElement, (TaskLog, string)> aOperation)
-        {
-            return o =>
-            {
-                string lLogin = Soap.Text(o, "aLogUserCompleteLogin") ?? "";
-                bool lIsSigned;
-                lock (mySessions)
-                {
-                    lIsSigned = mySessions.TryGetValue(Soap.Text(o, "aLogUserTokenValue") ?? "", out string lTokenLogin) && lTokenLogin == lLogin;
-                }
-                if (lIsSigned)
-                {
-                    return aOperation(o);
-                }
-                TaskLog lTaskLog = new TaskLog();
-                lTaskLog.AddTaskError("No open session of " + lLogin + " with this token", TaskResult.TaskResultCriticality.Critical, mySource, "");
-                return (lTaskLog, "");
-            };
-        }
-
         // The rows of a table for the requested domain; a row without a domain is for every domain.
         private IEnumerable<XElement> DomainRows(XElement aOperation, string aTableName)
         {

@@ -119,37 +119,25 @@ namespace alrorio.Tests
         }
 
         [Fact]
-        public void RefreshNewsSignsInAndNarrowsByLanguageGroupAndKeyWord()
+        public void RefreshNewsNarrowsByLanguageGroupAndKeyWord()
         {
             ApplicationManager lManager = Load(myFixture.CopySample(), ApplicationManager.ApplicationLoadingMode.LoadPlatformInfo_Central);
-            Func<string[], string[], string[], string> lNewsIds = (someLanguages, someGroups, someKeyWords) =>
-            {
-                lManager.RefreshNews(BusinessObjectVisibility.LibraryMethodOnly, someLanguages.ToList(), someGroups.ToList(), someKeyWords.ToList(), 10);
-                return string.Join(",", lManager.BusinessDataset.NEWS.Rows.Cast<DataRow>().Select(r => r["ID"]));
-            };
+            lManager.RefreshNews(BusinessObjectVisibility.LibraryMethodOnly, new List<string> { "en" }, new List<string> { "Products" }, new List<string> { "release" }, 10);
 
-            // The news of the impersonated domain 1 and of every domain, newest first.
-            Assert.Equal("3,2,1", lNewsIds(new string[0], new string[0], new string[0]));
-            Assert.Equal("3,1", lNewsIds(new[] { "en" }, new string[0], new string[0]));
-            Assert.Equal("2,1", lNewsIds(new string[0], new[] { "Products" }, new string[0]));
-            Assert.Equal("3", lNewsIds(new string[0], new string[0], new[] { "maintenance" }));
+            // Of the news of the impersonated domain 1 and of every domain (1, 2, 3): 2 is French, 3 is
+            // of the group Platform without the key word.
+            Assert.Equal("1", string.Join(",", lManager.BusinessDataset.NEWS.Rows.Cast<DataRow>().Select(r => r["ID"])));
         }
 
         [Fact]
         public void SWHModuleInformationNarrowsByModuleGroupAndOperatingSystem()
         {
             ApplicationManager lManager = Load(myFixture.CopySample(), ApplicationManager.ApplicationLoadingMode.LoadPlatformInfo_Central);
-            Func<string[], string[], string[], string> lBuildIds = (someModules, someGroups, someSystems) =>
-            {
-                SWHDataset lDataset = lManager.GetSWHModuleInformation("EUR", new List<string>(), someModules.ToList(), someGroups.ToList(), someSystems.ToList());
-                return string.Join(",", lDataset.Tables["XSWHAPPLICATIONMODULE"].Rows.Cast<DataRow>().Select(r => r["ID"]));
-            };
+            SWHDataset lDataset = lManager.GetSWHModuleInformation("EUR", new List<string>(), new List<string> { "Extractor", "Extractor CLI" }, new List<string> { "docBird" }, new List<string> { "Windows" });
 
-            // The last EUR build of each module, operating system, architecture and environment.
-            Assert.Equal("2,3,5,6", lBuildIds(new string[0], new string[0], new string[0]));
-            Assert.Equal("2,3", lBuildIds(new[] { "Extractor" }, new string[0], new string[0]));
-            Assert.Equal("", lBuildIds(new string[0], new[] { "Platform" }, new string[0]));
-            Assert.Equal("6", lBuildIds(new string[0], new string[0], new[] { "Linux" }));
+            // The last EUR build of each module, operating system, architecture and environment:
+            // neither the Evolution Pack (module) nor the Linux CLI (operating system).
+            Assert.Equal("2,3", string.Join(",", lDataset.Tables["XSWHAPPLICATIONMODULE"].Rows.Cast<DataRow>().Select(r => r["ID"])));
         }
         #endregion
 

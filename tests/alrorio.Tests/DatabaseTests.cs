@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
 using System.Data.OleDb;
 using System.IO;
 using System.Linq;
@@ -10,6 +11,7 @@ using alrorio.session;
 using draretra.data.database;
 using draretra.system.script;
 using draretra.system.tracking;
+using MySqlConnector;
 using Xunit;
 
 namespace alrorio.Tests
@@ -48,17 +50,34 @@ namespace alrorio.Tests
             return lManager;
         }
 
-        /// <summary>Creates a uniquely named table with the rows given as value lists; aTables gets its name.</summary>
-        internal static string NewTable(List<string> aTables, string aColumns, params string[] someRows)
+        /// <summary>Creates a uniquely named table with the rows given as values, passed as parameters; aTables gets its name.</summary>
+        internal static string NewTable(List<string> aTables, string aColumns, params object[][] someRows)
         {
             string lTable = "t_" + Guid.NewGuid().ToString("N").Substring(0, 12);
             aTables.Add(lTable);
             Rows("CREATE TABLE `" + lTable + "` (" + aColumns + ")");
-            foreach (string tRow in someRows)
+            using (MySqlConnection lConnection = MySql())
             {
-                Rows("INSERT INTO `" + lTable + "` VALUES (" + tRow + ")");
+                foreach (object[] tRow in someRows)
+                {
+                    MySqlCommand lInsert = new MySqlCommand("INSERT INTO `" + lTable + "` VALUES (" + string.Join(", ", tRow.Select((v, i) => "@p" + i)) + ")", lConnection);
+                    for (int i = 0; i < tRow.Length; i++)
+                    {
+                        lInsert.Parameters.AddWithValue("@p" + i, tRow[i]);
+                    }
+                    lInsert.ExecuteNonQuery();
+                }
             }
             return lTable;
+        }
+
+        /// <summary>An open MySqlConnector connection to the test database, for SQL with parameters.</summary>
+        internal static MySqlConnection MySql()
+        {
+            DbConnectionStringBuilder lOleDb = new DbConnectionStringBuilder { ConnectionString = ConnectionString };
+            MySqlConnection lConnection = new MySqlConnection("Server=" + lOleDb["Data Source"] + ";Port=" + lOleDb["Port"] + ";Database=" + lOleDb["Initial Catalog"] + ";User ID=" + lOleDb["User ID"] + ";Password=" + lOleDb["Password"]);
+            lConnection.Open();
+            return lConnection;
         }
 
         /// <summary>Runs SQL on its own connection and gives the rows it reads.</summary>
@@ -108,7 +127,7 @@ namespace alrorio.Tests
         [Fact]
         public void DataModuleOpensThroughEachConstructorAndCloses()
         {
-            string lTable = NewTable(myTables, "ID INT PRIMARY KEY", "1", "2");
+            string lTable = NewTable(myTables, "ID INT PRIMARY KEY", new object[] { 1 }, new object[] { 2 });
             ApplicationManager lApplication = NewApplicationManager(ConnectionString);
             foreach (DbConnectionManager tManager in new[] { new DbConnectionManager(lApplication), new DbConnectionManager(new SessionManager(lApplication)) })
             {
@@ -169,7 +188,7 @@ namespace alrorio.Tests
         [Fact]
         public void QueriesFillReadersDataSetsAndTables()
         {
-            string lTable = NewTable(myTables, "ID INT PRIMARY KEY, NAME VARCHAR(20)", "1, 'one'", "2, 'two'");
+            string lTable = NewTable(myTables, "ID INT PRIMARY KEY, NAME VARCHAR(20)", new object[] { 1, "one" }, new object[] { 2, "two" });
             DbConnectionManager lManager = Open();
             DbDataQuerySimple lQuery = Select(lTable, "ID", "NAME");
             OleDbDataReader lReader = null;
@@ -222,7 +241,7 @@ namespace alrorio.Tests
         public void TableRoundTripsThroughXml()
         {
             string lTable = NewTable(myTables, "ID INT, NAME VARCHAR(30), BORN DATETIME, RATE DOUBLE, NOTE VARCHAR(5), BFMURA VARCHAR(5)",
-                "1, 'Tom & <Jerry>', '2024-03-05 14:07:09', 1.5, NULL, 'x'");
+                new object[] { 1, "Tom & <Jerry>", new DateTime(2024, 3, 5, 14, 7, 9), 1.5, null, "x" });
             DbConnectionManager lManager = Open();
             DataTable lSource = Read(lManager, Select(lTable, "ID", "NAME", "BORN", "RATE", "NOTE", "BFMURA"));
             string lXml = "<NewDataSet>" + lManager.GetDataTableToXml(lSource, true) + "</NewDataSet>";

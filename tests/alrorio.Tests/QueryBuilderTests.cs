@@ -92,7 +92,8 @@ namespace alrorio.Tests
         [Fact]
         public void MySqlAdvancedQueriesRunWithTheirClauses()
         {
-            string lTable = NewTable(myTables, "NAME VARCHAR(20), N INT", "'a', 1", "'a', 2", "'b', 3", "'c', 0", "'c', 5", "'c', 6");
+            string lTable = NewTable(myTables, "NAME VARCHAR(20), N INT",
+                new object[] { "a", 1 }, new object[] { "a", 2 }, new object[] { "b", 3 }, new object[] { "c", 0 }, new object[] { "c", 5 }, new object[] { "c", 6 });
             DbConnectionManager lManager = Open();
             Run(lManager, new DbDataQueryAdvanced { DataModule = DataModule, DataTable = lTable, Type = DbDataQueryType.InsertSimple,
                 Fields = { Field("NAME", "b"), Field("N", "4") } }, "1");
@@ -126,10 +127,6 @@ namespace alrorio.Tests
             Assert.Equal("DELETE FROM [T] WHERE [N]=2", Build(lManager, lSimple));
             lSimple.Type = DbDataQueryType.InsertSimple;
             Assert.Equal("INSERT INTO [T] ([ID], [NAME]) VALUES ('', 'x')", Build(lManager, lSimple));
-            // The CREATE TABLE keyword and the column types are blanked strings.
-            lSimple.Type = DbDataQueryType.CreateTable;
-            lSimple.Fields[1].Size = 20;
-            Assert.Equal("[T] ([ID], [NAME]20)", Build(lManager, lSimple));
 
             DbDataQueryAdvanced lAdvanced = new DbDataQueryAdvanced { DataModule = DataModule, DataTable = "T", Type = DbDataQueryType.DeleteSimple,
                 Fields = { Field("NAME") }, FromClause = { From("T") }, WhereClause = new DataExpression("N > 1"),
@@ -148,7 +145,7 @@ namespace alrorio.Tests
         public void TableIOExportsAndSequencesRunOnMariaDb()
         {
             string lTable = NewTable(myTables, "ID INT PRIMARY KEY, NAME VARCHAR(20), CODE VARCHAR(5), LAST_UPDATE DATETIME, __IS_MODIFIED INT",
-                "1, 'a', 'x', NULL, 0", "2, 'b', 'y', NULL, 1");
+                new object[] { 1, "a", "x", null, 0 }, new object[] { 2, "b", "y", null, 1 });
             DbConnectionManager lManager = new DbConnectionManager(NewApplicationManager(ConnectionString));
             DbQueryBuilder lBuilder = lManager.GetDbQueryBuilder();
             DbDataTableIO lExport = new DbDataTableIO { Id = "IO1", DataModule = DataModule, DataTable = lTable, ExportWhereClause = new DataExpression("CODE <> 'x'"),

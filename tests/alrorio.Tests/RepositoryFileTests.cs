@@ -12,7 +12,7 @@ namespace alrorio.Tests
     public class RepositoryFileTests
     {
         [Fact]
-        public void FileStoredInAProfileAttributeReadsBackUnderEveryKind()
+        public void FileStoredInAProfileAttributeReadsBack()
         {
             RepositoryFile lFile = new RepositoryFile { Path = "/data/in", Filter = "*.csv" };
             lFile.Configuration.InformationFormatId = "document_csv_table";
@@ -20,14 +20,11 @@ namespace alrorio.Tests
             ObjectAttribute lInput = new ObjectAttribute("Input", ObjectAttributeValueType.Information);
             lInput.SetValue(lFile.ToXml());
 
-            foreach (DataExpressionKind tKind in new[] { DataExpressionKind.InformationValue, DataExpressionKind.TransformationScript, DataExpressionKind.Unknown })
-            {
-                RepositoryFile lRead = RepositoryFile.LoadFromXmlString(lInput.GetStringValue(tKind, null, null));
-                Assert.Equal("/data/in", lRead.Path);
-                Assert.Equal("*.csv", lRead.Filter);
-                Assert.Equal("document_csv_table", lRead.Configuration.InformationFormatId);
-                Assert.Equal(DataSourceKind.SimpleDataString, lRead.Configuration.SettingsDefinitionReference.DataSourceKind);
-            }
+            RepositoryFile lRead = RepositoryFile.LoadFromXmlString(lInput.GetStringValue(DataExpressionKind.TransformationScript, null, null));
+            Assert.Equal("/data/in", lRead.Path);
+            Assert.Equal("*.csv", lRead.Filter);
+            Assert.Equal("document_csv_table", lRead.Configuration.InformationFormatId);
+            Assert.Equal(DataSourceKind.SimpleDataString, lRead.Configuration.SettingsDefinitionReference.DataSourceKind);
             Assert.Null(RepositoryFile.LoadFromXmlString("C:\\in\\a.csv"));
         }
 

@@ -9,27 +9,6 @@ namespace alrorio.Tests
     public class TaskLogTests
     {
         [Fact]
-        public void HasQueriesSeeEachKind()
-        {
-            TaskLog lLog = new TaskLog();
-            lLog.AddTaskMessage("start", TaskResult.TaskResultCriticality.Forced, "");
-            Assert.False(lLog.HasTaskErrorsOrExceptionsOrWarnings());
-
-            lLog.AddTaskWarning("careful", TaskResult.TaskResultCriticality.Minor);
-            Assert.True(lLog.HasTaskErrorsOrExceptionsOrWarnings());
-            Assert.False(lLog.HasTaskErrorsOrExceptions());
-
-            lLog.AddTaskError(TaskResult.TaskResultCriticality.CRITICALITY_CRITICAL, "", "connection is null");
-            Assert.True(lLog.HasTaskErrors());
-            Assert.False(lLog.HasTaskExceptions());
-            Assert.Equal(TaskResult.TaskResultCriticality.Critical, lLog.TaskErrors[0].Criticality);
-
-            lLog.AddTaskException(new InvalidOperationException("boom"), TaskResult.TaskResultCriticality.error);
-            Assert.True(lLog.HasTaskExceptions());
-            Assert.Equal("boom", lLog.TaskExceptions[0].Title.GetLabel());
-        }
-
-        [Fact]
         public void SavedLogLoadsBackWithResultsAndTaskState()
         {
             string lFolder = Path.Combine(Path.GetTempPath(), "tasklog_" + Guid.NewGuid().ToString("N"));

@@ -2194,10 +2194,9 @@ namespace alrorio.application
             {
                 aCentralInformationServiceClient = new ENT_CentralInformationService.CentralInformationServiceClient(); 
                 Credential aCredential = GetCredential("Portal");
-                aCredential.TokenValue = aCentralInformationServiceClient.OpenSession(aCredential.DomainId, aCredential.Login, aCredential.Password, -1).Value;
                 // Uses the "Portal" credential and the impersonated domain. Null lists throw on
                 // ToArray and also end with an empty table.
-                WebRequestResult aWebRequestResult = aCentralInformationServiceClient.GetNews(myImpersonateDomainId, aCredential.Login, aCredential.TokenValue, aLimitNumber,
+                WebRequestResult aWebRequestResult = aCentralInformationServiceClient.GetNews(myImpersonateDomainId, aCredential.Login, aCredential.Password, aLimitNumber,
                     aVisibility, someLanguageCodes.ToArray(), someNewsGroups.ToArray(), someKeyWords.ToArray()); 
                 TaskLog aSubTaskLog = TaskLog.LoadFromXmlString(aWebRequestResult.TaskLog, false, myTaskLog);
 
