@@ -13,9 +13,9 @@ using sol_bizLibFormsGrids_blb.classes.grids;
 namespace ext_docBird_wdl.view.controls
 {
     /// <summary>
-    /// A grid of objects with the actions add, edit, duplicate, delete, move up and move down.
-    /// Each action first raises its event; an error put in the event's log cancels it. The grid duplicates, deletes
-    /// and moves the objects itself and then raises UpdateObjectList with the new list; adding and editing are left
+    /// A grid of objects with the actions add, edit, duplicate and delete.
+    /// Each action first raises its event; an error put in the event's log cancels it. The grid duplicates and
+    /// deletes the objects itself and then raises UpdateObjectList with the new list; adding and editing are left
     /// to the OnAdding and OnEditing handlers.
     /// </summary>
     public partial class ObjectListGridBox : UserControl
@@ -29,8 +29,7 @@ namespace ext_docBird_wdl.view.controls
             Creation,
             Duplication,
             Update,
-            Delete,
-            Move
+            Delete
         }
 
         /// <summary>
@@ -44,7 +43,8 @@ namespace ext_docBird_wdl.view.controls
         public delegate void EventHandler(object aObject, TaskLog aTaskLog);
 
         /// <summary>
-        /// The images of the action buttons, enabled and disabled.
+        /// The images of the action buttons, enabled and disabled; the move images are kept for the
+        /// image sets the window gives, though the grid has no move action.
         /// </summary>
         public class ObjectListGridBox_ImageSourceSet
         {
@@ -74,7 +74,7 @@ namespace ext_docBird_wdl.view.controls
         #endregion
 
         #region events
-        /// <summary>Raised with the new list after a duplication, a deletion or a move.</summary>
+        /// <summary>Raised with the new list after a duplication or a deletion.</summary>
         public event UpdateEventHandler UpdateObjectList;
         /// <summary>Raised by Add; the handler creates the object.</summary>
         public event EventHandler OnAdding;
@@ -156,8 +156,6 @@ namespace ext_docBird_wdl.view.controls
             SetButton(Button_Edit, Image_Edit, lSet.Source_Edit, lSet.Source_EditDisabled, ObjectListGridBox_Action.Update, lIndex >= 0);
             SetButton(Button_Duplicate, Image_Duplicate, lSet.Source_Duplicate, lSet.Source_DuplicateDisabled, ObjectListGridBox_Action.Duplication, lIndex >= 0);
             SetButton(Button_Delete, Image_Delete, lSet.Source_Delete, lSet.Source_DeleteDisabled, ObjectListGridBox_Action.Delete, lIndex >= 0);
-            SetButton(Button_MoveUp, Image_MoveUp, lSet.Source_MoveUp, lSet.Source_MoveUpDisabled, ObjectListGridBox_Action.Move, lIndex > 0);
-            SetButton(Button_MoveDown, Image_MoveDown, lSet.Source_MoveDown, lSet.Source_MoveDownDisabled, ObjectListGridBox_Action.Move, lIndex >= 0 && lIndex < CurrentObjectList.Count - 1);
             Image_Refresh.Source = lSet.Source_Refresh;
         }
 
@@ -199,17 +197,6 @@ namespace ext_docBird_wdl.view.controls
             MethodInfo lClone = aObject.GetType().GetMethod("Clone", Type.EmptyTypes) ?? typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
             return lClone.Invoke(aObject, null);
         }
-
-        private void Move(int aOffset)
-        {
-            object lSelected = DataGrid_Objects.SelectedItem;
-            int lIndex = lSelected == null ? -1 : CurrentObjectList.IndexOf(lSelected);
-            if (lIndex < 0 || lIndex + aOffset < 0 || lIndex + aOffset >= CurrentObjectList.Count) return;
-            List<object> lList = new List<object>(CurrentObjectList);
-            lList.RemoveAt(lIndex);
-            lList.Insert(lIndex + aOffset, lSelected);
-            ApplyList(lList, lSelected);
-        }
         #endregion
 
         #region events handlers
@@ -240,16 +227,6 @@ namespace ext_docBird_wdl.view.controls
             List<object> lList = new List<object>(CurrentObjectList);
             lList.Remove(lSelected);
             ApplyList(lList, null);
-        }
-
-        private void Button_MoveUp_Click(object sender, RoutedEventArgs e)
-        {
-            Move(-1);
-        }
-
-        private void Button_MoveDown_Click(object sender, RoutedEventArgs e)
-        {
-            Move(1);
         }
 
         private void Button_Refresh_Click(object sender, RoutedEventArgs e)
