@@ -60,7 +60,7 @@ namespace ext_docBird_wdl.view
             TimerRefreshProject.Interval = 5000;
             TimerRefreshProject.Tick += TimerRefreshProject_Tick;
             // Created stopped. The tick handler restarts it only while the execution thread is
-            // running.
+            // alive.
             TimerRefreshProject.Stop();
 
             // The panel starts with no profile loaded.
@@ -128,9 +128,9 @@ namespace ext_docBird_wdl.view
         {
             Thread projectExecutorTask = MainWindow.MainView.ExecutionThread;
 
-            // Only an exact ThreadState.Running counts as an active run. Any other state, such as
-            // WaitSleepJoin or Stopped, shows the idle controls.
-            if (projectExecutorTask != null && MainWindow.MainView.ExecutionThread.ThreadState == ThreadState.Running)
+            // A run is active while its thread is alive, whether running or waiting; a finished
+            // or unstarted thread shows the idle controls.
+            if (projectExecutorTask != null && MainWindow.MainView.ExecutionThread.IsAlive)
             {
                 Grid_CurrentExecution_Pending.Visibility = Visibility.Visible;
                 Grid_CurrentExecution_None.Visibility = Visibility.Collapsed;
@@ -324,7 +324,7 @@ namespace ext_docBird_wdl.view
             RefreshCurrentExecutionButtons();
 
             Thread projectExecutorThread = MainWindow.MainView.ExecutionThread;
-            if (projectExecutorThread != null && MainWindow.MainView.ExecutionThread.ThreadState == ThreadState.Running)
+            if (projectExecutorThread != null && MainWindow.MainView.ExecutionThread.IsAlive)
             {
                 RefreshCurrentExecutionButtons();
                 TimerRefreshProject.Start();

@@ -339,10 +339,8 @@ namespace ext_docBird_wdl.view
 					
 					if (lFile.Filter != null)
 					{
-						TextBox_OutputFolderFilter.Text = lFile.Filter.ToLower();
-						// The whole filter is lowercased first, so only the lowercase token forms
-						// match. Example: stored "Out_[FILTER_TOKEN_1].TXT" shows as
-						// "out_[Filter_Text_1].txt".
+						// The filter is shown as stored, with its tokens as texts. Example: stored
+						// "Out_[filter_token_1].TXT" shows as "Out_[Filter_Text_1].TXT".
 						TextBox_OutputFolderFilter.Text = TextBox_OutputFolderFilter.Text.Replace("[filter_token_1]", "[Filter_Text_1]");
 						TextBox_OutputFolderFilter.Text = TextBox_OutputFolderFilter.Text.Replace("[filter_token_2]", "[Filter_Text_2]");
 						TextBox_OutputFolderFilter.Text = TextBox_OutputFolderFilter.Text.Replace("[filter_token_3]", "[Filter_Text_3]");
