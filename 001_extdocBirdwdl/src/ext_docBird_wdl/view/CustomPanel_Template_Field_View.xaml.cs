@@ -24,6 +24,8 @@ namespace ext_docBird_wdl.view
 		Window_Main mainWindow;
 		TemplateDefinition_Text_Table template;
 		ObjectAttribute dataField;
+		// The field's name before the form box writes a new one.
+		string dataFieldName;
 
 		#region constructors
 		public CustomPanel_Template_Field_View(Window_Main aWindow_Main)
@@ -44,6 +46,7 @@ namespace ext_docBird_wdl.view
 
 			this.template = aTemplate;
 			this.dataField = aDataField;
+			this.dataFieldName = aDataField.Name;
 
 			if (dataField.Title != null)
 				dataField.Title.ClearValues(template.GetVariantIds());
@@ -157,10 +160,10 @@ namespace ext_docBird_wdl.view
 					mainWindow.MainView.SelectedProject.DeclareUpdate();
 					break;
 				case Window_Main.INT_DB_attribute_templ_Description:
-					// Read the old label before SetValue overwrites it; UpdateFieldName needs both
-					// names for the project-wide rename.
-					string aOldName = dataField.Title.GetLabel();
-					string aNewName = aFormAttribute.GetValue();
+					// The form box has already written the new Name, so the old one is the name kept
+					// from before; UpdateFieldName needs both names for the project-wide rename.
+					string aOldName = dataFieldName;
+					string aNewName = dataFieldName = aFormAttribute.GetValue();
 					dataField.Title.SetValue(aNewName);					
 					mainWindow.MainView.SelectedProject.UpdateFieldName(template, aOldName, aNewName);
 					template.DeclareUpdate();
