@@ -93,7 +93,12 @@ namespace ext_docBird_wdl.view
                 { "View_ProjectView", "CustomPanel_Configure" },
                 { "headline_projectHub07", "CustomPanel_Configure" },
                 { "panelName_mapping00", "CustomPanel_Mapping_View_General" },
-                { "panelName_mapping04", Window_Main.INT_DB_STR_3rd_Panel_Template }
+                { "panelName_mapping04", Window_Main.INT_DB_STR_3rd_Panel_Template },
+                { "[Panel_Extract]", d.ij(8253) }, //DevSkim: ignore DS137138
+                { "[Panel_Mappings]", "CustomPanel_Mappings" },
+                { "TemplatePanels_DataMapping_Table_EditPanel", "CustomPanel_Mappings" },
+                { d.ij(8210), Window_Main.INT_DB_ProjectProperties_2nd_EP_24_ViewExtractionResults }, //DevSkim: ignore DS137138
+                { Window_Main.INT_DB_ProjectProperties_2nd_EP_25_ViewErrors, Window_Main.INT_DB_ProjectProperties_2nd_EP_24_ViewExtractionResults }
             };
 
             myMenu_Project_CustomPart = new Menu_Project_CustomPart(this);
@@ -174,13 +179,17 @@ namespace ext_docBird_wdl.view
         /// <summary>Gets the panel of a name (or of a name the views use for it), or null.</summary>
         public object GetPanel(string aPanelName)
         {
-            string lName;
             UserControl lPanel;
             if (aPanelName == null)
                 return null;
-            if (!myPanelAliases.TryGetValue(aPanelName, out lName))
-                lName = aPanelName;
-            return myPanels.TryGetValue(lName, out lPanel) ? lPanel : null;
+            return myPanels.TryGetValue(GetPanelName(aPanelName), out lPanel) ? lPanel : null;
+        }
+
+        // The name a panel carries for a name the views use.
+        private string GetPanelName(string aPanelName)
+        {
+            string lName;
+            return aPanelName != null && myPanelAliases.TryGetValue(aPanelName, out lName) ? lName : aPanelName;
         }
 
         /// <summary>Hides every panel; with aIsHistoryCleared the back and forward history is forgotten too.</summary>
@@ -205,7 +214,7 @@ namespace ext_docBird_wdl.view
         /// </summary>
         public void ShowPanel(string aPanelName, bool aIsRefreshed, bool aIsAddedToHistory = false, params object[] someArguments)
         {
-            if (aPanelName == Window_Main.INT_DB_ProjectProperties_2nd_EP_24_ViewExtractionResults)
+            if (GetPanelName(aPanelName) == Window_Main.INT_DB_ProjectProperties_2nd_EP_24_ViewExtractionResults)
             {
                 ViewResults();
                 return;

@@ -30,7 +30,7 @@ namespace ext_docBird_wdl.view
         public const string INT_DB_ProjectProperties_2nd_EP_24_ViewExtractionResults = "ViewExtractionResults";
         /// <summary>The configure hub of the extraction.</summary>
         public const string INT_DB_ProjectProperties_2nd_EP_21_ViewExtractionSettings = "CustomPanel_Configure";
-        /// <summary>The errors of the runs (no panel).</summary>
+        /// <summary>The errors of the runs: MainView shows them with the results of the last run.</summary>
         public const string INT_DB_ProjectProperties_2nd_EP_25_ViewErrors = "ViewExtractionErrors";
         /// <summary>The archive control (no panel).</summary>
         public const string INT_DB_ProjectProperties_2nd_EP_ArchiveControl = "ArchiveControl";
