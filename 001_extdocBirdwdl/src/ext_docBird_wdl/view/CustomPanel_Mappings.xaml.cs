@@ -99,9 +99,13 @@ namespace ext_docBird_wdl.view
             this.mWindow_Main.MainView.ShowPanel("CustomPanel_Mappings_Add", true, true, new object[] { });
         }
 
+        /// <summary>
+        /// Opens the mapping's field view (its templates and field mappings); its Edit link leads
+        /// on to the general properties.
+        /// </summary>
         public void ViewEditBox_Mappings_OnEditing(object aDocBirdProjectMapping, TaskLog aTaskLog)
         {
-            this.mWindow_Main.MainView.ShowPanel("CustomPanel_Mapping_View_General", true, true, new object[] { aDocBirdProjectMapping });
+            this.mWindow_Main.MainView.ShowPanel("CustomPanel_Mapping", true, true, new object[] { aDocBirdProjectMapping });
         }
 
         /// <summary>
