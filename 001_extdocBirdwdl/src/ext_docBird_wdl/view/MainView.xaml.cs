@@ -95,6 +95,9 @@ namespace ext_docBird_wdl.view
                 { "panelName_mapping00", "CustomPanel_Mapping_View_General" },
                 { "panelName_mapping04", Window_Main.INT_DB_STR_3rd_Panel_Template },
                 { "[Panel_Extract]", d.ij(8253) }, //DevSkim: ignore DS137138
+                { "[Panel_Templates]", "CustomPanel_Templates" },
+                { "[Panel_TemplateAdd]", "CustomPanel_Templates_Add" },
+                { "ProjectTemplate_Text_Table_EditPanel", Window_Main.INT_DB_STR_3rd_Panel_Template },
                 { "[Panel_Mappings]", "CustomPanel_Mappings" },
                 { "TemplatePanels_DataMapping_Table_EditPanel", "CustomPanel_Mappings" },
                 { d.ij(8210), Window_Main.INT_DB_ProjectProperties_2nd_EP_24_ViewExtractionResults }, //DevSkim: ignore DS137138
@@ -160,6 +163,8 @@ namespace ext_docBird_wdl.view
 
             ScriptInterpreter = new ScriptInterpreter(new RuntimeDynamicBusinessDictionary(RuntimeCentralBusinessDictionary.Load(lTaskLog)), null);
 
+            AddPanel(new CustomPanel_Templates(myWindow_Main));
+            AddPanel(new CustomPanel_Templates_Add(myWindow_Main));
             AddPanel(new CustomPanel_Templates_Text_Table(myWindow_Main));
 
             if (lTaskLog.HasTaskErrorsOrExceptions())

@@ -36,7 +36,7 @@ namespace ext_docBird_wdl.view
         public const string INT_DB_ProjectProperties_2nd_EP_ArchiveControl = "ArchiveControl";
         /// <summary>The project's hub.</summary>
         public const string INT_DB_STR_1st_Panel_Projects = "CustomPanel_Configure";
-        /// <summary>The project's templates (no panel).</summary>
+        /// <summary>The project's templates.</summary>
         public const string INT_DB_STR_2nd_Panel_TemplateProperties = "[Panel_Templates]";
         /// <summary>The fields of a template.</summary>
         public const string INT_DB_STR_3rd_Panel_Template = "CustomPanel_Templates_Text_Table";
