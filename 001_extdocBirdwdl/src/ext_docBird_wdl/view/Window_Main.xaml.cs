@@ -30,13 +30,13 @@ namespace ext_docBird_wdl.view
         public const string INT_DB_ProjectProperties_2nd_EP_24_ViewExtractionResults = "ViewExtractionResults";
         /// <summary>The configure hub of the extraction.</summary>
         public const string INT_DB_ProjectProperties_2nd_EP_21_ViewExtractionSettings = "CustomPanel_Configure";
-        /// <summary>The errors of the runs (no panel).</summary>
+        /// <summary>The errors of the runs: MainView shows them with the results of the last run.</summary>
         public const string INT_DB_ProjectProperties_2nd_EP_25_ViewErrors = "ViewExtractionErrors";
         /// <summary>The archive control (no panel).</summary>
         public const string INT_DB_ProjectProperties_2nd_EP_ArchiveControl = "ArchiveControl";
         /// <summary>The project's hub.</summary>
         public const string INT_DB_STR_1st_Panel_Projects = "CustomPanel_Configure";
-        /// <summary>The project's templates (no panel).</summary>
+        /// <summary>The project's templates.</summary>
         public const string INT_DB_STR_2nd_Panel_TemplateProperties = "[Panel_Templates]";
         /// <summary>The fields of a template.</summary>
         public const string INT_DB_STR_3rd_Panel_Template = "CustomPanel_Templates_Text_Table";
