@@ -109,12 +109,18 @@ namespace ext_docBird_wdl.view
         }
 
         /// <summary>
-        /// Answering No records a Critical error in aTaskLog. Any other answer marks the selected
-        /// project as updated.
+        /// A copy is a new mapping: past the free-version limit, as for an add, a Critical error in
+        /// aTaskLog stops it. Answering No records a Critical error in aTaskLog. Any other answer
+        /// marks the selected project as updated.
         /// </summary>
         public void ViewEditBox_Mappings_OnDuplicating(object aDocBirdProjectMapping, TaskLog aTaskLog)
         {
-            if (MessageBox.Show("Do you want to duplicate the mapping?", "Duplication", MessageBoxButton.YesNo, MessageBoxImage.Asterisk) == MessageBoxResult.No) aTaskLog.AddTaskError("this custom value already exists, choose another one.", TaskResult.TaskResultCriticality.Critical, "", "");
+            if (!this.mWindow_Main.MainView.LicenseManager.IsActive & this.mWindow_Main.GetSelectedProject().Mappings.Count >= 4)
+            {
+                MessageBox.Show("vous êtes limité à 4 mappings en version gratuite. Veuillez acquérir la licence pour dépasser cette limite", "4 mappings limit", MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.OK);
+                aTaskLog.AddTaskError("4 mappings limit", TaskResult.TaskResultCriticality.Critical, "", "");
+            }
+            else if (MessageBox.Show("Do you want to duplicate the mapping?", "Duplication", MessageBoxButton.YesNo, MessageBoxImage.Asterisk) == MessageBoxResult.No) aTaskLog.AddTaskError("this custom value already exists, choose another one.", TaskResult.TaskResultCriticality.Critical, "", "");
             else this.mWindow_Main.MainView.SelectedProject.DeclareUpdate();
         }
 
