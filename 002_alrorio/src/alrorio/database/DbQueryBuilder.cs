@@ -966,7 +966,7 @@ namespace alrorio.database
                                         aQuery += "FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
-                                        aQuery += " LEFT OUTER JOIN ";
+                                        aQuery += " INNER JOIN ";
                                         break;
                                 }
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" 
@@ -1173,7 +1173,7 @@ namespace alrorio.database
                                         aQuery += "FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
-                                        aQuery += " LEFT OUTER JOIN ";
+                                        aQuery += " INNER JOIN ";
                                         break;
                                 }
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
@@ -1617,7 +1617,7 @@ namespace alrorio.database
                                     aQuery += "FULL OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.InnerJointure:
-                                    aQuery += " LEFT OUTER JOIN ";
+                                    aQuery += " INNER JOIN ";
                                     break;
                             }
                             if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
@@ -1833,7 +1833,7 @@ namespace alrorio.database
                                         aQuery += "FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
-                                        aQuery += " LEFT OUTER JOIN ";
+                                        aQuery += " INNER JOIN ";
                                         break;
                                 }
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
@@ -2072,7 +2072,7 @@ namespace alrorio.database
                                         aQuery += "FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
-                                        aQuery += " LEFT OUTER JOIN ";
+                                        aQuery += " INNER JOIN ";
                                         break;
                                 }
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" 
@@ -2280,7 +2280,7 @@ namespace alrorio.database
                                         aQuery += "FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
-                                        aQuery += " LEFT OUTER JOIN ";
+                                        aQuery += " INNER JOIN ";
                                         break;
                                 }
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
@@ -2684,7 +2684,7 @@ namespace alrorio.database
                                     aQuery += "FULL OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.InnerJointure:
-                                    aQuery += " LEFT OUTER JOIN ";
+                                    aQuery += " INNER JOIN ";
                                     break;
                             }
                             if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
@@ -2902,7 +2902,7 @@ namespace alrorio.database
                                         aQuery += "FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
-                                        aQuery += " LEFT OUTER JOIN ";
+                                        aQuery += " INNER JOIN ";
                                         break;
                                 }
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
@@ -3097,7 +3097,7 @@ namespace alrorio.database
                                         aQuery += "FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
-                                        aQuery += " LEFT OUTER JOIN ";
+                                        aQuery += " INNER JOIN ";
                                         break;
                                 }
                                 string lDatabaseName = "";
@@ -3496,7 +3496,7 @@ namespace alrorio.database
                                     aQuery += "FULL OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.InnerJointure:
-                                    aQuery += " LEFT OUTER JOIN ";
+                                    aQuery += " INNER JOIN ";
                                     break;
                             }
                             string lDatabaseName = "";
