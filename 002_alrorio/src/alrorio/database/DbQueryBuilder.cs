@@ -960,10 +960,10 @@ namespace alrorio.database
                                         aQuery += " LEFT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.RightOuterJointure:
-                                        aQuery += "RIGHT OUTER JOIN ";
+                                        aQuery += " RIGHT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.FullOuterJointure:
-                                        aQuery += "FULL OUTER JOIN ";
+                                        aQuery += " FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
                                         aQuery += " INNER JOIN ";
@@ -994,7 +994,7 @@ namespace alrorio.database
                                 switch (lDbDataQueryFromStatement.UnionStatement.Type)
                                 {
                                     case DbDataQueryUnionType.All:
-                                        aQuery += "UNION ALL ";
+                                        aQuery += " UNION ALL ";
                                         break;
                                 }
                                 string lUnionQuery = "";
@@ -1167,10 +1167,10 @@ namespace alrorio.database
                                         aQuery += " LEFT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.RightOuterJointure:
-                                        aQuery += "RIGHT OUTER JOIN ";
+                                        aQuery += " RIGHT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.FullOuterJointure:
-                                        aQuery += "FULL OUTER JOIN ";
+                                        aQuery += " FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
                                         aQuery += " INNER JOIN ";
@@ -1201,7 +1201,7 @@ namespace alrorio.database
                                 switch (lDbDataQueryFromStatement.UnionStatement.Type)
                                 {
                                     case DbDataQueryUnionType.All:
-                                        aQuery += "UNION ALL ";
+                                        aQuery += " UNION ALL ";
                                         break;
                                 }
                                 string lUnionQuery = "";
@@ -1611,10 +1611,10 @@ namespace alrorio.database
                                     aQuery += " LEFT OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.RightOuterJointure:
-                                    aQuery += "RIGHT OUTER JOIN ";
+                                    aQuery += " RIGHT OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.FullOuterJointure:
-                                    aQuery += "FULL OUTER JOIN ";
+                                    aQuery += " FULL OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.InnerJointure:
                                     aQuery += " INNER JOIN ";
@@ -1644,7 +1644,7 @@ namespace alrorio.database
                             switch (lDbDataQueryFromStatement.UnionStatement.Type)
                             {
                                 case DbDataQueryUnionType.All:
-                                    aQuery += "UNION ALL ";
+                                    aQuery += " UNION ALL ";
                                     break;
                             }
                             string lUnionQuery = "";
@@ -1827,10 +1827,10 @@ namespace alrorio.database
                                         aQuery += " LEFT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.RightOuterJointure:
-                                        aQuery += "RIGHT OUTER JOIN ";
+                                        aQuery += " RIGHT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.FullOuterJointure:
-                                        aQuery += "FULL OUTER JOIN ";
+                                        aQuery += " FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
                                         aQuery += " INNER JOIN ";
@@ -1861,7 +1861,7 @@ namespace alrorio.database
                                 switch (lDbDataQueryFromStatement.UnionStatement.Type)
                                 {
                                     case DbDataQueryUnionType.All:
-                                        aQuery += "UNION ALL ";
+                                        aQuery += " UNION ALL ";
                                         break;
                                 }
                                 string lUnionQuery = "";
@@ -2066,10 +2066,10 @@ namespace alrorio.database
                                         aQuery += " LEFT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.RightOuterJointure:
-                                        aQuery += "RIGHT OUTER JOIN ";
+                                        aQuery += " RIGHT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.FullOuterJointure:
-                                        aQuery += "FULL OUTER JOIN ";
+                                        aQuery += " FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
                                         aQuery += " INNER JOIN ";
@@ -2100,7 +2100,7 @@ namespace alrorio.database
                                 switch (lDbDataQueryFromStatement.UnionStatement.Type)
                                 {
                                     case DbDataQueryUnionType.All:
-                                        aQuery += "UNION ALL ";
+                                        aQuery += " UNION ALL ";
                                         break;
                                 }
                                 string lUnionQuery = "";
@@ -2274,10 +2274,10 @@ namespace alrorio.database
                                         aQuery += " LEFT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.RightOuterJointure:
-                                        aQuery += "RIGHT OUTER JOIN ";
+                                        aQuery += " RIGHT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.FullOuterJointure:
-                                        aQuery += "FULL OUTER JOIN ";
+                                        aQuery += " FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
                                         aQuery += " INNER JOIN ";
@@ -2308,7 +2308,7 @@ namespace alrorio.database
                                 switch (lDbDataQueryFromStatement.UnionStatement.Type)
                                 {
                                     case DbDataQueryUnionType.All:
-                                        aQuery += "UNION ALL ";
+                                        aQuery += " UNION ALL ";
                                         break;
                                 }
                                 string lUnionQuery = "";
@@ -2678,10 +2678,10 @@ namespace alrorio.database
                                     aQuery += " LEFT OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.RightOuterJointure:
-                                    aQuery += "RIGHT OUTER JOIN ";
+                                    aQuery += " RIGHT OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.FullOuterJointure:
-                                    aQuery += "FULL OUTER JOIN ";
+                                    aQuery += " FULL OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.InnerJointure:
                                     aQuery += " INNER JOIN ";
@@ -2711,7 +2711,7 @@ namespace alrorio.database
                             switch (lDbDataQueryFromStatement.UnionStatement.Type)
                             {
                                 case DbDataQueryUnionType.All:
-                                    aQuery += "UNION ALL ";
+                                    aQuery += " UNION ALL ";
                                     break;
                             }
                             string lUnionQuery = "";
@@ -2896,10 +2896,10 @@ namespace alrorio.database
                                         aQuery += " LEFT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.RightOuterJointure:
-                                        aQuery += "RIGHT OUTER JOIN ";
+                                        aQuery += " RIGHT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.FullOuterJointure:
-                                        aQuery += "FULL OUTER JOIN ";
+                                        aQuery += " FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
                                         aQuery += " INNER JOIN ";
@@ -2930,7 +2930,7 @@ namespace alrorio.database
                                 switch (lDbDataQueryFromStatement.UnionStatement.Type)
                                 {
                                     case DbDataQueryUnionType.All:
-                                        aQuery += "UNION ALL ";
+                                        aQuery += " UNION ALL ";
                                         break;
                                 }
                                 string lUnionQuery = "";
@@ -3091,10 +3091,10 @@ namespace alrorio.database
                                         aQuery += " LEFT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.RightOuterJointure:
-                                        aQuery += "RIGHT OUTER JOIN ";
+                                        aQuery += " RIGHT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.FullOuterJointure:
-                                        aQuery += "FULL OUTER JOIN ";
+                                        aQuery += " FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
                                         aQuery += " INNER JOIN ";
@@ -3125,7 +3125,7 @@ namespace alrorio.database
                                 switch (lDbDataQueryFromStatement.UnionStatement.Type)
                                 {
                                     case DbDataQueryUnionType.All:
-                                        aQuery += "UNION ALL ";
+                                        aQuery += " UNION ALL ";
                                         break;
                                 }
                                 string lUnionQuery = "";
@@ -3490,10 +3490,10 @@ namespace alrorio.database
                                     aQuery += " LEFT OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.RightOuterJointure:
-                                    aQuery += "RIGHT OUTER JOIN ";
+                                    aQuery += " RIGHT OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.FullOuterJointure:
-                                    aQuery += "FULL OUTER JOIN ";
+                                    aQuery += " FULL OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.InnerJointure:
                                     aQuery += " INNER JOIN ";
@@ -3525,7 +3525,7 @@ namespace alrorio.database
                             switch (lDbDataQueryFromStatement.UnionStatement.Type)
                             {
                                 case DbDataQueryUnionType.All:
-                                    aQuery += "UNION ALL ";
+                                    aQuery += " UNION ALL ";
                                     break;
                             }
                             string lUnionQuery = "";
