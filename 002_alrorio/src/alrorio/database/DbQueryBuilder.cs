@@ -1985,7 +1985,8 @@ namespace alrorio.database
                             if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                if (lDatabaseName != "")
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTableAlias != null & lDbField.DataTableAlias != "")
                             {
@@ -2002,7 +2003,8 @@ namespace alrorio.database
                             if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                if (lDatabaseName != "")
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTable != null && lDbField.DataTable != "")
                             {
@@ -2079,7 +2081,8 @@ namespace alrorio.database
                                     && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryJointureStatement.DataModule);
-                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                    if (lDatabaseName != "")
+                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
                                 aQuery += "`" + lDbDataQueryJointureStatement.DataTable + "` ";
                                 if (lDbDataQueryJointureStatement.DataTableAlias != null & lDbDataQueryJointureStatement.DataTableAlias != "")
@@ -2121,7 +2124,8 @@ namespace alrorio.database
                             if (lDbField.DataModule != null & lDbField.DataModule != "")
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                if (lDatabaseName != "")
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTable != null & lDbField.DataTable != "")
                             {
@@ -2177,7 +2181,8 @@ namespace alrorio.database
                                 if (lDbDataQueryOrderByClause.Field.DataModule != null && lDbDataQueryOrderByClause.Field.DataModule != "" && lDbDataQueryOrderByClause.Field.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryOrderByClause.Field.DataModule);
-                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                    if (lDatabaseName != "")
+                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
                                 if (lDbDataQueryOrderByClause.Field.DataTableAlias != null & lDbDataQueryOrderByClause.Field.DataTableAlias != "")
                                 {
@@ -2286,7 +2291,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryJointureStatement.DataModule);
-                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                    if (lDatabaseName != "")
+                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
                                 aQuery += "`" + lDbDataQueryJointureStatement.DataTable + "` ";
                                 if (lDbDataQueryJointureStatement.DataTableAlias != null & lDbDataQueryJointureStatement.DataTableAlias != "")
@@ -2330,7 +2336,8 @@ namespace alrorio.database
                             if (lDbField.DataModule != null & lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                if (lDatabaseName != "")
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTableAlias != null & lDbField.DataTableAlias != "")
                             {
@@ -2612,7 +2619,8 @@ namespace alrorio.database
                             if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                if (lDatabaseName != "")
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTableAlias != null & lDbField.DataTableAlias != "")
                             {
@@ -2690,7 +2698,8 @@ namespace alrorio.database
                             if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryJointureStatement.DataModule);
-                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                if (lDatabaseName != "")
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             aQuery += "`" + lDbDataQueryJointureStatement.DataTable + "` ";
                             if (lDbDataQueryJointureStatement.DataTableAlias != null & lDbDataQueryJointureStatement.DataTableAlias != "")
@@ -2745,7 +2754,8 @@ namespace alrorio.database
                                     if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                                     {
                                         string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                        if (lDatabaseName != "")
+                                            aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                     }
                                     aQuery += "`" + lDbField.DataTable + "`.";
                                 }
@@ -2787,7 +2797,8 @@ namespace alrorio.database
                                 if (lDbDataQueryOrderByClause.Field.DataModule != null && lDbDataQueryOrderByClause.Field.DataModule != "" && lDbDataQueryOrderByClause.Field.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryOrderByClause.Field.DataModule);
-                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                    if (lDatabaseName != "")
+                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
                                 if (lDbDataQueryOrderByClause.Field.DataTableAlias != null & lDbDataQueryOrderByClause.Field.DataTableAlias != "")
                                 {
@@ -2841,7 +2852,8 @@ namespace alrorio.database
                         if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                         {
                             string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                            aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                            if (lDatabaseName != "")
+                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                         }
                         if (lDbField.DataTable != null)
                         {
@@ -2908,7 +2920,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryJointureStatement.DataModule);
-                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                    if (lDatabaseName != "")
+                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
                                 aQuery += "`" + lDbDataQueryJointureStatement.DataTable + "` ";
                                 if (lDbDataQueryJointureStatement.DataTableAlias != null & lDbDataQueryJointureStatement.DataTableAlias != "")
