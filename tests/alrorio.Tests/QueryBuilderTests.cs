@@ -48,6 +48,13 @@ namespace alrorio.Tests
             Assert.Equal(aCount, aManager.ExecuteDbDataNonQuery(aQuery).Task.Detail.GetAttributeValue("EXEC_RESULT"));
         }
 
+        private static void Insert(DbConnectionManager aManager, string aTable, params DbDataField[] someFields)
+        {
+            DbDataQuerySimple lInsert = new DbDataQuerySimple { DataModule = DataModule, DataTable = aTable, Type = DbDataQueryType.InsertSimple };
+            lInsert.Fields.AddRange(someFields);
+            Run(aManager, lInsert, "1");
+        }
+
         private static string[] Read(DbConnectionManager aManager, DbDataQuery aQuery)
         {
             DataSet lDataSet = null;
@@ -110,6 +117,35 @@ namespace alrorio.Tests
             lSelect.GroupByClause = null;
             lSelect.OrderByStatements.Clear();
             Assert.Equal(new[] { "6" }, Read(lManager, lSelect));
+        }
+
+        [Fact]
+        public void MySqlJoinsAndUnionsRunAcrossDataModules()
+        {
+            string lItems = NewTable(myTables, "ID INT, KIND VARCHAR(5)");
+            string lKinds = NewTable(myTables, "KIND VARCHAR(5), LABEL VARCHAR(10)");
+            DbConnectionManager lManager = Open();
+            Insert(lManager, lItems, Field("ID", "1"), Field("KIND", "a"));
+            Insert(lManager, lItems, Field("ID", "2"), Field("KIND", "z"));
+            Insert(lManager, lKinds, Field("KIND", "a"), Field("LABEL", "Alpha"));
+            // The kinds table is reached through a second data module (a MySQL one has no database name);
+            // its qualifier is written in upper case while FROM names it in lower case.
+            DbDataField lLabel = new DbDataField { DataModule = "SECOND_DB", DataTable = lKinds, Name = "LABEL" };
+            DbDataQueryAdvanced lSelect = new DbDataQueryAdvanced { DataModule = DataModule, DataTable = lItems,
+                Fields = { new DbDataField { DataTableAlias = "I", Name = "ID" }, lLabel },
+                FromClause = { new DbDataQueryFromStatement { JointureStatements = {
+                    new DbDataQueryJointureStatement { DataTable = lItems, DataTableAlias = "I" },
+                    new DbDataQueryJointureStatement { Type = DbDataQueryJointureType.InnerJointure, DataModule = "SECOND_DB", DataTable = lKinds,
+                        Condition = new DataExpression("I.KIND = " + lKinds + ".KIND") } } } },
+                OrderByStatements = { new DbDataQueryOrderByStatement { Field = lLabel } } };
+            Assert.Equal(new[] { "1|Alpha" }, Read(lManager, lSelect));
+
+            lSelect.OrderByStatements.Clear();
+            lSelect.FromClause[0].JointureStatements.Add(new DbDataQueryJointureStatement { Type = DbDataQueryJointureType.RightOuterJointure,
+                DataTable = lKinds, DataTableAlias = "K", Condition = new DataExpression("K.KIND = I.KIND") });
+            lSelect.FromClause[0].UnionStatement = new DbDataQueryUnionStatement { Type = DbDataQueryUnionType.All, DataQuery = new DbDataQueryAdvanced {
+                DataModule = DataModule, DataTable = lKinds, Fields = { Field("KIND"), Field("LABEL") }, FromClause = { From(lKinds) } } };
+            Assert.Equal(new[] { "1|Alpha", "a|Alpha" }, Read(lManager, lSelect));
         }
 
         [Fact]
@@ -178,6 +214,7 @@ namespace alrorio.Tests
             string lGroups = Build(lManager, lBuilder.GetDbDataQuery_SelectObjectGroupsOrderByTree(DataModule, "T", "EN"));
             Assert.StartsWith("SELECT `T`.*, `DEV_LEVEL_TYPE`.`LEVEL_RUNTIME_TYPE_ID` AS `PARENT_TYPE_ID`, ", lGroups);
             Assert.EndsWith(" ORDER BY `T`.`GROUP_LEVEL` ASC, `T`.`PARENT_FIELD` ASC, `T`.`NAME` ASC, `DEV_LEVEL_TYPE`.`LEVEL_RUNTIME_TYPE_ID` ASC", lGroups);
+            Assert.DoesNotContain("``", lGroups);
             string lTree = Build(lManager, lBuilder.GetDbDataQuery_SelectTreeviewNodes("L1", "T", "ID", null, "PARENT_ID", "NAME", "TITLE", "NAME", "DESCR", "DESCR"));
             Assert.Matches("^SELECT .* AS \\[KEY_FIELD\\], .* AS \\[PARENT_FIELD\\], .* AS \\[NESTED_LEVEL\\], .* AS \\[NODE_DESCRIPTION\\], .* AS \\[NODE_NAME\\] FROM \\[T\\] +$", lTree);
         }
