@@ -8,6 +8,7 @@ using alrorio.application;
 using alrorio.database;
 using alrorio.session;
 using draretra.data.database;
+using draretra.data.objects;
 using draretra.system.script;
 using draretra.system.tracking;
 using Xunit;
@@ -155,7 +156,7 @@ namespace alrorio.Tests
             Rows("ALTER TABLE `" + lTable + "` AUTO_INCREMENT = 5000000000");
             DbConnectionManager lManager = Open();
             DbDataQuerySimple lInsert = new DbDataQuerySimple { DataModule = DataModule, DataTable = lTable, Type = DbDataQueryType.InsertSimple };
-            lInsert.Fields.Add(new DbDataField { Name = "NAME", Value = new DataExpression("a") });
+            lInsert.Fields.Add(new DbDataField { Name = "NAME", Value = new DataExpression("a"), ValueType = ObjectAttributeValueType.Constant });
             Assert.Equal("1", lManager.ExecuteDbDataNonQuery(lInsert).Task.Detail.GetAttributeValue("EXEC_RESULT"));
             long lId = 0;
             Assert.False(lManager.GetIndentity(ref lId).HasTaskErrorsOrExceptions());

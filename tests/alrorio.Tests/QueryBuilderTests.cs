@@ -209,7 +209,7 @@ namespace alrorio.Tests
         [Fact]
         public void ReadyMadeQueriesAreBuiltInTheDialectOfTheirDataModule()
         {
-            DbConnectionManager lManager = new DbConnectionManager(NewApplicationManager(ConnectionString));
+            DbConnectionManager lManager = Open();
             DbQueryBuilder lBuilder = lManager.GetDbQueryBuilder();
             string lGroups = Build(lManager, lBuilder.GetDbDataQuery_SelectObjectGroupsOrderByTree(DataModule, "T", "EN"));
             Assert.StartsWith("SELECT `T`.*, `DEV_LEVEL_TYPE`.`LEVEL_RUNTIME_TYPE_ID` AS `PARENT_TYPE_ID`, ", lGroups);
@@ -217,6 +217,12 @@ namespace alrorio.Tests
             Assert.DoesNotContain("``", lGroups);
             string lTree = Build(lManager, lBuilder.GetDbDataQuery_SelectTreeviewNodes("L1", "T", "ID", null, "PARENT_ID", "NAME", "TITLE", "NAME", "DESCR", "DESCR"));
             Assert.Matches("^SELECT .* AS \\[KEY_FIELD\\], .* AS \\[PARENT_FIELD\\], .* AS \\[NESTED_LEVEL\\], .* AS \\[NODE_DESCRIPTION\\], .* AS \\[NODE_NAME\\] FROM \\[T\\] +$", lTree);
+
+            string lTable = NewTable(myTables, "ID INT, PARENT_ID INT, NAME VARCHAR(10), DESCR VARCHAR(10)");
+            Insert(lManager, lTable, Field("ID", "2"), Field("PARENT_ID", "1"), Field("NAME", "b"), Field("DESCR", "bee"));
+            DbDataQueryAdvanced lNodes = lBuilder.GetDbDataQuery_SelectTreeviewNodes("L1", lTable, "ID", "L0", "PARENT_ID", "NAME", "NAME", "NAME", "DESCR", "DESCR");
+            lNodes.DataModule = DataModule;
+            Assert.Equal(new[] { "2|1|b|bee|b" }, Read(lManager, lNodes));
         }
     }
 }

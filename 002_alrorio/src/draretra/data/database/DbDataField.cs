@@ -41,8 +41,8 @@ namespace draretra.data.database
         /// <summary>Gets or sets the value of the field, or null for the column itself.</summary>
         public DataExpression Value { get; set; }
 
-        /// <summary>Gets or sets what the value holds.</summary>
-        public ObjectAttributeValueType ValueType { get; set; }
+        /// <summary>Gets or sets what the value holds; a text value (the default) is written into the query as it is.</summary>
+        public ObjectAttributeValueType ValueType { get; set; } = ObjectAttributeValueType.text;
         #endregion
 
         #region Methods
