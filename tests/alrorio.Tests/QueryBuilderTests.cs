@@ -204,6 +204,10 @@ namespace alrorio.Tests
             Assert.Equal(2, lQueries.Count);
             Assert.Equal(new[] { "a", "b" }, Lines(Rows(lQueries[0])));
             Assert.Equal(new[] { "b" }, Lines(Rows(lQueries[1])));
+
+            lExport.SecondaryKeyFields.Add(new DbIODataKeyFieldDefinition { TableField = Field("CODE") });
+            Assert.False(lBuilder.BuildQuery(lExport, DbIOMode.Export, null, out lQuery).HasTaskErrorsOrExceptions());
+            Assert.Equal(new[] { "b" }, Lines(Rows(lQuery)));
         }
 
         [Fact]

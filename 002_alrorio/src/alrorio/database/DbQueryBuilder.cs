@@ -444,11 +444,11 @@ namespace alrorio.database
                                         foreach (DbIODataKeyFieldDefinition lKeyFieldDefinition
                                             in aDbDataTableIODefinition.SecondaryKeyFields)
                                         {
-                                            aQuery += " LEFT OUTER JOIN ";
                                             if (lKeyFieldDefinition.TableField != null &&
                                                 lKeyFieldDefinition.TableField.DataTable != null &&
                                                 lKeyFieldDefinition.TableField.DataTable != aDbDataTableIODefinition.DataTable)
                                             {
+                                                aQuery += " LEFT OUTER JOIN ";
                                                 if (aDbDataTableIODefinition.DataModule != null)
                                                 {
                                                     if (i > 0)
