@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using alrorio.application;
@@ -243,6 +244,31 @@ namespace alrorio.Tests
             DataRow lClone = lManager.CloneDataRow(lSource.Rows[0], lCopy.Tables["TABLE1"]);
             Assert.Equal(lSource.Rows[0].ItemArray, lClone.ItemArray);
             Assert.Equal(DataRowState.Detached, lClone.RowState);
+        }
+
+        [Fact]
+        public void DecimalsRoundTripThroughXmlInAnyCulture()
+        {
+            string lTable = NewTable(myTables, "ID INT, PRICE DECIMAL(6,2)");
+            DbConnectionManager lManager = Open();
+            lManager.ExecuteDbDataNonQuery(new DbDataQuerySimple { DataModule = DataModule, DataTable = lTable, Type = DbDataQueryType.InsertSimple,
+                Fields = { new DbDataField { Name = "ID", Value = new DataExpression("1") }, new DbDataField { Name = "PRICE", Value = new DataExpression("1.5") } } });
+            CultureInfo lCulture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+            try
+            {
+                DataTable lSource = Read(lManager, Select(lTable, "ID", "PRICE"));
+                string lXml = "<NewDataSet>" + lManager.GetDataTableToXml(lSource, true) + "</NewDataSet>";
+                Assert.Equal("<NewDataSet><TABLE1><ROW><ID>1</ID><PRICE>1.50</PRICE></ROW></TABLE1></NewDataSet>", lXml);
+                DataSet lCopy = lSource.DataSet.Clone();
+                lManager.UpdateDataTableFromXml(lXml, lCopy, "table1", false);
+                Assert.Equal(1.5m, lCopy.Tables["TABLE1"].Rows[0]["PRICE"]);
+                Assert.Equal("<PRICE>0.25</PRICE>", lManager.GetObjectToXml("PRICE", 0.25m));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = lCulture;
+            }
         }
     }
 }

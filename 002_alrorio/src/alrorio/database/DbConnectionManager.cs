@@ -608,6 +608,10 @@ namespace alrorio.database
 				{
 					returnedString = returnedString + Convert.ToString((double)aObject, twoDecimalsCulture);
 				}
+				else if (aObject.GetType() == Type.GetType("System.Decimal"))
+				{
+					returnedString = returnedString + Convert.ToString((decimal)aObject, twoDecimalsCulture);
+				}
 				else
 				{
 					returnedString = returnedString + aObject.ToString();
@@ -656,6 +660,10 @@ namespace alrorio.database
 						else if (aDataColumn.DataType == Type.GetType("System.Double"))
 						{
 							returnedString = returnedString + Convert.ToString((double)aDataRow[aDataColumn.ColumnName], twoDecimalsCulture);
+						}
+						else if (aDataColumn.DataType == Type.GetType("System.Decimal"))
+						{
+							returnedString = returnedString + Convert.ToString((decimal)aDataRow[aDataColumn.ColumnName], twoDecimalsCulture);
 						}
 						else
 						{
@@ -743,6 +751,10 @@ namespace alrorio.database
 							else if (aDataColumn.DataType == Type.GetType("System.Double"))
 							{
 								newRow[aDataColumn.ColumnName] = double.Parse(nodeString, twoDecimalsCulture);
+							}
+							else if (aDataColumn.DataType == Type.GetType("System.Decimal"))
+							{
+								newRow[aDataColumn.ColumnName] = decimal.Parse(nodeString, twoDecimalsCulture);
 							}
 							else
 							{
