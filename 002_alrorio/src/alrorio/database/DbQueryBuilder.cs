@@ -444,11 +444,11 @@ namespace alrorio.database
                                         foreach (DbIODataKeyFieldDefinition lKeyFieldDefinition
                                             in aDbDataTableIODefinition.SecondaryKeyFields)
                                         {
-                                            aQuery += " LEFT OUTER JOIN ";
                                             if (lKeyFieldDefinition.TableField != null &&
                                                 lKeyFieldDefinition.TableField.DataTable != null &&
                                                 lKeyFieldDefinition.TableField.DataTable != aDbDataTableIODefinition.DataTable)
                                             {
+                                                aQuery += " LEFT OUTER JOIN ";
                                                 if (aDbDataTableIODefinition.DataModule != null)
                                                 {
                                                     if (i > 0)
@@ -960,13 +960,13 @@ namespace alrorio.database
                                         aQuery += " LEFT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.RightOuterJointure:
-                                        aQuery += "RIGHT OUTER JOIN ";
+                                        aQuery += " RIGHT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.FullOuterJointure:
-                                        aQuery += "FULL OUTER JOIN ";
+                                        aQuery += " FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
-                                        aQuery += " LEFT OUTER JOIN ";
+                                        aQuery += " INNER JOIN ";
                                         break;
                                 }
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" 
@@ -994,7 +994,7 @@ namespace alrorio.database
                                 switch (lDbDataQueryFromStatement.UnionStatement.Type)
                                 {
                                     case DbDataQueryUnionType.All:
-                                        aQuery += "UNION ALL ";
+                                        aQuery += " UNION ALL ";
                                         break;
                                 }
                                 string lUnionQuery = "";
@@ -1167,13 +1167,13 @@ namespace alrorio.database
                                         aQuery += " LEFT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.RightOuterJointure:
-                                        aQuery += "RIGHT OUTER JOIN ";
+                                        aQuery += " RIGHT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.FullOuterJointure:
-                                        aQuery += "FULL OUTER JOIN ";
+                                        aQuery += " FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
-                                        aQuery += " LEFT OUTER JOIN ";
+                                        aQuery += " INNER JOIN ";
                                         break;
                                 }
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
@@ -1201,7 +1201,7 @@ namespace alrorio.database
                                 switch (lDbDataQueryFromStatement.UnionStatement.Type)
                                 {
                                     case DbDataQueryUnionType.All:
-                                        aQuery += "UNION ALL ";
+                                        aQuery += " UNION ALL ";
                                         break;
                                 }
                                 string lUnionQuery = "";
@@ -1611,13 +1611,13 @@ namespace alrorio.database
                                     aQuery += " LEFT OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.RightOuterJointure:
-                                    aQuery += "RIGHT OUTER JOIN ";
+                                    aQuery += " RIGHT OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.FullOuterJointure:
-                                    aQuery += "FULL OUTER JOIN ";
+                                    aQuery += " FULL OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.InnerJointure:
-                                    aQuery += " LEFT OUTER JOIN ";
+                                    aQuery += " INNER JOIN ";
                                     break;
                             }
                             if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
@@ -1644,7 +1644,7 @@ namespace alrorio.database
                             switch (lDbDataQueryFromStatement.UnionStatement.Type)
                             {
                                 case DbDataQueryUnionType.All:
-                                    aQuery += "UNION ALL ";
+                                    aQuery += " UNION ALL ";
                                     break;
                             }
                             string lUnionQuery = "";
@@ -1827,13 +1827,13 @@ namespace alrorio.database
                                         aQuery += " LEFT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.RightOuterJointure:
-                                        aQuery += "RIGHT OUTER JOIN ";
+                                        aQuery += " RIGHT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.FullOuterJointure:
-                                        aQuery += "FULL OUTER JOIN ";
+                                        aQuery += " FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
-                                        aQuery += " LEFT OUTER JOIN ";
+                                        aQuery += " INNER JOIN ";
                                         break;
                                 }
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
@@ -1861,7 +1861,7 @@ namespace alrorio.database
                                 switch (lDbDataQueryFromStatement.UnionStatement.Type)
                                 {
                                     case DbDataQueryUnionType.All:
-                                        aQuery += "UNION ALL ";
+                                        aQuery += " UNION ALL ";
                                         break;
                                 }
                                 string lUnionQuery = "";
@@ -1985,7 +1985,8 @@ namespace alrorio.database
                             if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                if (lDatabaseName != "")
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTableAlias != null & lDbField.DataTableAlias != "")
                             {
@@ -2002,7 +2003,8 @@ namespace alrorio.database
                             if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                if (lDatabaseName != "")
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTable != null && lDbField.DataTable != "")
                             {
@@ -2066,20 +2068,21 @@ namespace alrorio.database
                                         aQuery += " LEFT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.RightOuterJointure:
-                                        aQuery += "RIGHT OUTER JOIN ";
+                                        aQuery += " RIGHT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.FullOuterJointure:
-                                        aQuery += "FULL OUTER JOIN ";
+                                        aQuery += " FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
-                                        aQuery += " LEFT OUTER JOIN ";
+                                        aQuery += " INNER JOIN ";
                                         break;
                                 }
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" 
                                     && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryJointureStatement.DataModule);
-                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                    if (lDatabaseName != "")
+                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
                                 aQuery += "`" + lDbDataQueryJointureStatement.DataTable + "` ";
                                 if (lDbDataQueryJointureStatement.DataTableAlias != null & lDbDataQueryJointureStatement.DataTableAlias != "")
@@ -2100,7 +2103,7 @@ namespace alrorio.database
                                 switch (lDbDataQueryFromStatement.UnionStatement.Type)
                                 {
                                     case DbDataQueryUnionType.All:
-                                        aQuery += "UNION ALL ";
+                                        aQuery += " UNION ALL ";
                                         break;
                                 }
                                 string lUnionQuery = "";
@@ -2121,7 +2124,8 @@ namespace alrorio.database
                             if (lDbField.DataModule != null & lDbField.DataModule != "")
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                if (lDatabaseName != "")
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTable != null & lDbField.DataTable != "")
                             {
@@ -2177,7 +2181,8 @@ namespace alrorio.database
                                 if (lDbDataQueryOrderByClause.Field.DataModule != null && lDbDataQueryOrderByClause.Field.DataModule != "" && lDbDataQueryOrderByClause.Field.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryOrderByClause.Field.DataModule);
-                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                    if (lDatabaseName != "")
+                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
                                 if (lDbDataQueryOrderByClause.Field.DataTableAlias != null & lDbDataQueryOrderByClause.Field.DataTableAlias != "")
                                 {
@@ -2274,19 +2279,20 @@ namespace alrorio.database
                                         aQuery += " LEFT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.RightOuterJointure:
-                                        aQuery += "RIGHT OUTER JOIN ";
+                                        aQuery += " RIGHT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.FullOuterJointure:
-                                        aQuery += "FULL OUTER JOIN ";
+                                        aQuery += " FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
-                                        aQuery += " LEFT OUTER JOIN ";
+                                        aQuery += " INNER JOIN ";
                                         break;
                                 }
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryJointureStatement.DataModule);
-                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                    if (lDatabaseName != "")
+                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
                                 aQuery += "`" + lDbDataQueryJointureStatement.DataTable + "` ";
                                 if (lDbDataQueryJointureStatement.DataTableAlias != null & lDbDataQueryJointureStatement.DataTableAlias != "")
@@ -2308,7 +2314,7 @@ namespace alrorio.database
                                 switch (lDbDataQueryFromStatement.UnionStatement.Type)
                                 {
                                     case DbDataQueryUnionType.All:
-                                        aQuery += "UNION ALL ";
+                                        aQuery += " UNION ALL ";
                                         break;
                                 }
                                 string lUnionQuery = "";
@@ -2330,7 +2336,8 @@ namespace alrorio.database
                             if (lDbField.DataModule != null & lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                if (lDatabaseName != "")
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTableAlias != null & lDbField.DataTableAlias != "")
                             {
@@ -2612,7 +2619,8 @@ namespace alrorio.database
                             if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                if (lDatabaseName != "")
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             if (lDbField.DataTableAlias != null & lDbField.DataTableAlias != "")
                             {
@@ -2678,19 +2686,20 @@ namespace alrorio.database
                                     aQuery += " LEFT OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.RightOuterJointure:
-                                    aQuery += "RIGHT OUTER JOIN ";
+                                    aQuery += " RIGHT OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.FullOuterJointure:
-                                    aQuery += "FULL OUTER JOIN ";
+                                    aQuery += " FULL OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.InnerJointure:
-                                    aQuery += " LEFT OUTER JOIN ";
+                                    aQuery += " INNER JOIN ";
                                     break;
                             }
                             if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
                             {
                                 string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryJointureStatement.DataModule);
-                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                if (lDatabaseName != "")
+                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                             }
                             aQuery += "`" + lDbDataQueryJointureStatement.DataTable + "` ";
                             if (lDbDataQueryJointureStatement.DataTableAlias != null & lDbDataQueryJointureStatement.DataTableAlias != "")
@@ -2711,7 +2720,7 @@ namespace alrorio.database
                             switch (lDbDataQueryFromStatement.UnionStatement.Type)
                             {
                                 case DbDataQueryUnionType.All:
-                                    aQuery += "UNION ALL ";
+                                    aQuery += " UNION ALL ";
                                     break;
                             }
                             string lUnionQuery = "";
@@ -2745,7 +2754,8 @@ namespace alrorio.database
                                     if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                                     {
                                         string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                        if (lDatabaseName != "")
+                                            aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                     }
                                     aQuery += "`" + lDbField.DataTable + "`.";
                                 }
@@ -2787,7 +2797,8 @@ namespace alrorio.database
                                 if (lDbDataQueryOrderByClause.Field.DataModule != null && lDbDataQueryOrderByClause.Field.DataModule != "" && lDbDataQueryOrderByClause.Field.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryOrderByClause.Field.DataModule);
-                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                    if (lDatabaseName != "")
+                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
                                 if (lDbDataQueryOrderByClause.Field.DataTableAlias != null & lDbDataQueryOrderByClause.Field.DataTableAlias != "")
                                 {
@@ -2841,7 +2852,8 @@ namespace alrorio.database
                         if (lDbField.DataModule != null && lDbField.DataModule != "" && lDbField.DataModule != aDbDataQuery.DataModule)
                         {
                             string lDatabaseName = mApplicationManager.GetDatabaseName(lDbField.DataModule);
-                            aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                            if (lDatabaseName != "")
+                                aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                         }
                         if (lDbField.DataTable != null)
                         {
@@ -2896,19 +2908,20 @@ namespace alrorio.database
                                         aQuery += " LEFT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.RightOuterJointure:
-                                        aQuery += "RIGHT OUTER JOIN ";
+                                        aQuery += " RIGHT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.FullOuterJointure:
-                                        aQuery += "FULL OUTER JOIN ";
+                                        aQuery += " FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
-                                        aQuery += " LEFT OUTER JOIN ";
+                                        aQuery += " INNER JOIN ";
                                         break;
                                 }
                                 if (lDbDataQueryJointureStatement.DataModule != null && lDbDataQueryJointureStatement.DataModule != "" && lDbDataQueryJointureStatement.DataModule != aDbDataQuery.DataModule)
                                 {
                                     string lDatabaseName = mApplicationManager.GetDatabaseName(lDbDataQueryJointureStatement.DataModule);
-                                    aQuery += "`" + lDatabaseName.ToUpper() + "`.";
+                                    if (lDatabaseName != "")
+                                        aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                 }
                                 aQuery += "`" + lDbDataQueryJointureStatement.DataTable + "` ";
                                 if (lDbDataQueryJointureStatement.DataTableAlias != null & lDbDataQueryJointureStatement.DataTableAlias != "")
@@ -2930,7 +2943,7 @@ namespace alrorio.database
                                 switch (lDbDataQueryFromStatement.UnionStatement.Type)
                                 {
                                     case DbDataQueryUnionType.All:
-                                        aQuery += "UNION ALL ";
+                                        aQuery += " UNION ALL ";
                                         break;
                                 }
                                 string lUnionQuery = "";
@@ -3091,13 +3104,13 @@ namespace alrorio.database
                                         aQuery += " LEFT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.RightOuterJointure:
-                                        aQuery += "RIGHT OUTER JOIN ";
+                                        aQuery += " RIGHT OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.FullOuterJointure:
-                                        aQuery += "FULL OUTER JOIN ";
+                                        aQuery += " FULL OUTER JOIN ";
                                         break;
                                     case DbDataQueryJointureType.InnerJointure:
-                                        aQuery += " LEFT OUTER JOIN ";
+                                        aQuery += " INNER JOIN ";
                                         break;
                                 }
                                 string lDatabaseName = "";
@@ -3125,7 +3138,7 @@ namespace alrorio.database
                                 switch (lDbDataQueryFromStatement.UnionStatement.Type)
                                 {
                                     case DbDataQueryUnionType.All:
-                                        aQuery += "UNION ALL ";
+                                        aQuery += " UNION ALL ";
                                         break;
                                 }
                                 string lUnionQuery = "";
@@ -3490,13 +3503,13 @@ namespace alrorio.database
                                     aQuery += " LEFT OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.RightOuterJointure:
-                                    aQuery += "RIGHT OUTER JOIN ";
+                                    aQuery += " RIGHT OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.FullOuterJointure:
-                                    aQuery += "FULL OUTER JOIN ";
+                                    aQuery += " FULL OUTER JOIN ";
                                     break;
                                 case DbDataQueryJointureType.InnerJointure:
-                                    aQuery += " LEFT OUTER JOIN ";
+                                    aQuery += " INNER JOIN ";
                                     break;
                             }
                             string lDatabaseName = "";
@@ -3525,7 +3538,7 @@ namespace alrorio.database
                             switch (lDbDataQueryFromStatement.UnionStatement.Type)
                             {
                                 case DbDataQueryUnionType.All:
-                                    aQuery += "UNION ALL ";
+                                    aQuery += " UNION ALL ";
                                     break;
                             }
                             string lUnionQuery = "";
