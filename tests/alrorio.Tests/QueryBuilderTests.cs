@@ -224,6 +224,10 @@ namespace alrorio.Tests
             DbDataQueryAdvanced lNodes = lBuilder.GetDbDataQuery_SelectTreeviewNodes("L1", lTable, "ID", "L0", "PARENT_ID", "NAME", "NAME", "NAME", "DESCR", "DESCR");
             lNodes.DataModule = DataModule;
             Assert.Equal(new[] { "2|1|b|bee|b" }, Read(lManager, lNodes));
+            // A node of the first level has the constant parent IOParent.
+            lNodes = lBuilder.GetDbDataQuery_SelectTreeviewNodes("L1", lTable, "ID", null, "PARENT_ID", "NAME", "NAME", "NAME", "DESCR", "DESCR");
+            lNodes.DataModule = DataModule;
+            Assert.Equal(new[] { "2|IOParent|b|bee|b" }, Read(lManager, lNodes));
         }
     }
 }

@@ -623,6 +623,7 @@ namespace alrorio.database
                                 + aDataTable + "|" + aDataIdField + "&" } });
             lDbDataQueryAdvanced.Fields.Add(
                        new DbDataField() { Alias = "PARENT_FIELD",
+                           ValueType = aParentLevelId == null ? ObjectAttributeValueType.Constant : ObjectAttributeValueType.text,
                            Value = new DataExpression() { Script = aParentLevelId == null ? "'IOParent'" : "IOS&" + aParentLevelId
                                + "|" + aDataTable + "|" + aDataParentIdField + "&" } });
             lDbDataQueryAdvanced.Fields.Add(
