@@ -47,6 +47,8 @@ namespace alrorio.Tests
         public void SampleInstanceLoadsAnswersItsLookUpsAndWritesItsTrace()
         {
             string lFolder = CopySample();
+            string lPlatform = Path.Combine(lFolder, "data", "platform.xml");
+            File.WriteAllText(lPlatform, File.ReadAllText(lPlatform).Replace("<FULLURL>http://127.0.0.1/resources</FULLURL>", "<FULLURL></FULLURL>"));
             List<DataSourceKind> lKinds = new List<DataSourceKind> { DataSourceKind.DefaultFile };
             ApplicationManager lManager = new ApplicationManager(ApplicationManager.ApplicationInstanceKind.Local, LocalModes, lFolder, ApplicationManager.RuntimeMode.Normal, lKinds);
             lManager.Start();
@@ -58,6 +60,7 @@ namespace alrorio.Tests
             Assert.Equal(ApplicationManager.ApplicationExecutionLevel.Development, lManager.ExecutionLevel);
             Assert.Equal("D", lManager.GetExecutionLevelName());
             Assert.Equal("http://127.0.0.1/connect/", lManager.GetApplicationModuleInstanceUrl("CONNECT_ASP"));
+            Assert.Equal("", lManager.GetApplicationModuleInstanceUrl("RESOURCES_COM"));   // an empty FULLURL
             Assert.Equal("/srv/sample/extractor/", lManager.GetApplicationModuleInstanceFolder("EXTRACTOR"));
             Assert.Equal("EXTRACTOR", lManager.GetApplicationModuleFromPath("/site/Extractor/page").NAME);
             Assert.Equal(new[] { "en-US", "fr-FR" }, lManager.GetApplicationModuleLanguages(lManager.GetApplicationModule("CONNECT_ASP")).Select(l => l.UICULTURE));
@@ -70,6 +73,7 @@ namespace alrorio.Tests
 
             // A module instance without a URL gives the page under "/", every time.
             Assert.Equal("http://127.0.0.1/connect/SignIn.aspx", lManager.GetApplicationServiceUrl(ApplicationManager.ApplicationService.CONNECT_LOGIN, ""));
+            Assert.Equal("http://127.0.0.1/connect/SignIn.aspx?ReturnUrl=x", lManager.GetApplicationServiceUrl(ApplicationManager.ApplicationService.CONNECT_LOGIN, "ReturnUrl=x"));
             lManager.GetApplicationModuleInstance("CONNECT_ASP").FULLURL = "";
             Assert.Equal("/SignIn.aspx", lManager.GetApplicationServiceUrl(ApplicationManager.ApplicationService.CONNECT_LOGIN, ""));
             Assert.Equal("/SignIn.aspx", lManager.GetApplicationServiceUrl(ApplicationManager.ApplicationService.CONNECT_LOGIN, ""));
@@ -123,6 +127,7 @@ namespace alrorio.Tests
             string lFolder = CopySample();
             ApplicationManager lManager = Start(lFolder);
             string lOriginal = File.ReadAllText(Path.Combine(lFolder, "data", "platform.xml"));
+            lManager.PlatformDataset.Tables["XWSREGISTRY"].Rows.Add(1L, "REGISTRY", "http://127.0.0.1/ws/");
 
             Assert.False(lManager.ExportPlatformInformation().HasTaskErrorsOrExceptions());
             Assert.NotEqual(lOriginal, File.ReadAllText(Path.Combine(lFolder, "data", "platform.xml")));
@@ -132,11 +137,30 @@ namespace alrorio.Tests
             Assert.Equal(lManager.PlatformDataset.APPLICATIONMODULE.Select(m => m.NAME + m.EXECUTIONPATH), lReloaded.PlatformDataset.APPLICATIONMODULE.Select(m => m.NAME + m.EXECUTIONPATH));
             Assert.Equal("SAMPLE", lReloaded.PlatformDataset.APPLICATIONINSTANCE.Single().NAME);
             Assert.Equal(ApplicationManager.ApplicationExecutionLevel.Development, lReloaded.ExecutionLevel);
+            Assert.Equal(2, lReloaded.PlatformDataset.Tables["APPLICATIONINSTANCE_APPLICATIONLANGUAGE"].Rows.Count);
+            Assert.Equal("http://127.0.0.1/ws/", Assert.Single(lReloaded.PlatformDataset.Tables["XWSREGISTRY"].Rows.Cast<System.Data.DataRow>())["URL"]);
             foreach (string tName in new[] { "CONNECT_ASP", "RESOURCES_COM", "EXTRACTOR" })
             {
                 Assert.Equal(lManager.GetApplicationModuleInstanceUrl(tName), lReloaded.GetApplicationModuleInstanceUrl(tName));
                 Assert.Equal(lManager.GetApplicationModuleLanguages(lManager.GetApplicationModule(tName)).Length, lReloaded.GetApplicationModuleLanguages(lReloaded.GetApplicationModule(tName)).Length);
             }
+            Directory.Delete(lFolder, true);
+        }
+
+        [Fact]
+        public void ModuleLibrariesListedWithSpacesAreEachLoaded()
+        {
+            string lFolder = CopySample();
+            Directory.CreateDirectory(Path.Combine(lFolder, "libraries"));
+            File.WriteAllText(Path.Combine(lFolder, "libraries", "core.dkmx"), DictionaryTests.Central(DictionaryTests.Library("Tests.xml", "alrorio.Tests", "none.dll"), DictionaryTests.Library("Lost.xml", "lost", "lost.dll")));
+            string lPlatform = Path.Combine(lFolder, "data", "platform.xml");
+            File.WriteAllText(lPlatform, File.ReadAllText(lPlatform).Replace("<BUSINESSLIBRARYSTRING></BUSINESSLIBRARYSTRING>", "<BUSINESSLIBRARYSTRING>Tests.xml, Lost.xml</BUSINESSLIBRARYSTRING>"));
+
+            ApplicationManager lManager = new ApplicationManager(ApplicationManager.ApplicationInstanceKind.Local, LocalModes, lFolder, ApplicationManager.RuntimeMode.Normal, new List<DataSourceKind> { DataSourceKind.LocalFile, DataSourceKind.DefaultFile });
+            lManager.Start();
+
+            // Tests.xml loads from its assembly; the second, " Lost.xml" trimmed, is looked for and told missing.
+            Assert.Contains("Lost.xml", Assert.Single(lManager.TaskLog.TaskWarnings).Title.GetLabel());
             Directory.Delete(lFolder, true);
         }
 

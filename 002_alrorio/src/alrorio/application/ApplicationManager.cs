@@ -870,9 +870,9 @@ namespace alrorio.application
 
                         if (!aApplicationModuleInstance.IsFULLURLNull())
                         {
-                            // A non-empty query string is appended after a slash, e.g.
-                            // "SignIn.aspx" with "a=1" becomes "SignIn.aspx/a=1".
-                            aApplicationModuleNameRequest = (aQueryString != null && aQueryString != "") ? aApplicationModuleNameRequest + @"/" + aQueryString : aApplicationModuleNameRequest;
+                            // A non-empty query string follows "?", e.g. "SignIn.aspx" with
+                            // "a=1" becomes "SignIn.aspx?a=1".
+                            aApplicationModuleNameRequest = (aQueryString != null && aQueryString != "") ? aApplicationModuleNameRequest + @"?" + aQueryString : aApplicationModuleNameRequest;
 
                             if (aApplicationModuleInstance.FULLURL == "")
                             {
@@ -904,7 +904,7 @@ namespace alrorio.application
             PlatformDataset.APPLICATIONMODULEINSTANCERow aApplicationModuleInstance = null;
             aApplicationModuleInstance = GetApplicationModuleInstance(aName);
 
-            if (aApplicationModuleInstance != null)
+            if (aApplicationModuleInstance != null && !aApplicationModuleInstance.IsFULLURLNull())
             {
                 aUrl = aApplicationModuleInstance.FULLURL;
             }
@@ -2133,10 +2133,9 @@ namespace alrorio.application
                         {
                             if (aRow.IsBUSINESSLIBRARYSTRINGNull() == false)
                             {
-                                // Library names are split on commas without trimming and
-                                // deduplicated by exact text, so "A, B" and "A,B" give different
-                                // entries.
-                                List<string> buffer = aRow.BUSINESSLIBRARYSTRING.Split(new[] { ',' }).ToList();
+                                // Library names are split on commas, trimmed and deduplicated
+                                // by exact text, so "A, B" and "A,B" give the same entries.
+                                List<string> buffer = aRow.BUSINESSLIBRARYSTRING.Split(new[] { ',' }).Select(e => e.Trim()).ToList();
                                 foreach (string aBusinessLibraryString in buffer)
                                 {
                                     if (aBusinessLibraryStrings.Contains(aBusinessLibraryString) == false)
@@ -2266,8 +2265,7 @@ namespace alrorio.application
 
         /// <summary>
         /// Writes the platform tables to the same data\platform.xml that local loading reads,
-        /// creating the folder if needed. XWSREGISTRY and APPLICATIONINSTANCE_APPLICATIONLANGUAGE
-        /// are not written, so a reload from this file leaves them empty.
+        /// creating the folder if needed.
         /// </summary>
         public draretra.system.tracking.TaskLog ExportPlatformInformation()
         {
@@ -2291,6 +2289,8 @@ namespace alrorio.application
                 aDatasetString += aDbConnectionManager.GetDataTableToXml(myLocalPlatformDataset.APPLICATIONMODULESECTION, true);
                 aDatasetString += aDbConnectionManager.GetDataTableToXml(myLocalPlatformDataset.APPLICATIONLANGUAGE, true);
                 aDatasetString += aDbConnectionManager.GetDataTableToXml(myLocalPlatformDataset.APPLICATIONMODULELANGUAGE, true);
+                aDatasetString += aDbConnectionManager.GetDataTableToXml(myLocalPlatformDataset.Tables["APPLICATIONINSTANCE_APPLICATIONLANGUAGE"], true);
+                aDatasetString += aDbConnectionManager.GetDataTableToXml(myLocalPlatformDataset.Tables["XWSREGISTRY"], true);
                 // The fragments are wrapped in one root element so the file is a single XML
                 // document.
                 aDatasetString = @"<NewDataSet>" + aDatasetString + @"</NewDataSet>";
