@@ -74,9 +74,11 @@ namespace alrorio.Tests
                 lQuery.Fields.Add(new DbDataField { Name = "CONTENT", DataTable = lTable });
                 lQuery.IdFields.Add(new DbDataField { Name = "ID", DataTable = lTable, Value = new DataExpression("2") });
                 TaskLog lLog = new TaskLog();
+                lLog.AddTaskError(TaskResult.TaskResultCriticality.Error, "caller", "logged before the load");
 
                 object lObject = InformationReferenceLoader.LoadReferedObject(new InformationReference { DataSourceKind = DataSourceKind.OleDbDataField, DataQuery = lQuery, DataFieldName = "CONTENT" }, typeof(TestSettings), lLog, null, new DbConnectionManager(lApplication));
-                Assert.False(lLog.HasTaskErrorsOrExceptions());
+                Assert.Single(lLog.TaskErrors);
+                Assert.False(lLog.HasTaskExceptions());
                 Assert.Equal(";", ((TestSettings)lObject).Delimiter);
             }
             finally

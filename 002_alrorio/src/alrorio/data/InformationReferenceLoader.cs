@@ -79,10 +79,10 @@ namespace alrorio.data
 							{
 								OleDbDataReader l_DataReader = null;
 
-								aTaskLog.AddTaskResults(aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, ref l_DataReader));
-								// The check reads the whole task log, so an error logged earlier
-								// by the caller also skips reading the row.
-								if (!aTaskLog.HasTaskErrorsOrExceptions() && l_DataReader.Read())
+								TaskLog l_QueryTaskLog = aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, ref l_DataReader);
+								aTaskLog.AddTaskResults(l_QueryTaskLog);
+								// The check reads the query's own log, not the caller's.
+								if (!l_QueryTaskLog.HasTaskErrorsOrExceptions() && l_DataReader.Read())
 								{
 									// Only the first row is used; the field content is the XML
 									// itself, not a path.
@@ -111,9 +111,10 @@ namespace alrorio.data
 							{
 								OleDbDataReader l_DataReader = null;
 
-								aTaskLog.AddTaskResults(aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, ref l_DataReader));
+								TaskLog l_QueryTaskLog = aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, ref l_DataReader);
+								aTaskLog.AddTaskResults(l_QueryTaskLog);
 								
-								if (!aTaskLog.HasTaskErrorsOrExceptions() && l_DataReader.Read())
+								if (!l_QueryTaskLog.HasTaskErrorsOrExceptions() && l_DataReader.Read())
 								{
 									// Here the field holds a file path, checked with File.Exists
 									// before reading; unlike SimpleFilePath it is not passed
@@ -151,8 +152,9 @@ namespace alrorio.data
 									IdFields = new List<DbDataField> { aDbDataIdField }
 								};
 
-								aTaskLog.AddTaskResults(aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, ref l_DataReader));
-								if (!aTaskLog.HasTaskErrorsOrExceptions() && l_DataReader.Read())
+								TaskLog l_QueryTaskLog = aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, ref l_DataReader);
+								aTaskLog.AddTaskResults(l_QueryTaskLog);
+								if (!l_QueryTaskLog.HasTaskErrorsOrExceptions() && l_DataReader.Read())
 								{
 									// The value column is taken from aDbDataValueField's name
 									// rather than from DataFieldName.
