@@ -57,7 +57,7 @@ namespace alrorio.Tests
 
             Assert.Equal(new[] { "file" }, lDefinition.GetConfigurationStatements("in", "file").Select(s => s.TargetKind));
             Assert.Equal(new[] { "in", "out" }, lDefinition.GetConfigurationStatements(null, "file").Select(s => s.TargetId));
-            Assert.Equal(new[] { "out" }, lDefinition.GetConfigurationStatements(null, "file", "g1").Select(s => s.TargetId));
+            Assert.Equal(new[] { "in", "out" }, lDefinition.GetConfigurationStatements(null, "file", "g1").Select(s => s.TargetId));   // G1 and g1 are one group
             Assert.Equal(new[] { "folder" }, lDefinition.GetConfigurationStatements("in", null, null).Select(s => s.TargetKind));
             Assert.Equal(new[] { "G1" }, lDefinition.GetDictinctTargetGroupIds("file"));
             Assert.Equal(new[] { "G1", "G2" }, lDefinition.GetDictinctTargetGroupIds(null));

@@ -163,11 +163,12 @@ namespace alrorio.business.configuration
 
             foreach (draretra.data.configuration.InformationConfigurationStatement myInformationConfigurationStatement in this.myInformationConfigurationStatements)
             {
-                // Unlike id and kind, the group id is always compared. A null group id matches
-                // only statements whose group id is null, and "abc" does not match "ABC".
+                // Unlike id and kind, the group id is always compared, without case as the
+                // distinct group ids are listed. A null group id matches only statements whose
+                // group id is null, and "abc" matches "ABC".
                 if ((aTargetId == null || myInformationConfigurationStatement.TargetId == aTargetId) &&
                     (aTargetKind == null || myInformationConfigurationStatement.TargetKind == aTargetKind) &&
-                    (myInformationConfigurationStatement.TargetGroupId == aTargetGroupId))
+                    string.Equals(myInformationConfigurationStatement.TargetGroupId, aTargetGroupId, System.StringComparison.OrdinalIgnoreCase))
                 {
                     myInformationConfigurationStatements.Add(myInformationConfigurationStatement);
                 }
