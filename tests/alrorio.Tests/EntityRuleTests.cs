@@ -53,6 +53,8 @@ namespace alrorio.Tests
             Assert.Same(lInquire, lInquire.Min(new BasicRight("ALL")));
             Assert.Equal("ALL", lInquire.Max(new BasicRight("ALL")).GetValue());
             Assert.False(lInquire.IsGreaterThan((BasicRight)null));
+            Assert.True(new BasicRight("Create").IsEqualsTo(new BasicRight("Create")));   // whatever the case given
+            Assert.True(new BasicRight(new ScriptInterpreter(null, null), new DataExpression("'all'")).IsGreaterThan("create"));
         }
     }
 }

@@ -10,7 +10,7 @@ namespace alrorio.security {
         private string pValue = "";
         public BasicRight(string aValue) {
             if (aValue != null) {
-                this.pValue = aValue;
+                this.pValue = aValue.ToUpper();
             }
         }
         public BasicRight(draretra.system.script.ScriptInterpreter aScriptInterpreter, draretra.system.script.DataExpression aExpression) {
@@ -19,7 +19,7 @@ namespace alrorio.security {
             if ((aExpression != null)) {
                 // The no-log task log discards any messages from evaluating the expression.
                 draretra.system.tracking.TaskLog vTaskLog = new draretra.system.tracking.TaskLog(draretra.system.tracking.TaskLog.LogMode.NoLog);
-                this.pValue = aExpression.GetValue(draretra.system.script.DataExpressionKind.STRING, aScriptInterpreter, ref vTaskLog, null);
+                this.pValue = aExpression.GetValue(draretra.system.script.DataExpressionKind.STRING, aScriptInterpreter, ref vTaskLog, null).ToUpper();
             }
         }
         public string GetValue() {
