@@ -27,7 +27,7 @@ namespace alrorio.Tests
 
         // A session on a temporary copy of the sample instance; user 7 (ann@sample.example, en-US)
         // may not view RESOURCES_COM, and user 8 (bob, of the customer domain PARTNER) has no rule.
-        private SessionManager OpenSession([CallerFilePath] string aSourceFilePath = "")
+        private SessionManager OpenSession(bool aIsPlatformLoaded = true, [CallerFilePath] string aSourceFilePath = "")
         {
             string lSample = Path.Combine(Path.GetDirectoryName(aSourceFilePath), "..", "..", "002_alrorio", "example", "sample");
             string lFolder = Path.Combine(Path.GetTempPath(), "vis_" + Guid.NewGuid().ToString("N"));
@@ -42,7 +42,10 @@ namespace alrorio.Tests
             string lConnection = Environment.GetEnvironmentVariable("ENTERPRISE_TEST_OLEDB");
             if (lConnection != null)
                 File.WriteAllText(lSettings, Regex.Replace(File.ReadAllText(lSettings), "VALUE=\"[^\"]*\"", "VALUE=\"" + lConnection + "\""));
-            ApplicationManager lManager = new ApplicationManager(new List<ApplicationManager.ApplicationLoadingMode> { ApplicationManager.ApplicationLoadingMode.LoadSettings, ApplicationManager.ApplicationLoadingMode.LoadPlatformInfo_Local }, lFolder, ApplicationManager.RuntimeMode.Normal);
+            List<ApplicationManager.ApplicationLoadingMode> lModes = new List<ApplicationManager.ApplicationLoadingMode> { ApplicationManager.ApplicationLoadingMode.LoadSettings };
+            if (aIsPlatformLoaded)
+                lModes.Add(ApplicationManager.ApplicationLoadingMode.LoadPlatformInfo_Local);
+            ApplicationManager lManager = new ApplicationManager(lModes, lFolder, ApplicationManager.RuntimeMode.Normal);
             lManager.Start();
             Assert.True(lManager.IsLoadCompleted);
 
@@ -100,7 +103,19 @@ namespace alrorio.Tests
             Assert.Equal("http://127.0.0.1/extractor/", lExtractor.Url);
             Assert.Equal("EXTRACTOR_HELP", lExtractor.SubModules.Single().Name);
             Assert.Equal(new[] { "CONNECT_ASP", "EXTRACTOR" }, lVisitor.AvailablePlatformServices.Keys.Cast<string>().OrderBy(k => k));
-            Assert.Equal(UserDomainKind.Customer, OpenVisitor(lSession, 8).UserDomainKind);
+            lSession.ApplicationManager.PlatformDataset.APPLICATIONMODULE.Single(m => m.NAME == "EXTRACTOR")["VISIBILITY"] = "Customer";
+            Visitor lCustomer = OpenVisitor(lSession, 8);   // defined before it is made current
+            Assert.Equal(UserDomainKind.Customer, lCustomer.UserDomainKind);
+            Assert.Contains("EXTRACTOR", lCustomer.AvailablePlatformServices.Keys.Cast<string>());
+        }
+
+        [Fact]
+        public void VisitorOfAStandAloneInstanceDefinesItsInformationAgain()
+        {
+            Visitor lVisitor = OpenVisitor(OpenSession(false), 7);
+
+            lVisitor.DefineInformation();
+            Assert.Single(lVisitor.AvailableApplicationModules);
         }
 
         [Fact]
@@ -115,6 +130,7 @@ namespace alrorio.Tests
             lVisitor.SetRuleValue("Section", ".", "View", false);
             Assert.False(lVisitor.GetRuleValue("Section|UNKNOWN$View"));
             Assert.True(lVisitor.GetRuleValue("Section", "EXTRACTOR$TABLES", "View"));   // the parent's rule, not the default
+            Assert.True(lVisitor.GetRuleValue("Section|EXTRACTOR$TABLES$View"));   // the action follows the last "$"
         }
 
         [Fact]
@@ -132,6 +148,8 @@ namespace alrorio.Tests
             Assert.Equal("EXTRACTOR$TABLES", lVisitor.GetCompleteSectionNameOfLevel(lSection, 1));
             Assert.Equal("EXTRACTOR$TABLES", lVisitor.GetCompleteSectionNameOfUpSection(lSection));
             Assert.Equal("EXTRACTOR", lVisitor.GetSectionNameOfCompleteSectionName(lSection));
+            Assert.Equal("EXTRACTOR", lVisitor.GetSectionNameOfCompleteSectionName("EXTRACTOR"));
+            Assert.Equal("DOCS$$$$X", lVisitor.GetCompleteSectionPageName("docs", "", "", "", "x"));
             Assert.Equal("http://127.0.0.1/extractor/tables/list/", lVisitor.GetUrlOfCompleteSectionName(lSection));
             Assert.Equal("http://127.0.0.1/connect/" + lPages.ApplicationLoginPage, lVisitor.GetUrlOfPageWithKind(PageKind.Login, "http://127.0.0.1/connect/a/b.aspx"));
             Assert.Equal("http://127.0.0.1/connect/a/" + lPages.ApplicationConnectionPage, lVisitor.GetUrlOfPageWithKind(PageKind.Default, "http://127.0.0.1/connect/a/b.aspx"));
@@ -156,16 +174,14 @@ namespace alrorio.Tests
                 lVisitor.DefineUICulture(lConnect);
                 Assert.Equal("en-US", lVisitor.Settings.GetSettingsObjectValue("$", "UICulture"));   // the user's, before the instance's fr-FR
 
-                lVisitor.Navigation.CurrentApplicationModule = lExtractor;
-                lVisitor.DefineUICulture(lExtractor);   // EXTRACTOR speaks French only
-                Assert.Equal("fr-FR", lVisitor.Settings.GetSettingsObjectValue("$", "UICulture"));
+                lVisitor.DefineUICulture(lExtractor);   // EXTRACTOR speaks French only, whatever the current module
                 Assert.Equal("fr-FR", lVisitor.Navigation.UICulture);
+                Assert.Equal("en-US", lVisitor.Settings.GetSettingsObjectValue("$", "UICulture"));   // the module's fallback is not the user's
 
-                lVisitor.Navigation.CurrentApplicationModule = lConnect;
-                lVisitor.ChangeUICulture("en-US");
-                Assert.Equal("en-US", Thread.CurrentThread.CurrentUICulture.Name);
+                lVisitor.ChangeUICulture("fr-FR");
+                Assert.Equal("fr-FR", Thread.CurrentThread.CurrentUICulture.Name);
                 lVisitor.DefineUICulture(lConnect);   // the module's setting outranks "$"
-                Assert.Equal("en-US", lVisitor.Settings.GetSettingsObjectValue("$", "UICulture"));
+                Assert.Equal("fr-FR", lVisitor.Settings.GetSettingsObjectValue("$", "UICulture"));
                 Assert.Contains("UICulture", File.ReadAllText(VisitorFile(lVisitor.SessionManager, "settings.xml")));
             }
             finally
@@ -208,6 +224,8 @@ namespace alrorio.Tests
             lVisitor.AddSettingsObject("Columns", "ID;NAME");
             Assert.True(lVisitor.IsSettingsObjectExists("extractor", "columns"));
             Assert.False(lVisitor.IsSettingsObjectExists("CONNECT_ASP", "Columns"));
+            lVisitor.Settings.AddSettingsObject("SESSION", "Theme", "dark");
+            Assert.True(lVisitor.Settings.IsSettingObjectExists("theme"));   // found in SESSION, as GetSettingsObjectWithName finds it
 
             Assert.True(lVisitor.Settings.Save());
             Assert.True(File.Exists(VisitorFile(lSession, "settings.xml")));

@@ -548,10 +548,10 @@ namespace alrorio.session
 
             aCompleteRightName = aCompleteRightName.Substring(myIndexOf + 1);
 
-            // Only the first "$" splits name from action, so a nested name such as "CRM$CLIENTS"
-            // passed here is cut at "CRM" and "CLIENTS$..." becomes the action. Without "$" the
-            // name is empty, which maps to the root ".", and the whole rest is the action.
-            myIndexOf = aCompleteRightName.IndexOf("$");
+            // The last "$" splits name from action, so a nested name such as "CRM$CLIENTS$View"
+            // gives the name "CRM$CLIENTS" and the action "View". Without "$" the name is empty,
+            // which maps to the root ".", and the whole rest is the action.
+            myIndexOf = aCompleteRightName.LastIndexOf("$");
             if (myIndexOf > -1)
             {
                 myEntityName = aCompleteRightName.Substring(0, myIndexOf);
@@ -580,6 +580,7 @@ namespace alrorio.session
                 APPLICATIONMODULERow myApplicationModule = mySessionManager.ApplicationManager.PlatformDataset.APPLICATIONMODULE[0];
                 VisitorApplicationModule myVisitorApplicationModule = new VisitorApplicationModule(null, myApplicationModule, this, true, mySessionManager.ApplicationManager.ApplicationInstanceName);
 
+                myAvailableApplicationModules = new List<VisitorApplicationModule>();
                 AvailableApplicationModules.Add(myVisitorApplicationModule);
 
                 return;
@@ -630,12 +631,12 @@ namespace alrorio.session
             foreach (VisitorApplicationModule myApplicationModule in myAvailableApplicationModules)
             {
                 // The operands are non-short-circuit; since & binds tighter than |, each
-                // visibility is tested with its own condition. The domain checks read the
-                // session's current visitor, not this instance.
+                // visibility is tested with its own condition. The domain checks read this
+                // visitor's own domain kind.
                 bool myServiceAccessEnabled = myApplicationModule.Visibility == VisitorApplicationModule.VisitorApplicationModuleVisibility.Public |
                         myApplicationModule.Visibility == VisitorApplicationModule.VisitorApplicationModuleVisibility.Private & mySessionManager.IsLogged |
-                        myApplicationModule.Visibility == VisitorApplicationModule.VisitorApplicationModuleVisibility.Customer & (mySessionManager.CurrentVisitor.UserDomainKind == UserDomainKind.Customer | mySessionManager.CurrentVisitor.UserDomainKind == UserDomainKind.Both) |
-                        myApplicationModule.Visibility == VisitorApplicationModule.VisitorApplicationModuleVisibility.Internal & (mySessionManager.CurrentVisitor.UserDomainKind == UserDomainKind.Internal | mySessionManager.CurrentVisitor.UserDomainKind == UserDomainKind.Both);
+                        myApplicationModule.Visibility == VisitorApplicationModule.VisitorApplicationModuleVisibility.Customer & (myUserDomainKind == UserDomainKind.Customer | myUserDomainKind == UserDomainKind.Both) |
+                        myApplicationModule.Visibility == VisitorApplicationModule.VisitorApplicationModuleVisibility.Internal & (myUserDomainKind == UserDomainKind.Internal | myUserDomainKind == UserDomainKind.Both);
 
                 if (!myServiceAccessEnabled) continue;
 
@@ -744,13 +745,12 @@ namespace alrorio.session
             myCompletePageName = aApplicationModuleName;
 
             // A level is written even when empty if a deeper level is set, so the depth stays the
-            // same, e.g. ("crm","","list","","") gives "CRM$$LIST". Level 4 on its own, with
-            // levels 1 to 3 empty, is dropped.
-            if (aLevel1Name != "" | aLevel2Name != "" | aLevel3Name != "")
+            // same, e.g. ("crm","","list","","") gives "CRM$$LIST".
+            if (aLevel1Name != "" | aLevel2Name != "" | aLevel3Name != "" | aLevel4Name != "")
             {
                 myCompletePageName = myCompletePageName + "$" + aLevel1Name;
 
-                if (aLevel2Name != "" | aLevel3Name != "")
+                if (aLevel2Name != "" | aLevel3Name != "" | aLevel4Name != "")
                 {
                     myCompletePageName = myCompletePageName + "$" + aLevel2Name;
 
@@ -875,10 +875,9 @@ namespace alrorio.session
         /// </summary>
         public string GetSectionNameOfCompleteSectionName(string aCompleteSectionName)
         {
-            // A name without "$" gives "", not the name itself, even though it is a module name
-            // alone.
+            // A name without "$" is a module name alone and is given back as it is.
             if (!aCompleteSectionName.Contains("$"))
-                return "";
+                return aCompleteSectionName;
 
             string myApplicationModuleName = "";
             myApplicationModuleName = aCompleteSectionName.Substring(0, aCompleteSectionName.IndexOf("$"));
@@ -1193,18 +1192,19 @@ namespace alrorio.session
                 myUICulture = "FR-FR";
             }
 
-            // When the culture is not among the current module's languages, the module default is
-            // used and navigation is told. With no current module, GetAvailableLanguages is empty,
-            // so every culture counts as unavailable.
-            if (!IsUICultureAvailable(myUICulture) & aCurrentVisitorApplicationModule != null)
+            // When the culture is not among the given module's languages, the module default is
+            // used and navigation is told; that fallback is the module's own and is not stored.
+            if (aCurrentVisitorApplicationModule != null && !mySessionManager.ApplicationManager.GetApplicationModuleLanguages(aCurrentVisitorApplicationModule.ApplicationModuleRow).Any(e => string.Equals(e.UICULTURE, myUICulture, StringComparison.OrdinalIgnoreCase)))
             {
                 myUICulture = aCurrentVisitorApplicationModule.ApplicationModuleRow.DEFAULTUICULTURE;
 
                 Navigation.DoChangeUICulture(myUICulture);
             }
-
-            // The result is always stored as the global "$" setting; it is not saved here.
-            mySettings.AddSettingsObject("$", "UICulture", myUICulture);
+            else
+            {
+                // Otherwise the result is stored as the global "$" setting; it is not saved here.
+                mySettings.AddSettingsObject("$", "UICulture", myUICulture);
+            }
         }
         /// <summary>
         /// Change la culture de l'interface de l'utilisateur courant.

@@ -136,9 +136,8 @@ namespace alrorio.session
         }
 
         /// <summary>
-        /// This checks one module only: the current base module when there is one, otherwise
-        /// SESSION. There is no fallback, so it can return false when GetSettingsObjectWithName
-        /// would find the SESSION entry.
+        /// The current base module is checked first, then SESSION, as GetSettingsObjectWithName
+        /// looks them up.
         /// </summary>
         public bool IsSettingObjectExists(string aObjectName)
         {
@@ -151,7 +150,7 @@ namespace alrorio.session
             {
                 key = @"SESSION\" + aObjectName.ToUpper();
             }
-            return this.mySettingsObjects.Contains(key);
+            return this.mySettingsObjects.Contains(key) || this.mySettingsObjects.Contains(@"SESSION\" + aObjectName.ToUpper());
         }
 
         /// <summary>
