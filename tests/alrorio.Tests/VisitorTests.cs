@@ -27,6 +27,7 @@ namespace alrorio.Tests
 
         // A session on a temporary copy of the sample instance; user 7 (ann@sample.example, en-US)
         // may not view RESOURCES_COM, and user 8 (bob, of the customer domain PARTNER) has no rule.
+        // Workgroup 3 (Sales) holds both, workgroup 4 (Support) bob alone.
         private SessionManager OpenSession(bool aIsPlatformLoaded = true, [CallerFilePath] string aSourceFilePath = "")
         {
             string lSample = Path.Combine(Path.GetDirectoryName(aSourceFilePath), "..", "..", "002_alrorio", "example", "sample");
@@ -60,6 +61,12 @@ namespace alrorio.Tests
             AddContact(lData, 7L, "Ann office", true, "ann@sample.example");
             AddContact(lData, 7L, "Ann home", false, "ann@home.example");
             AddContact(lData, 8L, "Bob", true, "bob@partner.example");
+            lData.PLATFORMUSERWORKGROUP.Rows.Add(3L, "Sales");
+            lData.PLATFORMUSERWORKGROUP.Rows.Add(4L, "Support");
+            // Columns: member user, workgroup.
+            lData.PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTO.Rows.Add(7L, 3L);
+            lData.PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTO.Rows.Add(8L, 3L);
+            lData.PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTO.Rows.Add(8L, 4L);
             return lSession;
         }
 
@@ -267,18 +274,23 @@ namespace alrorio.Tests
                 new UserContact { Kind = UserContactKind.User, Id = "7" },
                 new UserContact { Kind = UserContactKind.User, Name = "BOB" },
                 new UserContact { Kind = UserContactKind.UserWorkgroup, Id = "3" },
+                new UserContact { Kind = UserContactKind.UserWorkgroup, Name = "support" },
                 new UserContact { Kind = UserContactKind.Domain, Name = "partner" },
                 new UserContact { Kind = UserContactKind.Domain, Id = "x" },
                 new UserContact { Kind = UserContactKind.Custom, Name = "'Desk'", Email = "'desk@sample.example'" },
             };
 
-            List<UserContact> lContacts = new UserContactDirectoryManager(lSession).GetDistinctBasicUserContacts(lDefinitions, lSession.ScriptInterpreter, new TaskLog());
+            UserContactDirectoryManager lDirectory = new UserContactDirectoryManager(lSession);
 
-            Assert.Equal(new[] { "bob@partner.example", "ann@sample.example", "ann@sample.example", "bob@partner.example", "bob@partner.example", "desk@sample.example" }, lContacts.Select(c => c.Email));
-            Assert.Equal(new long[] { 8, 7, 7, 8, 8, -1 }, lContacts.Select(c => c.UserId));
+            // Each definition alone, then all together: a contact comes once.
+            Assert.Equal(new[] { "bob", "ann", "ann", "bob", "ann bob", "bob", "bob", "", "desk" },
+                lDefinitions.Select(d => string.Join(" ", lDirectory.GetDistinctBasicUserContacts(new List<UserContact> { d }, lSession.ScriptInterpreter, new TaskLog()).Select(c => c.Email.Split('@')[0]))));
+            List<UserContact> lContacts = lDirectory.GetDistinctBasicUserContacts(lDefinitions, lSession.ScriptInterpreter, new TaskLog());
+            Assert.Equal(new[] { "bob@partner.example", "ann@sample.example", "desk@sample.example" }, lContacts.Select(c => c.Email));
+            Assert.Equal(new long[] { 8, 7, -1 }, lContacts.Select(c => c.UserId));
             Assert.Equal(UserContactKind.Custom, lContacts.Last().Kind);
             Assert.Equal("Desk", lContacts.Last().Name);
-            Assert.All(lContacts.Take(5), c => Assert.Equal(UserContactKind.Contact, c.Kind));
+            Assert.All(lContacts.Take(2), c => Assert.Equal(UserContactKind.Contact, c.Kind));
         }
 
         [Fact]
@@ -306,7 +318,7 @@ namespace alrorio.Tests
                 Assert.Equal(new[] { "7", "3" }, lDefinitions.Select(d => d.Id));
                 Assert.Equal(7, lDefinitions[0].UserId);
                 Assert.Empty(lDirectory.GetUserContactsFromDbQuery(UserContactKind.Domain, lQuery));
-                Assert.Equal("ann@sample.example", lDirectory.GetDistinctBasicUserContacts(lDefinitions, lSession.ScriptInterpreter, new TaskLog()).Single().Email);
+                Assert.Equal(new[] { "ann@sample.example", "bob@partner.example" }, lDirectory.GetDistinctBasicUserContacts(lDefinitions, lSession.ScriptInterpreter, new TaskLog()).Select(c => c.Email));   // user 7, then workgroup 3 less ann
             }
             finally
             {

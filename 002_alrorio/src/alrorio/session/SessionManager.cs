@@ -12,12 +12,13 @@ using alrorio.database;
 
 using PLATFORMUSERRow = alrorio.data.session.SessionDataset.PLATFORMUSERRow;
 using PLATFORMUSERCONTACTRow = alrorio.data.session.SessionDataset.PLATFORMUSERCONTACTRow;
+using PLATFORMUSERWORKGROUPRow = alrorio.data.session.SessionDataset.PLATFORMUSERWORKGROUPRow;
 
 namespace alrorio.session
 {
     /// <summary>
     /// Session of an application instance: its visitors, its trace, its database connection and
-    /// the session data (users, domains, contacts, profiles and rules).
+    /// the session data (users, domains, contacts, profiles, rules and workgroups).
     /// </summary>
     public class SessionManager
     {
@@ -84,7 +85,7 @@ namespace alrorio.session
         }
 
         /// <summary>
-        /// Users, domains, contacts, profiles and rules known to the session.
+        /// Users, domains, contacts, profiles, rules and workgroups known to the session.
         /// </summary>
         public SessionDataset SessionDataset
         {
@@ -185,21 +186,19 @@ namespace alrorio.session
         }
 
         /// <summary>
-        /// Primary contacts of the members of a workgroup: the session data holds no workgroups, so
-        /// no contact belongs to one.
+        /// Primary contacts of the members of the workgroup with the given id.
         /// </summary>
         public List<PLATFORMUSERCONTACTRow> GetPrimaryContactsWhereUserWorkgroupsWithId(long aUserWorkgroupId)
         {
-            return new List<PLATFORMUSERCONTACTRow>();
+            return GetPrimaryContactsOfWorkgroups(e => e.ID == aUserWorkgroupId);
         }
 
         /// <summary>
-        /// Primary contacts of the members of a workgroup: the session data holds no workgroups, so
-        /// no contact belongs to one.
+        /// Primary contacts of the members of the workgroups with the given name (case ignored).
         /// </summary>
         public List<PLATFORMUSERCONTACTRow> GetPrimaryContactsWhereUserWorkgroupsWithName(string aUserWorkgroupName)
         {
-            return new List<PLATFORMUSERCONTACTRow>();
+            return GetPrimaryContactsOfWorkgroups(e => IsSameName(e["NAME"] as string, aUserWorkgroupName));
         }
 
         /// <summary>
@@ -221,6 +220,12 @@ namespace alrorio.session
         private List<PLATFORMUSERCONTACTRow> GetPrimaryContactsOfUsers(Func<PLATFORMUSERRow, bool> aUserCondition)
         {
             return mySessionDataset.PLATFORMUSER.Where(aUserCondition).SelectMany(e => e.GetPLATFORMUSERCONTACTRows()).Where(e => e.ISPRIMARY).ToList();
+        }
+
+        private List<PLATFORMUSERCONTACTRow> GetPrimaryContactsOfWorkgroups(Func<PLATFORMUSERWORKGROUPRow, bool> aWorkgroupCondition)
+        {
+            List<long> lMemberIds = mySessionDataset.PLATFORMUSERWORKGROUP.Where(aWorkgroupCondition).SelectMany(e => e.GetPLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTORows()).Select(e => e.PLATFORMUSER_ID).ToList();
+            return GetPrimaryContactsOfUsers(e => lMemberIds.Contains(e.ID));
         }
 
         private static bool IsSameName(string aName, string aOtherName)

@@ -97,9 +97,9 @@ namespace alrorio.session {
 		#endregion
 		#region GetDistinctBasicUserContacts
 		/// <summary>
-		/// Expands each definition into concrete recipients. Despite the name, the shown code
-		/// removes no duplicates; the same contact can appear once per definition that reaches it.
-		/// Without a session manager only Custom definitions produce output. A null list throws.
+		/// Expands each definition into concrete recipients; a contact comes once, however many
+		/// definitions reach it. Without a session manager only Custom definitions produce output.
+		/// A null list throws.
 		/// </summary>
 		public List<UserContact> GetDistinctBasicUserContacts(
 			List<UserContact> someUserContacts, 
@@ -255,6 +255,8 @@ namespace alrorio.session {
 					continue;
 				//{aUserContact.Kind is: Contact, User, UserWorkgroup or Domain}
 				foreach (SessionDataset.PLATFORMUSERCONTACTRow aRow in aContactRowList) {
+					if (result.Exists(c => c.Kind == UserContactKind.Contact && c.Id == aRow.ID.ToString()))
+						continue;
 					// Each database row becomes a new Contact-kind entry whatever kind was
 					// requested, so the output needs no further resolution.
 					anEvaluatedUserContact = new UserContact();

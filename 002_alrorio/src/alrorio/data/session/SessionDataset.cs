@@ -6,7 +6,7 @@ namespace alrorio.data.session {
 
     /// <summary>
     /// Typed DataSet of a visitor session: the platform users with their domain, contacts,
-    /// profiles and rules, and the documents and events shown to them.
+    /// profiles, rules and workgroups, and the documents and events shown to them.
     /// </summary>
     public partial class SessionDataset : DataSet {
 
@@ -38,6 +38,10 @@ namespace alrorio.data.session {
         public PLATFORMUSERPROFILERULEDataTable PLATFORMUSERPROFILERULE { get { return (PLATFORMUSERPROFILERULEDataTable)this.Tables["PLATFORMUSERPROFILERULE"]; } }
         /// <summary>Gets the PLATFORMUSERRULE table.</summary>
         public PLATFORMUSERRULEDataTable PLATFORMUSERRULE { get { return (PLATFORMUSERRULEDataTable)this.Tables["PLATFORMUSERRULE"]; } }
+        /// <summary>Gets the PLATFORMUSERWORKGROUP table.</summary>
+        public PLATFORMUSERWORKGROUPDataTable PLATFORMUSERWORKGROUP { get { return (PLATFORMUSERWORKGROUPDataTable)this.Tables["PLATFORMUSERWORKGROUP"]; } }
+        /// <summary>Gets the PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTO table.</summary>
+        public PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTODataTable PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTO { get { return (PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTODataTable)this.Tables["PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTO"]; } }
         #endregion
 
         #region Delegates
@@ -57,12 +61,15 @@ namespace alrorio.data.session {
             this.Tables.Add(new PLATFORMUSER_PLATFORMUSERPROFILE_ASSIGNEDTODataTable());
             this.Tables.Add(new PLATFORMUSERPROFILERULEDataTable());
             this.Tables.Add(new PLATFORMUSERRULEDataTable());
+            this.Tables.Add(new PLATFORMUSERWORKGROUPDataTable());
+            this.Tables.Add(new PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTODataTable());
             this.AddRelation("FK_PLATFORMUSER_PLATFORMDOMAIN", this.PLATFORMDOMAIN.Columns["ID"], this.PLATFORMUSER.Columns["PLATFORMDOMAIN_ID"]);
             this.AddRelation("FK_PLATFORMUSERCONTACT_PLATFORMUSER", this.PLATFORMUSER.Columns["ID"], this.PLATFORMUSERCONTACT.PLATFORMUSER_IDColumn);
             this.AddRelation("FK_PLATFORMUSER_PLATFORMUSERPROFILE_ASSIGNEDTO_PLATFORMUSER", this.PLATFORMUSER.Columns["ID"], this.PLATFORMUSER_PLATFORMUSERPROFILE_ASSIGNEDTO.Columns["PLATFORMUSER_ID"]);
             this.AddRelation("FK_PLATFORMUSER_PLATFORMUSERPROFILE_ASSIGNEDTO_PLATFORMUSERPROFILE", this.PLATFORMUSERPROFILE.Columns["ID"], this.PLATFORMUSER_PLATFORMUSERPROFILE_ASSIGNEDTO.Columns["PLATFORMUSERPROFILE_ID"]);
             this.AddRelation("FK_PLATFORMUSERPROFILERULE_PLATFORMUSERPROFILE", this.PLATFORMUSERPROFILE.Columns["ID"], this.PLATFORMUSERPROFILERULE.Columns["PLATFORMUSERPROFILE_ID"]);
             this.AddRelation("FK_PLATFORMUSERRULE_PLATFORMUSER", this.PLATFORMUSER.Columns["ID"], this.PLATFORMUSERRULE.Columns["PLATFORMUSER_ID"]);
+            this.AddRelation("FK_PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTO_PLATFORMUSERWORKGROUP", this.PLATFORMUSERWORKGROUP.Columns["ID"], this.PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTO.Columns["PLATFORMUSERWORKGROUP_ID"]);
         }
 
         // Relations carry no constraint, so the tables can be filled in any order.
@@ -461,6 +468,47 @@ namespace alrorio.data.session {
             internal PLATFORMUSERRULERow(DataRowBuilder rb) : base(rb) { }
             public string PERMISSION_ENTITYKIND { get { return (string)this["PERMISSION_ENTITYKIND"]; } set { this["PERMISSION_ENTITYKIND"] = value; } }
             public string PERMISSION_ENTITYNAME { get { return (string)this["PERMISSION_ENTITYNAME"]; } set { this["PERMISSION_ENTITYNAME"] = value; } }
+        }
+        #endregion
+
+        #region PLATFORMUSERWORKGROUP
+        /// <summary>Workgroups of platform users.</summary>
+        public partial class PLATFORMUSERWORKGROUPDataTable : TypedTableBase<PLATFORMUSERWORKGROUPRow> {
+            public PLATFORMUSERWORKGROUPDataTable() {
+                this.TableName = "PLATFORMUSERWORKGROUP";
+                DataTableColumns.AddIdColumn(this);
+                this.Columns.Add("NAME", typeof(string));
+            }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PLATFORMUSERWORKGROUPRow(builder); }
+            protected override Type GetRowType() { return typeof(PLATFORMUSERWORKGROUPRow); }
+        }
+
+        /// <summary>A row of PLATFORMUSERWORKGROUP.</summary>
+        public partial class PLATFORMUSERWORKGROUPRow : DataRow {
+            internal PLATFORMUSERWORKGROUPRow(DataRowBuilder rb) : base(rb) { }
+            public long ID { get { return (long)this["ID"]; } set { this["ID"] = value; } }
+            public PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTORow[] GetPLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTORows() {
+                return (PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTORow[])this.GetChildRows(this.Table.ChildRelations["FK_PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTO_PLATFORMUSERWORKGROUP"]);
+            }
+        }
+        #endregion
+
+        #region PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTO
+        /// <summary>Members of each workgroup, one row per member user.</summary>
+        public partial class PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTODataTable : TypedTableBase<PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTORow> {
+            public PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTODataTable() {
+                this.TableName = "PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTO";
+                this.Columns.Add("PLATFORMUSER_ID", typeof(long));
+                this.Columns.Add("PLATFORMUSERWORKGROUP_ID", typeof(long));
+            }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTORow(builder); }
+            protected override Type GetRowType() { return typeof(PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTORow); }
+        }
+
+        /// <summary>A row of PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTO.</summary>
+        public partial class PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTORow : DataRow {
+            internal PLATFORMUSER_PLATFORMUSERWORKGROUP_ASSIGNEDTORow(DataRowBuilder rb) : base(rb) { }
+            public long PLATFORMUSER_ID { get { return (long)this["PLATFORMUSER_ID"]; } set { this["PLATFORMUSER_ID"] = value; } }
         }
         #endregion
     }
