@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
 using System.IO;
 using alrorio.application;
 using alrorio.data;
@@ -13,7 +12,6 @@ using draretra.data.settings;
 using draretra.data.templates;
 using draretra.system.script;
 using draretra.system.tracking;
-using MySqlConnector;
 using Xunit;
 
 namespace alrorio.Tests
@@ -53,22 +51,12 @@ namespace alrorio.Tests
         [Fact]
         public void ReferedObjectLoadsFromADatabaseField()
         {
-            string lConnection = Environment.GetEnvironmentVariable("ENTERPRISE_TEST_OLEDB");
-            string lTable = "irl_" + Guid.NewGuid().ToString("N");
-            DbConnectionStringBuilder lOleDb = new DbConnectionStringBuilder { ConnectionString = lConnection };
-            MySqlConnection lMySql = new MySqlConnection("Server=" + lOleDb["Data Source"] + ";Port=" + lOleDb["Port"] + ";Database=" + lOleDb["Initial Catalog"] + ";User ID=" + lOleDb["User ID"] + ";Password=" + lOleDb["Password"]);
-            lMySql.Open();
-            new MySqlCommand("CREATE TABLE " + lTable + " (ID INT, CONTENT TEXT)", lMySql).ExecuteNonQuery();
+            string lTable = DatabaseTests.NewTable(new List<string>(), "ID INT, CONTENT TEXT", new object[] { 1, SettingsXml(",") }, new object[] { 2, SettingsXml(";") });
             try
             {
-                MySqlCommand lInsert = new MySqlCommand("INSERT INTO " + lTable + " VALUES (1, @a), (2, @b)", lMySql);
-                lInsert.Parameters.AddWithValue("@a", SettingsXml(","));
-                lInsert.Parameters.AddWithValue("@b", SettingsXml(";"));
-                lInsert.ExecuteNonQuery();
-
                 ApplicationManager lApplication = new ApplicationManager(new List<ApplicationManager.ApplicationLoadingMode>(), Path.GetTempPath(), ApplicationManager.RuntimeMode.Normal);
                 DataModuleInstance lModule = new DataModuleInstance("IRLTEST");
-                lModule.AddConnectionString(DataModuleInstance.ConnectionStringKind.OleDb, lConnection);
+                lModule.AddConnectionString(DataModuleInstance.ConnectionStringKind.OleDb, DatabaseTests.ConnectionString);
                 lApplication.AddDataModuleInstance(lModule);
                 DbDataQuerySimple lQuery = new DbDataQuerySimple { DataModule = "IRLTEST", DataTable = lTable, Type = DbDataQueryType.SelectSimple };
                 lQuery.Fields.Add(new DbDataField { Name = "CONTENT", DataTable = lTable });
@@ -83,8 +71,7 @@ namespace alrorio.Tests
             }
             finally
             {
-                new MySqlCommand("DROP TABLE " + lTable, lMySql).ExecuteNonQuery();
-                lMySql.Close();
+                DatabaseTests.Rows("DROP TABLE `" + lTable + "`");
             }
         }
 

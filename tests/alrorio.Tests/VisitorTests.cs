@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.OleDb;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -297,16 +296,9 @@ namespace alrorio.Tests
         public void ContactDefinitionsFromADatabaseQuery()
         {
             SessionManager lSession = OpenSession();
-            string lTable = "vis_contacts_" + Guid.NewGuid().ToString("N").Substring(0, 12);
-            OleDbConnection lConnection = new OleDbConnection(lSession.ApplicationManager.GetDataModuleInstanceStringConnection("ENTERPRISE", DataModuleInstance.ConnectionStringKind.OleDb));
-            lConnection.Open();
-            OleDbCommand lCommand = lConnection.CreateCommand();
-            lCommand.CommandText = "CREATE TABLE " + lTable + " (USER_ID BIGINT NULL, USERWORKGROUP_ID BIGINT NULL)";
-            lCommand.ExecuteNonQuery();
+            string lTable = DatabaseTests.NewTable(new List<string>(), "USER_ID BIGINT NULL, USERWORKGROUP_ID BIGINT NULL", new object[] { 7, null }, new object[] { null, 3 });
             try
             {
-                lCommand.CommandText = "INSERT INTO " + lTable + " VALUES (7, NULL), (NULL, 3)";
-                lCommand.ExecuteNonQuery();
                 DbDataQuerySimple lQuery = new DbDataQuerySimple { DataModule = "ENTERPRISE", DataTable = lTable };
                 lQuery.Fields.Add(new DbDataField { Name = "USER_ID" });
                 lQuery.Fields.Add(new DbDataField { Name = "USERWORKGROUP_ID" });
@@ -322,9 +314,7 @@ namespace alrorio.Tests
             }
             finally
             {
-                lCommand.CommandText = "DROP TABLE " + lTable;
-                lCommand.ExecuteNonQuery();
-                lConnection.Close();
+                DatabaseTests.Rows("DROP TABLE `" + lTable + "`");
             }
         }
     }
