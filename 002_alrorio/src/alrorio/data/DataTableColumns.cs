@@ -1,9 +1,10 @@
+using System;
 using System.Data;
 
 namespace alrorio.data {
 
     /// <summary>
-    /// Column helpers shared by the typed DataSets.
+    /// Table and column helpers shared by the typed DataSets.
     /// </summary>
     internal static class DataTableColumns {
 
@@ -16,6 +17,17 @@ namespace alrorio.data {
             lColumn.AutoIncrementSeed = -1;
             lColumn.AutoIncrementStep = -1;
             aTable.PrimaryKey = new DataColumn[] { lColumn };
+        }
+
+        /// <summary>
+        /// Adds to a DataSet an untyped table with the given (name, type) column pairs.
+        /// </summary>
+        public static void AddTable(DataSet aDataSet, string aTableName, params object[] someColumns) {
+            DataTable lTable = new DataTable(aTableName);
+            for (int i = 0; i < someColumns.Length; i += 2) {
+                lTable.Columns.Add((string)someColumns[i], (Type)someColumns[i + 1]);
+            }
+            aDataSet.Tables.Add(lTable);
         }
     }
 }

@@ -45,25 +45,16 @@ namespace alrorio.data.platform {
             this.Tables.Add(new PERMISSIONDataTable());
             this.Tables.Add(new APPLICATIONINSTANCEDataTable());
             this.Tables.Add(new APPLICATIONMODULEINSTANCEDataTable());
-            this.AddTable("APPLICATIONMODULEINSTANCE_PLATFORMDOMAIN_ASSIGNEDTO", "APPLICATIONMODULEINSTANCE_ID", typeof(long), "PLATFORMDOMAIN_ID", typeof(long));
+            DataTableColumns.AddTable(this, "APPLICATIONMODULEINSTANCE_PLATFORMDOMAIN_ASSIGNEDTO", "APPLICATIONMODULEINSTANCE_ID", typeof(long), "PLATFORMDOMAIN_ID", typeof(long));
             this.Tables.Add(new GLOBALLABELDataTable());
             this.Tables.Add(new APPLICATIONMODULEDataTable());
             this.Tables.Add(new APPLICATIONMODULESECTIONDataTable());
             this.Tables.Add(new APPLICATIONLANGUAGEDataTable());
             this.Tables.Add(new APPLICATIONMODULELANGUAGEDataTable());
-            this.AddTable("APPLICATIONINSTANCE_APPLICATIONLANGUAGE", "APPLICATIONINSTANCE_ID", typeof(long), "APPLICATIONLANGUAGE_ID", typeof(long));
-            this.AddTable("XWSREGISTRY", "ID", typeof(long), "NAME", typeof(string), "URL", typeof(string));
+            DataTableColumns.AddTable(this, "APPLICATIONINSTANCE_APPLICATIONLANGUAGE", "APPLICATIONINSTANCE_ID", typeof(long), "APPLICATIONLANGUAGE_ID", typeof(long));
+            DataTableColumns.AddTable(this, "XWSREGISTRY", "ID", typeof(long), "NAME", typeof(string), "URL", typeof(string));
             this.Relations.Add(new DataRelation("FK_APPLICATIONMODULEINSTANCE_APPLICATIONMODULE",
                 this.APPLICATIONMODULE.Columns["ID"], this.APPLICATIONMODULEINSTANCE.Columns["APPLICATIONMODULE_ID"], false));
-        }
-
-        // Adds an untyped table with the given (name, type) column pairs.
-        private void AddTable(string aTableName, params object[] someColumns) {
-            DataTable lTable = new DataTable(aTableName);
-            for (int i = 0; i < someColumns.Length; i += 2) {
-                lTable.Columns.Add((string)someColumns[i], (Type)someColumns[i + 1]);
-            }
-            this.Tables.Add(lTable);
         }
 
         #endregion
