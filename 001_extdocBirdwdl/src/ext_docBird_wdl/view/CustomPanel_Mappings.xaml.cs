@@ -82,18 +82,28 @@ namespace ext_docBird_wdl.view
         }
 
         /// <summary>
-        /// The add panel opens unless the license is inactive and the project already holds 4 or
+        /// True, with a message, when the license is inactive and the project already holds 4 or
         /// more mappings. Because of the single &amp;, Mappings is read even when the license is
         /// active.
         /// </summary>
-        private void ViewEditBox_Mappings_OnAdding(object aDocBirdProject, TaskLog aTaskLog)
+        private bool IsMappingLimitReached()
         {
             // Contrôle de licence qui n'autorise pas plus de 4 valeurs
             if (!this.mWindow_Main.MainView.LicenseManager.IsActive & this.mWindow_Main.GetSelectedProject().Mappings.Count >= 4)
             {
                 MessageBox.Show("vous êtes limité à 4 mappings en version gratuite. Veuillez acquérir la licence pour dépasser cette limite", "4 mappings limit", MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.OK);
-                return;
+                return true;
             }
+            return false;
+        }
+
+        /// <summary>
+        /// The add panel opens unless the mapping limit of the free version is reached.
+        /// </summary>
+        private void ViewEditBox_Mappings_OnAdding(object aDocBirdProject, TaskLog aTaskLog)
+        {
+            if (IsMappingLimitReached())
+                return;
             // Opens an empty add form. The new mapping is only added to the project when it is
             // confirmed there.
             this.mWindow_Main.MainView.ShowPanel("CustomPanel_Mappings_Add", true, true, new object[] { });
@@ -115,11 +125,7 @@ namespace ext_docBird_wdl.view
         /// </summary>
         public void ViewEditBox_Mappings_OnDuplicating(object aDocBirdProjectMapping, TaskLog aTaskLog)
         {
-            if (!this.mWindow_Main.MainView.LicenseManager.IsActive & this.mWindow_Main.GetSelectedProject().Mappings.Count >= 4)
-            {
-                MessageBox.Show("vous êtes limité à 4 mappings en version gratuite. Veuillez acquérir la licence pour dépasser cette limite", "4 mappings limit", MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.OK);
-                aTaskLog.AddTaskError("4 mappings limit", TaskResult.TaskResultCriticality.Critical, "", "");
-            }
+            if (IsMappingLimitReached()) aTaskLog.AddTaskError("4 mappings limit", TaskResult.TaskResultCriticality.Critical, "", "");
             else if (MessageBox.Show("Do you want to duplicate the mapping?", "Duplication", MessageBoxButton.YesNo, MessageBoxImage.Asterisk) == MessageBoxResult.No) aTaskLog.AddTaskError("this custom value already exists, choose another one.", TaskResult.TaskResultCriticality.Critical, "", "");
             else this.mWindow_Main.MainView.SelectedProject.DeclareUpdate();
         }
