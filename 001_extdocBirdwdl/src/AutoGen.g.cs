@@ -58,7 +58,7 @@ using System.Threading;
         MemoryStream memory = StreamUtility.ToMemoryStream(stream);
         BinaryReader reader = new BinaryReader(memory);
         int count = reader.ReadInt32() ^ 581386635;
-        assemblies = new Hashtable();
+        Hashtable loaded = new Hashtable();
         for (int index = 0; index < count; index++)
         {
           string encodedName = reader.ReadString();
@@ -70,7 +70,9 @@ using System.Threading;
           int length = reader.ReadInt32() ^ 65846722;
           byte[] data = new byte[length];
           reader.Read(data, 0, data.Length);
-          assemblies[new string(name)] = Assembly.Load(data);
+          loaded[new string(name)] = Assembly.Load(data);
         }
+        // Published only when full, since resolvers outside the lock read it.
+        assemblies = loaded;
       }
     }

@@ -234,6 +234,7 @@ namespace ext_docBird_wdl.view
             }
             else
             {
+                Hyperlink_DeleteOptionProfile.IsEnabled = false;
                 Image_DeleteOptionProfile.Source = new BitmapImage(new Uri(d.ij(14505))); //DevSkim: ignore DS137138
 
                 OptionProfile_Extract_EditViewBox1.Visibility = Visibility.Hidden;
@@ -470,7 +471,7 @@ namespace ext_docBird_wdl.view
                         {
                             //Check if there is a configuration for the csv parser
 
-                            if (aOptionProfile.Input.Configuration.InformationFormatId.ToLower() == d.ij(10638).ToLower()) //DevSkim: ignore DS137138
+                            if (aOptionProfile.Input.Configuration.InformationFormatId?.ToLower() == d.ij(10638).ToLower()) //DevSkim: ignore DS137138
                             {
                                 // The delimited-text and Excel checks add the same message when
                                 // the parser settings report errors or exceptions.
@@ -478,7 +479,7 @@ namespace ext_docBird_wdl.view
                                     lResultTaskLog.AddTaskError(d.ij(15074), TaskResult.TaskResultCriticality.Stop, d.ij(10427), ""); //DevSkim: ignore DS137138
                             }
 
-                            if (aOptionProfile.Input.Configuration.InformationFormatId.ToLower() == d.ij(10726).ToLower()) //DevSkim: ignore DS137138
+                            if (aOptionProfile.Input.Configuration.InformationFormatId?.ToLower() == d.ij(10726).ToLower()) //DevSkim: ignore DS137138
                             {
                                 if (((SettingsDefinition_File_Excel)aOptionProfile.Input.Configuration.SettingsDefinitionObject).CheckValidity().HasTaskErrorsOrExceptions())
                                     lResultTaskLog.AddTaskError(d.ij(15074), TaskResult.TaskResultCriticality.Stop, d.ij(10427), ""); //DevSkim: ignore DS137138
@@ -524,13 +525,13 @@ namespace ext_docBird_wdl.view
                         else
                         {
                             //Check if there is a configuration for the csv parser
-                            if (aOptionProfile.Output.Configuration.InformationFormatId.ToLower() == d.ij(10638).ToLower()) //DevSkim: ignore DS137138
+                            if (aOptionProfile.Output.Configuration.InformationFormatId?.ToLower() == d.ij(10638).ToLower()) //DevSkim: ignore DS137138
                             {
                                 if (((SettingsDefinition_File_PlainTextDelimited)aOptionProfile.Output.Configuration.SettingsDefinitionObject).CheckValidity().HasTaskErrorsOrExceptions())
                                     lResultTaskLog.AddTaskError(d.ij(15238), TaskResult.TaskResultCriticality.Stop, d.ij(10427), ""); //DevSkim: ignore DS137138
                             }
 
-                            if (aOptionProfile.Output.Configuration.InformationFormatId.ToLower() == d.ij(10726).ToLower()) //DevSkim: ignore DS137138
+                            if (aOptionProfile.Output.Configuration.InformationFormatId?.ToLower() == d.ij(10726).ToLower()) //DevSkim: ignore DS137138
                             {
                                 if (((SettingsDefinition_File_Excel)aOptionProfile.Output.Configuration.SettingsDefinitionObject).CheckValidity().HasTaskErrorsOrExceptions())
                                     lResultTaskLog.AddTaskError(d.ij(15238), TaskResult.TaskResultCriticality.Stop, d.ij(10427), ""); //DevSkim: ignore DS137138

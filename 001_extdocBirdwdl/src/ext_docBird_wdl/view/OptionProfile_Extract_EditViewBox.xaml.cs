@@ -184,10 +184,10 @@ namespace ext_docBird_wdl.view
 			// Input Format
 			bIsInternalInputSelectionChanged = true;
 
-			// Input.Configuration and its InformationFormatId must be non-null here, because
-			// ToLower is called on them. Matching is case-insensitive.
+			// Input.Configuration must be non-null here; a null InformationFormatId matches no
+			// item. Matching is case-insensitive.
 			if (OptionProfile != null)
-				ComboBox_InputFormat.SelectedItem = ComboBox_InputFormat.Items.Cast<ComboBoxItem>().Where(ci => ci.Tag.ToString().ToLower() == OptionProfile.Input.Configuration.InformationFormatId.ToLower()).FirstOrDefault();
+				ComboBox_InputFormat.SelectedItem = ComboBox_InputFormat.Items.Cast<ComboBoxItem>().Where(ci => ci.Tag.ToString().ToLower() == OptionProfile.Input.Configuration.InformationFormatId?.ToLower()).FirstOrDefault();
 			
 			// An unknown or empty format id falls back to the empty item at index 0.
 			if (ComboBox_InputFormat.SelectedItem == null)
@@ -198,7 +198,7 @@ namespace ext_docBird_wdl.view
 			bIsInternalOutputSelectionChanged = true;
 			
 			if (OptionProfile != null)
-				ComboBox_OutputFormat.SelectedItem = ComboBox_OutputFormat.Items.Cast<ComboBoxItem>().Where(ci => ci.Tag.ToString().ToLower() == OptionProfile.Output.Configuration.InformationFormatId.ToLower()).FirstOrDefault();
+				ComboBox_OutputFormat.SelectedItem = ComboBox_OutputFormat.Items.Cast<ComboBoxItem>().Where(ci => ci.Tag.ToString().ToLower() == OptionProfile.Output.Configuration.InformationFormatId?.ToLower()).FirstOrDefault();
 			
 			if (ComboBox_OutputFormat.SelectedItem == null)
 				ComboBox_OutputFormat.SelectedIndex = 0;

@@ -117,10 +117,11 @@ namespace ext_docBird_wdl.view
                 String tScript = myMappedField.Script;
                 String tMappedName = "";
 
-                if (tScript.Contains("#"))
+                if (tScript.IndexOf("#") < tScript.LastIndexOf("#"))
                 {
                     // Takes the text between the first and last '#'. Example: "#Amount#" gives
-                    // offsets 0 and 7, so Substring(1, 6) yields "Amount".
+                    // offsets 0 and 7, so Substring(1, 6) yields "Amount". A single '#' names no
+                    // column.
                     int tOffset1 = tScript.IndexOf("#");
                     int tOffset2 = tScript.LastIndexOf("#");
                     tMappedName = tScript.Substring(tOffset1 + 1, (tOffset2 - tOffset1) - 1);
