@@ -1,3 +1,5 @@
+using System.IO;
+using System.Runtime.Serialization;
 using alrorio.actions;
 using alrorio.data.platform;
 using alrorio.data.session;
@@ -55,6 +57,13 @@ namespace alrorio.Tests
             Assert.False(lInquire.IsGreaterThan((BasicRight)null));
             Assert.True(new BasicRight("Create").IsEqualsTo(new BasicRight("Create")));   // whatever the case given
             Assert.True(new BasicRight(new ScriptInterpreter(null, null), new DataExpression("'all'")).IsGreaterThan("create"));
+
+            // Serialized through its [Serializable] marks, the right keeps its value.
+            DataContractSerializer lSerializer = new DataContractSerializer(typeof(BasicRight));
+            MemoryStream lStream = new MemoryStream();
+            lSerializer.WriteObject(lStream, lInquire);
+            lStream.Position = 0;
+            Assert.True(((BasicRight)lSerializer.ReadObject(lStream)).IsEqualsTo(lInquire));
         }
     }
 }

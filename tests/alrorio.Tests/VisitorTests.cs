@@ -113,6 +113,11 @@ namespace alrorio.Tests
             Visitor lCustomer = OpenVisitor(lSession, 8);   // defined before it is made current
             Assert.Equal(UserDomainKind.Customer, lCustomer.UserDomainKind);
             Assert.Contains("EXTRACTOR", lCustomer.AvailablePlatformServices.Keys.Cast<string>());
+
+            lSession.ApplicationManager.PlatformDataset.PERMISSION.Single(p => p.ENTITYNAME == ".")["DEFINITIONSCRIPT"] = "'FALSE'";
+            lVisitor.DefineInformation();   // the root View right is lost
+            Assert.Empty(lVisitor.AvailableApplicationModules);
+            Assert.Empty(lVisitor.AvailablePlatformServices);
         }
 
         [Fact]
@@ -189,6 +194,10 @@ namespace alrorio.Tests
                 lVisitor.DefineUICulture(lConnect);   // the module's setting outranks "$"
                 Assert.Equal("fr-FR", lVisitor.Settings.GetSettingsObjectValue("$", "UICulture"));
                 Assert.Contains("UICulture", File.ReadAllText(VisitorFile(lVisitor.SessionManager, "settings.xml")));
+
+                Visitor lBob = OpenVisitor(lVisitor.SessionManager, 8);   // a default culture, no default UI culture
+                lBob.DefineUICulture(null);
+                Assert.Equal("fr-FR", lBob.Settings.GetSettingsObjectValue("$", "UICulture"));   // the instance's
             }
             finally
             {

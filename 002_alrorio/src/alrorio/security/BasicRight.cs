@@ -6,7 +6,6 @@ namespace alrorio.security {
     /// </summary>
     [System.SerializableAttribute()]
 	public class BasicRight {
-        [System.NonSerialized()]
         private string pValue = "";
         public BasicRight(string aValue) {
             if (aValue != null) {

@@ -586,14 +586,14 @@ namespace alrorio.session
                 return;
             }
 
+            // A new list is created rather than cleared, so any reference taken earlier from
+            // AvailableApplicationModules keeps the old content.
+            myAvailableApplicationModules = new List<VisitorApplicationModule>();
+
             // "$" resolves to the root rule ".", so without a root View right the user gets no
             // modules at all and, later, no services.
             bool myApplicationAccessEnabled = GetRuleValue(ObjectEntityKind.Section.ToString(), "$", "View");
             if (!myApplicationAccessEnabled) return;
-
-            // A new list is created rather than cleared, so any reference taken earlier from
-            // AvailableApplicationModules keeps the old content.
-            myAvailableApplicationModules = new List<VisitorApplicationModule>();
 
             foreach (APPLICATIONMODULERow myApplicationModule in mySessionManager.ApplicationManager.PlatformDataset.APPLICATIONMODULE)
             {

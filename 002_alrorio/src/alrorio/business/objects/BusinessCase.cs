@@ -140,7 +140,7 @@ namespace alrorio.business.objects
 		/// <summary>
 		/// expression property
 		/// </summary>
-        [XmlAttribute("expression")]
+        [XmlElement("expression")]
 
         public DataExpression Expression
 		{
@@ -280,7 +280,7 @@ namespace alrorio.business.objects
         /// <summary>
         /// query property
         /// </summary>
-        [XmlAttribute("query")]
+        [XmlElement("query")]
         public DbDataQueryAdvanced Query
         {
             get { return myDbDataQueryAdvanced; }
@@ -290,7 +290,7 @@ namespace alrorio.business.objects
         /// <summary>
         /// expression property
         /// </summary>
-        [XmlAttribute("expression")]
+        [XmlElement("expression")]
         public DataExpression Expression
         {
             get { return myExpression; }
