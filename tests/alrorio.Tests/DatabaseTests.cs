@@ -227,6 +227,17 @@ namespace alrorio.Tests
 
             lInsert.ExecutionCondition = new DataExpression("true");
             Assert.Equal("1", lManager.ExecuteDbDataNonQuery(lInsert).Task.Detail.GetAttributeValue("EXEC_RESULT"));
+
+            // A value that cannot be built (an unknown reference) stops the query, its error logged.
+            DbDataQuerySimple lUpdate = new DbDataQuerySimple { DataModule = DataModule, DataTable = lTable, Type = DbDataQueryType.UpdateSimple,
+                Fields = { new DbDataField { Name = "ID", Value = new DataExpression("#NEW_ID#") } } };
+            Assert.True(lManager.ExecuteDbDataNonQuery(lUpdate).HasTaskErrors());
+            lSelect.ExecutionCondition = null;
+            lSelect.IdFields.Add(lUpdate.Fields[0]);
+            DataSet lDataSet = null;
+            Assert.True(lManager.ExecuteDbDataQuery(lSelect, ref lDataSet).HasTaskErrors());
+            Assert.True(lManager.UpdateDataTable(lSelect, new DataTable()).HasTaskErrors());
+            Assert.Equal(new[] { "7" }, Lines(Rows("SELECT * FROM `" + lTable + "`")));
         }
 
         [Fact]
@@ -255,6 +266,9 @@ namespace alrorio.Tests
             Assert.Equal(DBNull.Value, lRow["BFMURA"]);
             Assert.Equal("\"Tom & <Jerry>\"", lManager.GetXmlNodeValue("NAME", lXml));
             Assert.Equal("1.5", lManager.GetXmlNodeValue("rate", lXml));
+            // XML that does not parse leaves the table as it was.
+            Assert.ThrowsAny<Exception>(() => lManager.UpdateDataTableFromXml("<NewDataSet><TABLE1>", lCopy, "table1", false));
+            Assert.Single(lCopy.Tables["TABLE1"].Rows);
 
             Assert.Equal("<BORN>2024-03-05 14:07:09</BORN>", lManager.GetObjectToXml("BORN", new DateTime(2024, 3, 5, 14, 7, 9)));
             Assert.Equal("<RATE>0.25</RATE><NAME>\"a &amp; b\"</NAME><NOTE></NOTE>",

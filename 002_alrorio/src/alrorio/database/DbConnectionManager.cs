@@ -175,11 +175,11 @@ namespace alrorio.database
 				{
 					if (aDbDataQuery is DbDataQuerySimple)
 					{
-						dbQueryBuilder.BuildQuery((DbDataQuerySimple)aDbDataQuery, out query);
+						taskLog.AddTaskResults(dbQueryBuilder.BuildQuery((DbDataQuerySimple)aDbDataQuery, out query));
 					}
 					else if (aDbDataQuery is DbDataQueryAdvanced)
 					{
-						dbQueryBuilder.BuildQuery((DbDataQueryAdvanced)aDbDataQuery, out query);
+						taskLog.AddTaskResults(dbQueryBuilder.BuildQuery((DbDataQueryAdvanced)aDbDataQuery, out query));
 					}
 
 					oleDbCommand = oleDbConnection.CreateCommand();
@@ -252,9 +252,8 @@ namespace alrorio.database
 
 					if (aDbDataQuery is DbDataQuerySimple)
 					{
-						// Only this overload keeps the results of BuildQuery in the log, so a
-						// build error here stops execution at the check below; the other overloads
-						// ignore those results.
+						// The results of BuildQuery are kept in the log, so a build error stops
+						// execution at the check below.
 						taskLog.AddTaskResults(dbQueryBuilder.BuildQuery((DbDataQuerySimple)aDbDataQuery, out query));
 					}
 					else if (aDbDataQuery is DbDataQueryAdvanced)
@@ -322,11 +321,11 @@ namespace alrorio.database
 					
 					if (aDbDataQuery is DbDataQuerySimple)
 					{
-						dbQueryBuilder.BuildQuery((DbDataQuerySimple)aDbDataQuery, out query);
+						taskLog.AddTaskResults(dbQueryBuilder.BuildQuery((DbDataQuerySimple)aDbDataQuery, out query));
 					}
 					else if (aDbDataQuery is DbDataQueryAdvanced)
 					{
-						dbQueryBuilder.BuildQuery((DbDataQueryAdvanced)aDbDataQuery, out query);
+						taskLog.AddTaskResults(dbQueryBuilder.BuildQuery((DbDataQueryAdvanced)aDbDataQuery, out query));
 					}
 
 					if (!taskLog.HasTaskErrorsOrExceptions())
@@ -449,11 +448,11 @@ namespace alrorio.database
 					
 					if (aDbDataQuery is DbDataQuerySimple)
 					{
-						dbQueryBuilder.BuildQuery((DbDataQuerySimple)aDbDataQuery, out query);
+						taskLog.AddTaskResults(dbQueryBuilder.BuildQuery((DbDataQuerySimple)aDbDataQuery, out query));
 					}
 					else if (aDbDataQuery is DbDataQueryAdvanced)
 					{
-						dbQueryBuilder.BuildQuery((DbDataQueryAdvanced)aDbDataQuery, out query);
+						taskLog.AddTaskResults(dbQueryBuilder.BuildQuery((DbDataQueryAdvanced)aDbDataQuery, out query));
 					}
 
 					if (!taskLog.HasTaskErrorsOrExceptions())
@@ -702,14 +701,8 @@ namespace alrorio.database
 				return;
 			}			
 
-			// When not appending, the target table is emptied before parsing; an empty aXmlString
-			// then leaves it empty.
-			if (!aIsAppend)
-			{
-				aDataSet.Tables[aTableName].Clear();
-			}
 			// Rows are built in a clone of the target table's schema and merged afterwards, so a
-			// parse failure partway through leaves the target table without any of the new rows.
+			// parse failure partway through leaves the target table as it was.
 			newDataTable = aDataSet.Tables[aTableName].Clone();
 			twoDecimalsCulture = new CultureInfo("en-US", true);
 
@@ -766,10 +759,16 @@ namespace alrorio.database
 					}
 					newDataTable.Rows.Add(newRow);
 				}
-				// Merge matches rows by primary key when the table has one, so incoming rows with
-				// existing keys update those rows rather than adding duplicates.
-				aDataSet.Merge(newDataTable);
 			}
+			// When not appending, the target table is emptied once the XML has been read; an empty
+			// aXmlString then leaves it empty.
+			if (!aIsAppend)
+			{
+				aDataSet.Tables[aTableName].Clear();
+			}
+			// Merge matches rows by primary key when the table has one, so incoming rows with
+			// existing keys update those rows rather than adding duplicates.
+			aDataSet.Merge(newDataTable);
 		}
 		
 		public string GetXmlNodeValue(string aNodeName, string aXmlString)
