@@ -205,6 +205,16 @@ namespace alrorio.Tests
             lExport.SecondaryKeyFields.Add(new DbIODataKeyFieldDefinition { TableField = Field("CODE") });
             Assert.False(lBuilder.BuildQuery(lExport, DbIOMode.Export, null, out lQuery).HasTaskErrorsOrExceptions());
             Assert.Equal(new[] { "b" }, Lines(Rows(lQuery)));
+
+            // A secondary key in another table is joined on its column; its file field gives the label.
+            string lCodes = NewTable(myTables, "CODE VARCHAR(5), LABEL VARCHAR(10)", new object[] { "y", "Yes" });
+            lExport.ExportWhereClause = new DataExpression("ID = 2");
+            lExport.SecondaryKeyFields[0] = new DbIODataKeyFieldDefinition { TableField = new DbDataField { DataTable = lCodes, Name = "CODE" } };
+            Assert.False(lBuilder.BuildQuery(lExport, DbIOMode.Export, null, out lQuery).HasTaskErrorsOrExceptions());
+            Assert.Equal(new[] { "b" }, Lines(Rows(lQuery)));
+            lExport.SecondaryKeyFields[0].FileField = new DbDataField { DataTable = lCodes, Name = "LABEL" };
+            Assert.False(lBuilder.BuildQuery(lExport, DbIOMode.Export, null, out lQuery).HasTaskErrorsOrExceptions());
+            Assert.Equal(new[] { "b|Yes" }, Lines(Rows(lQuery)));
         }
 
         [Fact]
@@ -228,6 +238,15 @@ namespace alrorio.Tests
             lNodes = lBuilder.GetDbDataQuery_SelectTreeviewNodes("L1", lTable, "ID", null, "PARENT_ID", "NAME", "NAME", "NAME", "DESCR", "DESCR");
             lNodes.DataModule = DataModule;
             Assert.Equal(new[] { "2|IOParent|b|bee|b" }, Read(lManager, lNodes));
+
+            // The rows with the same attributes, the record itself (ID 2) left out.
+            Insert(lManager, lTable, Field("ID", "3"), Field("PARENT_ID", "1"), Field("NAME", "b"), Field("DESCR", "bee"));
+            Insert(lManager, lTable, Field("ID", "4"), Field("PARENT_ID", "5"), Field("NAME", "b"), Field("DESCR", "bee"));
+            DbDataQueryAdvanced lSame = lBuilder.GetDbDataQuery_SelectWithSameAttribute(new DbDataQuerySimple { DataModule = DataModule, DataTable = lTable,
+                Fields = { Field("NAME", "b"), Field("PARENT_ID", "1") }, IdFields = { Field("ID", "2") } });
+            lSame.Fields.Clear();
+            lSame.Fields.Add(Field("ID"));
+            Assert.Equal(new[] { "3" }, Read(lManager, lSame));
         }
     }
 }

@@ -451,16 +451,15 @@ namespace alrorio.database
                                                 aQuery += " LEFT OUTER JOIN ";
                                                 if (aDbDataTableIODefinition.DataModule != null)
                                                 {
-                                                    if (i > 0)
-                                                        aQuery += ", ";
                                                     lDatabaseName = mApplicationManager.GetDatabaseName(
-                                                        lKeyFieldDefinition.FileField.DataModule);
+                                                        lKeyFieldDefinition.TableField.DataModule);
                                                     if (lDatabaseName != "")
                                                         aQuery += "`" + lDatabaseName.ToUpper() + "`.";
                                                 }
-                                                if (lKeyFieldDefinition.FileField.DataTable != null)
-                                                    aQuery += "`" + lKeyFieldDefinition.FileField.DataTable + "`.";
-                                                aQuery += "`" + lKeyFieldDefinition.FileField.Name + "` ";
+                                                // The key's table is joined on the key column of the same name in both tables.
+                                                aQuery += "`" + lKeyFieldDefinition.TableField.DataTable + "` ON `"
+                                                    + lKeyFieldDefinition.TableField.DataTable + "`.`" + lKeyFieldDefinition.TableField.Name + "` = `"
+                                                    + aDbDataTableIODefinition.DataTable + "`.`" + lKeyFieldDefinition.TableField.Name + "` ";
                                                 i++;
                                             }
                                         }
@@ -553,9 +552,9 @@ namespace alrorio.database
                         }
 
                         string lQuery = "";
-                        this.BuildQuery(lDbDataTableIO,
+                        tasklog.AddTaskResults(this.BuildQuery(lDbDataTableIO,
                             aDbIOMode, lDbDataTableFieldCollection,
-                            out lQuery);
+                            out lQuery));
                         someQueries.Add(lQuery);
                     }
                     else
@@ -769,19 +768,18 @@ namespace alrorio.database
             string l_delimiter = "";
             if (aDbDataQuery_CheckUnicity.Fields.Count + aDbDataQuery_CheckUnicity.IdFields.Count > 0)
             {
-                //WHERE
+                //WHERE (the query's builder writes the keyword itself)
                 if (aDbDataQuery_CheckUnicity.Fields.Count + aDbDataQuery_CheckUnicity.IdFields.Count > 1)
-                    l_delimiter = "WHERE (";
+                    l_delimiter = "(";
                 else
-                    l_delimiter = "WHERE ";
+                    l_delimiter = "";
 
                 int i = 0;
                 //FIELDS
                 foreach (DbDataField lDbDataField in aDbDataQuery_CheckUnicity.Fields)
                 {
-                    l_delimiter += " (";
                     if (i > 0)
-                        l_delimiter += ", ";
+                        l_delimiter += " AND ";
                     if (lDbDataField.ValueType == ObjectAttributeValueType.dateTime | lDbDataField.ValueType == ObjectAttributeValueType.image)
                         l_delimiter += "(" + lDbDataField.Name + "='" + EscapeQuotes(lDbDataField.Value.GetValue(DataExpressionKind.String, l_hashtable)) + "'" + ")";
                     else
@@ -791,17 +789,17 @@ namespace alrorio.database
                 //IDFIELDS
                 foreach (DbDataField lDbDataField in aDbDataQuery_CheckUnicity.IdFields)
                 {
-                    l_delimiter += " OR (";
                     if (i > 0)
-                        l_delimiter += ", ";
+                        l_delimiter += " AND ";
                     if (lDbDataField.ValueType == ObjectAttributeValueType.dateTime | lDbDataField.ValueType == ObjectAttributeValueType.image)
                         l_delimiter += "(" + lDbDataField.Name + "<> '" + EscapeQuotes(lDbDataField.Value.GetValue(DataExpressionKind.String, l_hashtable)) + "'" + ")";
                     else
-                        l_delimiter += "(" + lDbDataField.Name + "=" + ToComparisonLiteral(lDbDataField, lDbDataField.Value.GetValue(DataExpressionKind.String, l_hashtable)) + ")";
+                        l_delimiter += "(" + lDbDataField.Name + "<>" + ToComparisonLiteral(lDbDataField, lDbDataField.Value.GetValue(DataExpressionKind.String, l_hashtable)) + ")";
                     i++;
                 }
 
-                l_delimiter += ")";
+                if (aDbDataQuery_CheckUnicity.Fields.Count + aDbDataQuery_CheckUnicity.IdFields.Count > 1)
+                    l_delimiter += ")";
             }
 
             DbDataQueryAdvanced lDbDataQueryAdvanced_CompleteDisplayTimeStamp = 
@@ -3184,7 +3182,7 @@ namespace alrorio.database
                     }
                     if (aDbDataQuery.OrderByStatements.Count > 0)
                     {
-                        aQuery += "ORDER BY ";
+                        aQuery += " ORDER BY ";
                         i = 0;
                         foreach (DbDataQueryOrderByStatement lDbDataQueryOrderByClause in aDbDataQuery.OrderByStatements)
                         {
@@ -3435,7 +3433,7 @@ namespace alrorio.database
                         aQuery += "DISTINCT ";
                     }
                     if (aDbDataQuery.Top > -1)
-                        aQuery += "TOP " + aDbDataQuery.Top.ToString();
+                        aQuery += "TOP " + aDbDataQuery.Top.ToString() + " ";
                     int i = 0;
                     foreach (DbDataField lDbField in aDbDataQuery.Fields)
                     {
@@ -3557,7 +3555,7 @@ namespace alrorio.database
                     }
                     if (aDbDataQuery.GroupByClause != null)
                     {
-                        aQuery += "GROUP BY ";
+                        aQuery += " GROUP BY ";
                         i = 0;
                         foreach (DbDataField lDbField in aDbDataQuery.GroupByClause.Fields)
                         {
@@ -3585,14 +3583,14 @@ namespace alrorio.database
                     }
                     if (aDbDataQuery.HavingClause != null)
                     {
-                        aQuery += "HAVING ";
-                        string lHavingClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
+                        aQuery += " HAVING ";
+                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
                                     ref tasklog, hashtable);
                         aQuery += lHavingClause;
                     }
                     if (aDbDataQuery.OrderByStatements.Count > 0)
                     {
-                        aQuery += "ORDER BY ";
+                        aQuery += " ORDER BY ";
                         i = 0;
                         foreach (DbDataQueryOrderByStatement lDbDataQueryOrderByClause in aDbDataQuery.OrderByStatements)
                         {
