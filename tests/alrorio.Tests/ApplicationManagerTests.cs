@@ -70,6 +70,7 @@ namespace alrorio.Tests
             Assert.Equal(25, lManager.GetEmailServerSettings("smtp").Port);
             Assert.StartsWith("Provider=MSDASQL;", lManager.GetDataModuleInstanceStringConnection("enterprise", DataModuleInstance.ConnectionStringKind.OleDb));
             Assert.Equal(Path.Combine(lFolder, "documents") + Path.DirectorySeparatorChar, lManager.GetDataModuleInstancePath("DOCUMENTS"));
+            Assert.Equal("work", new DataModuleInstance("DOCUMENTS", @"C:\work\data\").GetInstanceName());   // a Windows repository path
 
             // A module instance without a URL gives the page under "/", every time.
             Assert.Equal("http://127.0.0.1/connect/SignIn.aspx", lManager.GetApplicationServiceUrl(ApplicationManager.ApplicationService.CONNECT_LOGIN, ""));

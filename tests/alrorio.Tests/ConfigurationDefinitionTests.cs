@@ -38,6 +38,9 @@ namespace alrorio.Tests
 
             ConfigurationDefinition lChecked = ConfigurationDefinition.LoadFromXmlString(lDefinition.ToXml(), true, lLog);
             Assert.True(lDefinition.SaveXml(lPath));
+            string lBareName = "cd_" + Guid.NewGuid().ToString("N") + ".xml";   // in the current directory
+            Assert.True(lDefinition.SaveXml(lBareName));
+            File.Delete(lBareName);
             ConfigurationDefinition lSaved = ConfigurationDefinition.LoadFromXmlString(File.ReadAllText(lPath), false, lLog);
             Assert.False(lLog.HasTaskErrorsOrExceptionsOrWarnings());
             foreach (ConfigurationDefinition tRead in new[] { lChecked, lSaved })

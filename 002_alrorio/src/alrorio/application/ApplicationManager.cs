@@ -1166,6 +1166,7 @@ namespace alrorio.application
 
                     aXmlSchemaSet = new XmlSchemaSet();
                     aXmlSchemaSet.Add("", XmlReader.Create(new StreamReader(aStream)));
+                    aStream.Close();
 
                     // Validation does not throw. Each schema violation is logged as a critical
                     // error, and the reading below is skipped when any was found.
@@ -1291,6 +1292,7 @@ namespace alrorio.application
 
                                     aXmlSchemaSet = new XmlSchemaSet();
                                     aXmlSchemaSet.Add("", XmlReader.Create(new StreamReader(aStream)));
+                                    aStream.Close();
 
                                     aXDocument.Validate(aXmlSchemaSet, (sender, args) =>
                                     {

@@ -163,12 +163,12 @@ namespace alrorio.application
 					}
 					break;
 				case DataModuleKind.Repository:
-					// For "C:\work\data\" the segment between the drive and the next backslash is
-					// taken, giving "\work" with its leading backslash, since index 2 is the
-					// backslash itself.
-					if (_path.Contains(@":\") && (_path.IndexOf('\\', 2) > -1))
+					// For "C:\work\data\" the segment between the drive's backslash and the next
+					// backslash is taken, giving "work"; the search starts after index 2, which is
+					// the drive's own backslash.
+					if (_path.Contains(@":\") && (_path.IndexOf('\\', 3) > -1))
 					{
-						instanceName = _path.Substring(2, _path.IndexOf('\\', 2) - 2);
+						instanceName = _path.Substring(3, _path.IndexOf('\\', 3) - 3);
 					}
 					break;
 			}

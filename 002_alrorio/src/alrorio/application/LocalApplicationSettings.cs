@@ -47,7 +47,8 @@ namespace alrorio.application
 				}
 				_applicationExecutionState = Task.GetTaskExecutionState(aApplicationInstanceRow.STATE);
 				_applicationExecutionStatus = Task.GetTaskExecutionStatus(aApplicationInstanceRow.STATUS);
-				var lLog = new TaskLog();
+				// Load errors go to the manager's log when one is given.
+				var lLog = (_application != null) ? _application.TaskLog : new TaskLog();
 				// A null OPTIONVALUES column leaves the empty ObjectDetail from the field
 				// initializer in place.
 				if (!aApplicationInstanceRow.IsOPTIONVALUESNull())

@@ -56,8 +56,10 @@ namespace alrorio.data
 							if (File.Exists(l_PhysicalFilePath))
 							{
 								l_Serializer = new XmlSerializer(aObjectType);
-								l_StreamReader = new StreamReader(l_PhysicalFilePath);
-								l_ReferedObject = l_Serializer.Deserialize(XmlReader.Create(l_StreamReader));
+								using (l_StreamReader = new StreamReader(l_PhysicalFilePath))
+								{
+									l_ReferedObject = l_Serializer.Deserialize(XmlReader.Create(l_StreamReader));
+								}
 							}
 						}
 						break;
@@ -124,8 +126,10 @@ namespace alrorio.data
 									if (File.Exists(l_FileNameDirect))
 									{
 										l_Serializer = new XmlSerializer(aObjectType);
-										l_StreamReader = new StreamReader(l_FileNameDirect);
-										l_ReferedObject = l_Serializer.Deserialize(XmlReader.Create(l_StreamReader));
+										using (l_StreamReader = new StreamReader(l_FileNameDirect))
+										{
+											l_ReferedObject = l_Serializer.Deserialize(XmlReader.Create(l_StreamReader));
+										}
 									}
 								}
 							}

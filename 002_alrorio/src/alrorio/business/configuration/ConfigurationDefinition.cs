@@ -242,7 +242,8 @@ namespace alrorio.business.configuration
                 // by a null path, also gives false.
                 if (aFilePath != "")
                 {
-                    if (!System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(aFilePath)))
+                    // A bare file name has no directory part and is saved in the current directory.
+                    if (System.IO.Path.GetDirectoryName(aFilePath) != "" && !System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(aFilePath)))
                     {
                         System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(aFilePath));
                     }

@@ -68,9 +68,11 @@ namespace alrorio.business.dictionaries
                     {
                         // The file is read as-is and not checked against the schemas; a malformed
                         // file throws out of this method into Load's catch.
-                        StreamReader sr = new StreamReader(lCentralBusinessDictionaryFilePath);
-                        XmlSerializer xs = new XmlSerializer(typeof(RuntimeCentralBusinessDictionary));
-                        lRCBD = (RuntimeCentralBusinessDictionary)xs.Deserialize(sr);
+                        using (StreamReader sr = new StreamReader(lCentralBusinessDictionaryFilePath))
+                        {
+                            XmlSerializer xs = new XmlSerializer(typeof(RuntimeCentralBusinessDictionary));
+                            lRCBD = (RuntimeCentralBusinessDictionary)xs.Deserialize(sr);
+                        }
                     }
                 }
             }
@@ -95,9 +97,11 @@ namespace alrorio.business.dictionaries
             {
                 // The resource name is the assembly's default namespace plus the file name, so
                 // moving or renaming core.dkmx in the project changes it.
-                Stream lStream = lCurrentAssembly.GetManifestResourceStream("alrorio.core.dkmx");
-                XmlSerializer xs = new XmlSerializer(typeof(RuntimeCentralBusinessDictionary));
-                lRCBD = (RuntimeCentralBusinessDictionary)xs.Deserialize(lStream);
+                using (Stream lStream = lCurrentAssembly.GetManifestResourceStream("alrorio.core.dkmx"))
+                {
+                    XmlSerializer xs = new XmlSerializer(typeof(RuntimeCentralBusinessDictionary));
+                    lRCBD = (RuntimeCentralBusinessDictionary)xs.Deserialize(lStream);
+                }
             }
 
             return lRCBD;

@@ -116,6 +116,7 @@ namespace alrorio.business.libraries
                                         {
                                             aSerializer = new XmlSerializer(typeof(ScriptDictionary));
                                             aScriptDictionary = (ScriptDictionary)aSerializer.Deserialize(aStream);
+                                            aStream.Close();
 
                                         }
                                     }
@@ -126,6 +127,7 @@ namespace alrorio.business.libraries
                                         {
                                             aSerializer = new XmlSerializer(typeof(BusinessTaskDictionary));
                                             aBusinessTaskDictionary = (BusinessTaskDictionary)aSerializer.Deserialize(aStream);
+                                            aStream.Close();
 
                                         }
                                     }
@@ -136,6 +138,7 @@ namespace alrorio.business.libraries
                                         {
                                             aSerializer = new XmlSerializer(typeof(BusinessEntityDictionary));
                                             aBusinessEntityDictionary = (BusinessEntityDictionary)aSerializer.Deserialize(aStream);
+                                            aStream.Close();
 
                                         }
                                     }                       
@@ -148,13 +151,15 @@ namespace alrorio.business.libraries
                             case DataSourceKind.CentralDictionary :
                                 WebRequestResult  aWebRequestResult = null;
                                 CentralDictionaryServiceClient aCentralDictionaryService = new CentralDictionaryServiceClient();
+                                // Only this source's results decide, not those of earlier sources.
+                                TaskLog aCentralTaskLog = new TaskLog();
 
                                 //from webService 
                                 aWebRequestResult = aCentralDictionaryService.GetScriptDictionary("", "", this.Id); 
-                                aTaskLog.AddTaskResults(TaskLog.LoadFromXmlString(aWebRequestResult.TaskLog, false, aTaskLog)); 
-                                if (!aTaskLog.HasTaskErrorsOrExceptions()) 
+                                aCentralTaskLog.AddTaskResults(TaskLog.LoadFromXmlString(aWebRequestResult.TaskLog, false, aCentralTaskLog)); 
+                                if (!aCentralTaskLog.HasTaskErrorsOrExceptions()) 
                                 { 
-                                    aScriptDictionary = RuntimeScriptDictionary.LoadFromXmlString(aWebRequestResult.Value, false, aTaskLog) as ScriptDictionary; 
+                                    aScriptDictionary = RuntimeScriptDictionary.LoadFromXmlString(aWebRequestResult.Value, false, aCentralTaskLog) as ScriptDictionary; 
                                     if (aScriptDictionary != null) 
                                     { 
                                         // rebuild dataExpression tree and InterpretationData elements 
@@ -163,10 +168,11 @@ namespace alrorio.business.libraries
                                 }
 
                                 aWebRequestResult = aCentralDictionaryService.GetBusinessTaskDictionary("", "", this.Id); 
-                                aTaskLog.AddTaskResults(TaskLog.LoadFromXmlString(aWebRequestResult.TaskLog, false, aTaskLog)); 
-                                if (!aTaskLog.HasTaskErrorsOrExceptions()) 
+                                aCentralDictionaryService.Close();
+                                aCentralTaskLog.AddTaskResults(TaskLog.LoadFromXmlString(aWebRequestResult.TaskLog, false, aCentralTaskLog)); 
+                                if (!aCentralTaskLog.HasTaskErrorsOrExceptions()) 
                                 { 
-                                    aBusinessTaskDictionary = RuntimeBusinessTaskDictionary.LoadFromXmlString(aWebRequestResult.Value, false, aTaskLog) as BusinessTaskDictionary; 
+                                    aBusinessTaskDictionary = RuntimeBusinessTaskDictionary.LoadFromXmlString(aWebRequestResult.Value, false, aCentralTaskLog) as BusinessTaskDictionary; 
                                     if (aBusinessTaskDictionary!= null ) 
                                     { 
                                         foreach (BusinessTask aBusinessTask in aBusinessTaskDictionary.Tasks) 
@@ -180,6 +186,7 @@ namespace alrorio.business.libraries
                                 }
                                 //LoadDictionaries items
                                 this.LoadDictionaries(aScriptDictionary, aBusinessTaskDictionary, aBusinessEntityDictionary);
+                                aTaskLog.AddTaskResults(aCentralTaskLog);
 
                                 myLoadingSource = DataSourceKind.CentralDictionary;
                             break;
@@ -290,6 +297,7 @@ namespace alrorio.business.libraries
                     {
                         aSerializer = new XmlSerializer(typeof(ScriptDictionary));
                         ScriptDictionary aDictionary = (ScriptDictionary) aSerializer.Deserialize(aStreamReader);
+                        aStreamReader.Close();
                         ReBuildScriptTree(aDictionary);
                     }
                 }
@@ -300,6 +308,7 @@ namespace alrorio.business.libraries
                     {
                         aSerializer = new XmlSerializer(typeof(BusinessTaskDictionary));
                         BusinessTaskDictionary aDictionary = (BusinessTaskDictionary) aSerializer.Deserialize(aStreamReader);
+                        aStreamReader.Close();
                         foreach (BusinessTask aTask in aDictionary.Tasks)
                         {
                             aTask.BusinessLibraryId = this.Id;
@@ -316,6 +325,7 @@ namespace alrorio.business.libraries
                     {
                         aSerializer = new XmlSerializer(typeof(BusinessEntityDictionary));
                         BusinessEntityDictionary aDictionary = (BusinessEntityDictionary)aSerializer.Deserialize(aStreamReader);
+                        aStreamReader.Close();
                         foreach (BusinessEntity aEntity in aDictionary.Entities)
                         {
                             aEntity.BusinessLibraryId = this.Id;
@@ -329,6 +339,11 @@ namespace alrorio.business.libraries
             catch (Exception e)
             {
                 aTaskLog.AddTaskException(e, TaskResult.TaskResultCriticality.MandatoryKO);
+            }
+            finally
+            {
+                if (aStreamReader != null)
+                    aStreamReader.Close();
             }
             return aTaskLog;
         }
