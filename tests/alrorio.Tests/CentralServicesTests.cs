@@ -12,6 +12,7 @@ using alrorio.application;
 using alrorio.business.dictionaries;
 using alrorio.business.libraries;
 using alrorio.data.versioning;
+using draretra.business.libraries;
 using draretra.business.objects;
 using draretra.business.services;
 using draretra.data;
@@ -156,6 +157,14 @@ namespace alrorio.Tests
             Assert.False(lTaskLog.HasTaskErrorsOrExceptionsOrWarnings() || lLibraryTaskLog.HasTaskErrorsOrExceptionsOrWarnings());
             Assert.Single(lLibrary.GetScriptWords());
             Assert.Equal("TransformTableFileToTableFile", Assert.Single(lLibrary.GetBusinessTasks()).Name);
+
+            // A library file that fails to load is logged, and the central source still loads.
+            string lFolder = myFixture.CopySample();
+            BusinessLibrary lEntry = lDictionary.GetBusinessLibraryWithId("extractorbusinessdictionary.xml");
+            File.WriteAllText(Path.Combine(lFolder, lEntry.FileName), "not an assembly");
+            RuntimeDynamicBusinessLibrary lAfterFile = new RuntimeDynamicBusinessLibrary(lEntry, lFolder);
+            Assert.Single(lAfterFile.Load(null, new List<DataSourceKind> { DataSourceKind.File, DataSourceKind.CentralDictionary }).TaskExceptions);
+            Assert.Single(lAfterFile.GetScriptWords());
         }
         #endregion
 
