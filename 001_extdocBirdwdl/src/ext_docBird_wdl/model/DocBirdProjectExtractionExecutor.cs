@@ -40,8 +40,8 @@ namespace ext_docBird_wdl.model
         {
             // The log path is keyed by the project's UniqueId, so every run of the same project
             // uses the same TaskLog path in the project directory.
-            string aTaskLogPath = MainWindowRef.MainView.DirectoryPath + "\\TaskLog_" + MainWindowRef.MainView.SelectedProject.UniqueId;
-            myTaskLog = new TaskLog(aTaskLogPath, "GaldeVioProject_Extraction", TaskLog.LogMode.Instance);
+            string lTaskLogPath = MainWindowRef.MainView.DirectoryPath + "\\TaskLog_" + MainWindowRef.MainView.SelectedProject.UniqueId;
+            myTaskLog = new TaskLog(lTaskLogPath, "GaldeVioProject_Extraction", TaskLog.LogMode.Instance);
             // The task is started before the try and stopped and saved after the catch, so the log
             // is closed and written even when the body throws.
             myTaskLog.Task_Start();
@@ -51,13 +51,13 @@ namespace ext_docBird_wdl.model
                 {
                     // The option profile is looked up by the project's current profile id; a null
                     // result is logged at the else branch below.
-                    DocBirdProjectOptionProfile myOptionProfile = MainWindowRef.MainView.SelectedProject.GetOptionProfileWithId(MainWindowRef.MainView.SelectedProject.CurrentOptionProfileId);
-                    if (myOptionProfile != null)
+                    DocBirdProjectOptionProfile lOptionProfile = MainWindowRef.MainView.SelectedProject.GetOptionProfileWithId(MainWindowRef.MainView.SelectedProject.CurrentOptionProfileId);
+                    if (lOptionProfile != null)
                     {
-                        DbConnectionManager myDbConnectionManager = new DbConnectionManager();
+                        DbConnectionManager lDbConnectionManager = new DbConnectionManager();
                         myRuntimeBusinessTask = new RuntimeBusinessTask_TransformTableFileToTableFile();
-                        string anInputFileItemAsString = myOptionProfile.Input.GetStringValue(DataExpressionKind.Unknown, null, null);
-                        (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).InputFile = RepositoryFile.LoadFromXmlString(anInputFileItemAsString);
+                        string lInputFileItemAsString = lOptionProfile.Input.GetStringValue(DataExpressionKind.Unknown, null, null);
+                        (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).InputFile = RepositoryFile.LoadFromXmlString(lInputFileItemAsString);
                         // A missing input definition is only logged as not blocking; the run
                         // carries on and Execute below is still called.
                         if ((myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).InputFile == null)
@@ -66,27 +66,27 @@ namespace ext_docBird_wdl.model
                         }
                         else
                         {
-                            (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).InputFile.Configuration = myOptionProfile.Input.Configuration;
-                            (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).InputFile.Configuration.TemplateDefinitionObject = MainWindowRef.MainView.SelectedProject.GetTemplateWithId(myOptionProfile.Input.Configuration.TemplateDefinitionReference.ObjectId);
+                            (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).InputFile.Configuration = lOptionProfile.Input.Configuration;
+                            (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).InputFile.Configuration.TemplateDefinitionObject = MainWindowRef.MainView.SelectedProject.GetTemplateWithId(lOptionProfile.Input.Configuration.TemplateDefinitionReference.ObjectId);
                             (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).InputFile.PropertyStatement = new ObjectDetail();
                             (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).InputFile.PropertyStatement.AddAttribute("Name", "File", ObjectAttributeValueType.Constant);
                         }
-                        string anOutputFileItemAsString = myOptionProfile.Output.GetStringValue(DataExpressionKind.Unknown, null, null);
-                        (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).OutputFile = RepositoryFile.LoadFromXmlString(anOutputFileItemAsString);
+                        string lOutputFileItemAsString = lOptionProfile.Output.GetStringValue(DataExpressionKind.Unknown, null, null);
+                        (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).OutputFile = RepositoryFile.LoadFromXmlString(lOutputFileItemAsString);
                         if ((myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).OutputFile == null)
                         {
                             myTaskLog.AddTaskError("The OutputFile is missing the definition...", TaskResult.TaskResultCriticality.NotBlocking, "", "");
                         }
                         else
                         {
-                            (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).OutputFile.Configuration = myOptionProfile.Output.Configuration;
-                            (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).OutputFile.Configuration.TemplateDefinitionObject = MainWindowRef.MainView.SelectedProject.GetTemplateWithId(myOptionProfile.Output.Configuration.TemplateDefinitionReference.ObjectId);
+                            (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).OutputFile.Configuration = lOptionProfile.Output.Configuration;
+                            (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).OutputFile.Configuration.TemplateDefinitionObject = MainWindowRef.MainView.SelectedProject.GetTemplateWithId(lOptionProfile.Output.Configuration.TemplateDefinitionReference.ObjectId);
                             (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).OutputFile.PropertyStatement = new ObjectDetail();
                             (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).OutputFile.PropertyStatement.AddAttribute("Name", "File", ObjectAttributeValueType.Constant);
                         }
-                        (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).Mapping = MainWindowRef.MainView.SelectedProject.GetMappingWithId(myOptionProfile.MappingId);
+                        (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).Mapping = MainWindowRef.MainView.SelectedProject.GetMappingWithId(lOptionProfile.MappingId);
                         (myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).MaximumLineNumber = MainWindowRef.MainView.LicenseManager.IsActive == true ? -1 : 100;
-                        myTaskLog.AddTaskResults((myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).Execute(MainWindowRef.MainView.ScriptInterpreter, myDbConnectionManager));
+                        myTaskLog.AddTaskResults((myRuntimeBusinessTask as RuntimeBusinessTask_TransformTableFileToTableFile).Execute(MainWindowRef.MainView.ScriptInterpreter, lDbConnectionManager));
                         // The task's CurrentIndex is copied into the log after Execute, so the log
                         // records how far the task got.
                         myTaskLog.Task.CurrentIndex = myRuntimeBusinessTask.CurrentIndex;
