@@ -99,29 +99,29 @@ namespace alrorio.database
         {
             aQuery = "";
 
-            TaskLog tasklog = null;
+            TaskLog lTaskLog = null;
             ScriptInterpreter lScriptInterpreter = null;
 
             if (mDbConnectionManager.GetSessionManager() != null)
             {
-                tasklog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
+                lTaskLog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
                     TaskLog.LogMode.keepErrors);
                 lScriptInterpreter = mDbConnectionManager.GetSessionManager().ScriptInterpreter;
             }
             else if (mDbConnectionManager.GetApplicationManager() != null)
             {
-                tasklog = new TaskLog(mApplicationManager.TaskLog,
+                lTaskLog = new TaskLog(mApplicationManager.TaskLog,
                     TaskLog.LogMode.keepErrors);
                 lScriptInterpreter = mApplicationManager.ScriptInterpreter;
             }
             else
             {
-                tasklog = new TaskLog();
+                lTaskLog = new TaskLog();
             }
 
             if (aDbDataQuery == null)
             {
-                tasklog.AddTaskError("", TaskResult.TaskResultCriticality.error,
+                lTaskLog.AddTaskError("", TaskResult.TaskResultCriticality.error,
                     "", "The new data table IO def. (id=" +
                     (aDbDataQuery == null || aDbDataQuery.Name == null ? "[null]" : aDbDataQuery.Name)
                     + "");
@@ -136,36 +136,36 @@ namespace alrorio.database
                     if (mApplicationManager != null)
                         mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
 
-                    Hashtable l_hashtable = new Hashtable();
-                    l_hashtable.Add("sl_provider", lDbProvider);
+                    Hashtable lVariables = new Hashtable();
+                    lVariables.Add("sl_provider", lDbProvider);
 
                     switch (lDbProvider)
                     {
                         case DbProvider.mysql:
-                            BuildQuery_MySql(tasklog, lScriptInterpreter, aDbDataQuery, l_hashtable, out aQuery);
+                            BuildQuery_MySql(lTaskLog, lScriptInterpreter, aDbDataQuery, lVariables, out aQuery);
                             break;
                         case DbProvider.xml:
-                            BuildQuery_Xml(tasklog, lScriptInterpreter, aDbDataQuery, l_hashtable, out aQuery);
+                            BuildQuery_Xml(lTaskLog, lScriptInterpreter, aDbDataQuery, lVariables, out aQuery);
                             break;
                         default:
-                            BuildQuery_Default(tasklog, lScriptInterpreter, aDbDataQuery, l_hashtable, out aQuery);
+                            BuildQuery_Default(lTaskLog, lScriptInterpreter, aDbDataQuery, lVariables, out aQuery);
                             break;
                     }
                 }
                 catch (Exception e)
                 {
-                    tasklog.AddTaskError("290913-1228" +
+                    lTaskLog.AddTaskError("290913-1228" +
                         (aDbDataQuery.Name == null ? "[null]" : aDbDataQuery.Name)
                         + ").",
                         TaskResult.TaskResultCriticality.error, "",
                         e.ToString() + System.Environment.NewLine + aQuery + ").");
                 }
             }
-            if (tasklog.HasTaskErrorsOrExceptions())
+            if (lTaskLog.HasTaskErrorsOrExceptions())
             {
-                tasklog.MergeParentTaskResults();
+                lTaskLog.MergeParentTaskResults();
             }
-            return tasklog;
+            return lTaskLog;
         }
 
         /// <summary>
@@ -178,29 +178,29 @@ namespace alrorio.database
         {
             aQuery = "";
 
-            TaskLog tasklog = null;
+            TaskLog lTaskLog = null;
             ScriptInterpreter lScriptInterpreter = null;
 
             if (mDbConnectionManager.GetSessionManager() != null)
             {
-                tasklog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
+                lTaskLog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
                     TaskLog.LogMode.keepErrors);
                 lScriptInterpreter = mDbConnectionManager.GetSessionManager().ScriptInterpreter;
             }
             else if (mDbConnectionManager.GetApplicationManager() != null)
             {
-                tasklog = new TaskLog(mApplicationManager.TaskLog,
+                lTaskLog = new TaskLog(mApplicationManager.TaskLog,
                     TaskLog.LogMode.keepErrors);
                 lScriptInterpreter = mApplicationManager.ScriptInterpreter;
             }
             else
             {
-                tasklog = new TaskLog();
+                lTaskLog = new TaskLog();
             }
 
             if (aDbDataQuery == null)
             {
-                tasklog.AddTaskError("", TaskResult.TaskResultCriticality.error,
+                lTaskLog.AddTaskError("", TaskResult.TaskResultCriticality.error,
                     "", "The new data table IO def. (id=" +
                     (aDbDataQuery == null || aDbDataQuery.Name == null ? "[null]" : aDbDataQuery.Name)
                     + "");
@@ -215,36 +215,36 @@ namespace alrorio.database
                     if (mApplicationManager != null)
                         mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
 
-                    Hashtable l_hashtable = new Hashtable();
-                    l_hashtable.Add("sl_provider", lDbProvider);
+                    Hashtable lVariables = new Hashtable();
+                    lVariables.Add("sl_provider", lDbProvider);
 
                     switch (lDbProvider)
                     {
                         case DbProvider.mysql:
-                            BuildQuery_MySql(tasklog, lScriptInterpreter, aDbDataQuery, l_hashtable, out aQuery);
+                            BuildQuery_MySql(lTaskLog, lScriptInterpreter, aDbDataQuery, lVariables, out aQuery);
                             break;
                         case DbProvider.xml:
-                            BuildQuery_Xml(tasklog, lScriptInterpreter, aDbDataQuery, l_hashtable, out aQuery);
+                            BuildQuery_Xml(lTaskLog, lScriptInterpreter, aDbDataQuery, lVariables, out aQuery);
                             break;
                         default:
-                            BuildQuery_Default(tasklog, lScriptInterpreter, aDbDataQuery, l_hashtable, out aQuery);
+                            BuildQuery_Default(lTaskLog, lScriptInterpreter, aDbDataQuery, lVariables, out aQuery);
                             break;
                     }
                 }
                 catch (Exception e)
                 {
-                    tasklog.AddTaskError("290913-1228" +
+                    lTaskLog.AddTaskError("290913-1228" +
                         (aDbDataQuery.Name == null ? "[null]" : aDbDataQuery.Name)
                         + ").",
                         TaskResult.TaskResultCriticality.error, "",
                         e.ToString() + System.Environment.NewLine + aQuery + ").");
                 }
             }
-            if (tasklog.HasTaskErrorsOrExceptions())
+            if (lTaskLog.HasTaskErrorsOrExceptions())
             {
-                tasklog.MergeParentTaskResults();
+                lTaskLog.MergeParentTaskResults();
             }
-            return tasklog;
+            return lTaskLog;
         }
 
         /// <summary>
@@ -264,29 +264,29 @@ namespace alrorio.database
             if (aDbDataTableIODefinition == null) 
                 return null;
             
-            TaskLog tasklog = null;
+            TaskLog lTaskLog = null;
             ScriptInterpreter lScriptInterpreter = null;
 
             if (mDbConnectionManager.GetSessionManager() != null)
             {
-                tasklog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
+                lTaskLog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
                     TaskLog.LogMode.keepErrors);
                 lScriptInterpreter = mDbConnectionManager.GetSessionManager().ScriptInterpreter;
             }
             else if (mDbConnectionManager.GetApplicationManager() != null)
             {
-                tasklog = new TaskLog(mApplicationManager.TaskLog,
+                lTaskLog = new TaskLog(mApplicationManager.TaskLog,
                     TaskLog.LogMode.keepErrors);
                 lScriptInterpreter = mApplicationManager.ScriptInterpreter;
             }
             else
             {
-                tasklog = new TaskLog();
+                lTaskLog = new TaskLog();
             }
 
             if (aDbDataTableIODefinition.DataTable == null)
             {
-                tasklog.AddTaskError("290913-1099", TaskResult.TaskResultCriticality.error,
+                lTaskLog.AddTaskError("290913-1099", TaskResult.TaskResultCriticality.error,
                     "", "The new data table IO def. (id=" +
                     (aDbDataTableIODefinition.Id == null ? "[null]" : aDbDataTableIODefinition.Id)
                     + ") has not been properly instanciated: the DataTable var is null.");
@@ -294,7 +294,7 @@ namespace alrorio.database
 
             if (aDbDataTableIODefinition.DataModule == null)
             {
-                tasklog.AddTaskError("290913-1151", TaskResult.TaskResultCriticality.error,
+                lTaskLog.AddTaskError("290913-1151", TaskResult.TaskResultCriticality.error,
                     "", "The new data table IO def. (id=" +
                     (aDbDataTableIODefinition.Id == null ? "[null]" : aDbDataTableIODefinition.Id)
                     + ") has not been properly instanciated: the DataModule var is null.");
@@ -305,7 +305,7 @@ namespace alrorio.database
                 (aDbDataTableIODefinition.SecondaryKeyFields == null ||
                 aDbDataTableIODefinition.SecondaryKeyFields.Count == 0))
             {
-                tasklog.AddTaskError("291113-2129", TaskResult.TaskResultCriticality.error,
+                lTaskLog.AddTaskError("291113-2129", TaskResult.TaskResultCriticality.error,
                     "", "The new data table IO def. (id=" +
                     (aDbDataTableIODefinition.Id == null ? "[null]" : aDbDataTableIODefinition.Id)
                     + ") has not been properly instanciated: no Primary or Secondery key field defined.");
@@ -315,7 +315,7 @@ namespace alrorio.database
                 (aDbDataTableFieldCollection.DataTable != aDbDataTableIODefinition.DataTable |
                 aDbDataTableFieldCollection.DataModule != aDbDataTableIODefinition.DataModule))
             {
-                tasklog.AddTaskError("030314-2241", TaskResult.TaskResultCriticality.error,
+                lTaskLog.AddTaskError("030314-2241", TaskResult.TaskResultCriticality.error,
                     "", "The new data table IO def. (id=" +
                     (aDbDataTableIODefinition.Id == null ? "[null]" : aDbDataTableIODefinition.Id)
                     + ") has not been properly configured: the IOFieldCollection does not indicate"
@@ -323,7 +323,7 @@ namespace alrorio.database
             }
 
             aQuery = "";
-            if (!tasklog.HasTaskErrorsOrExceptions())
+            if (!lTaskLog.HasTaskErrorsOrExceptions())
             {
                 try
                 {
@@ -332,8 +332,8 @@ namespace alrorio.database
 
                     string lDatabaseName = mApplicationManager.GetDatabaseName(aDbDataTableIODefinition.DataModule);
 
-                    Hashtable l_hashtable = new Hashtable();
-                    l_hashtable.Add("sl_provider", lDbProvider);
+                    Hashtable lVariables = new Hashtable();
+                    lVariables.Add("sl_provider", lDbProvider);
 
                     List<string> l_Columns = new List<string>();
                     if (mDbConnectionManager != null && !mDbConnectionManager.OpenOleDbConnection_WithDataModule(
@@ -467,7 +467,7 @@ namespace alrorio.database
                                     {
                                         aQuery += " WHERE ";
                                         string lWherePartOfQuery = aDbDataTableIODefinition.ExportWhereClause.GetValue(
-                                            DataExpressionKind.String, lScriptInterpreter, ref tasklog, l_hashtable);
+                                            DataExpressionKind.String, lScriptInterpreter, ref lTaskLog, lVariables);
                                         aQuery += lWherePartOfQuery;
                                     }
                                     break;
@@ -482,18 +482,18 @@ namespace alrorio.database
                 }
                 catch (Exception e)
                 {
-                    tasklog.AddTaskError("290913-1228" +
+                    lTaskLog.AddTaskError("290913-1228" +
                         (aDbDataTableIODefinition.Id == null ? "[null]" : aDbDataTableIODefinition.Id)
                         + ").",
                         TaskResult.TaskResultCriticality.error, "",
                         e.ToString() + System.Environment.NewLine + aQuery + ").");
                 }
             }
-            if (tasklog.HasTaskErrorsOrExceptions())
+            if (lTaskLog.HasTaskErrorsOrExceptions())
             {
-                tasklog.MergeParentTaskResults();
+                lTaskLog.MergeParentTaskResults();
             }
-            return tasklog;
+            return lTaskLog;
         }
 
         /// <summary>
@@ -512,24 +512,24 @@ namespace alrorio.database
             if (aDbDataTableIOSequence == null)
                 return null;
             
-            TaskLog tasklog = null;
+            TaskLog lTaskLog = null;
             
             if (mDbConnectionManager.GetSessionManager() != null)
             {
-                tasklog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
+                lTaskLog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
                     TaskLog.LogMode.keepErrors);
             }
             else if (mDbConnectionManager.GetApplicationManager() != null)
             {
-                tasklog = new TaskLog(mApplicationManager.TaskLog,
+                lTaskLog = new TaskLog(mApplicationManager.TaskLog,
                     TaskLog.LogMode.keepErrors);
             }
             else
             {
-                tasklog = new TaskLog();
+                lTaskLog = new TaskLog();
             }
 
-            if (!tasklog.HasTaskErrorsOrExceptions())
+            if (!lTaskLog.HasTaskErrorsOrExceptions())
             {
                 foreach (String lId in aDbDataTableIOSequence.DataTableIOIds)
                 {
@@ -552,13 +552,13 @@ namespace alrorio.database
                         }
 
                         string lQuery = "";
-                        tasklog.AddTaskResults(this.BuildQuery(lDbDataTableIO,
+                        lTaskLog.AddTaskResults(this.BuildQuery(lDbDataTableIO,
                             aDbIOMode, lDbDataTableFieldCollection,
                             out lQuery));
                         someQueries.Add(lQuery);
                     }
                     else
-                        tasklog.AddTaskError("030314-2238" + lId + ").",
+                        lTaskLog.AddTaskError("030314-2238" + lId + ").",
                             TaskResult.TaskResultCriticality.error,
                             "", "The new data table IO def. (id=" +
                             (lId == null ? "[null]" : lId)
@@ -566,12 +566,12 @@ namespace alrorio.database
                 }
             }
 
-            if (tasklog.HasTaskErrorsOrExceptions())
+            if (lTaskLog.HasTaskErrorsOrExceptions())
             {
-                tasklog.MergeParentTaskResults();
+                lTaskLog.MergeParentTaskResults();
             }
 
-            return tasklog;
+            return lTaskLog;
         }
         #endregion
 
@@ -762,8 +762,8 @@ namespace alrorio.database
             DbProvider lDatabaseProvider = mDbConnectionManager.GetDatabaseProviderOfDataModule(aDbDataQuery_CheckUnicity.DataModule);
             mApplicationManager.GetDatabaseName(aDbDataQuery_CheckUnicity.DataModule);
 
-            Hashtable l_hashtable = new Hashtable();
-            l_hashtable.Add("sl_provider", lDatabaseProvider);
+            Hashtable lVariables = new Hashtable();
+            lVariables.Add("sl_provider", lDatabaseProvider);
             
             string l_delimiter = "";
             if (aDbDataQuery_CheckUnicity.Fields.Count + aDbDataQuery_CheckUnicity.IdFields.Count > 0)
@@ -781,9 +781,9 @@ namespace alrorio.database
                     if (i > 0)
                         l_delimiter += " AND ";
                     if (lDbDataField.ValueType == ObjectAttributeValueType.dateTime | lDbDataField.ValueType == ObjectAttributeValueType.image)
-                        l_delimiter += "(" + lDbDataField.Name + "='" + EscapeQuotes(lDbDataField.Value.GetValue(DataExpressionKind.String, l_hashtable)) + "'" + ")";
+                        l_delimiter += "(" + lDbDataField.Name + "='" + EscapeQuotes(lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + "'" + ")";
                     else
-                        l_delimiter += "(" + lDbDataField.Name + "=" + ToComparisonLiteral(lDbDataField, lDbDataField.Value.GetValue(DataExpressionKind.String, l_hashtable)) + ")";
+                        l_delimiter += "(" + lDbDataField.Name + "=" + ToComparisonLiteral(lDbDataField, lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + ")";
                     i++;
                 }
                 //IDFIELDS
@@ -792,9 +792,9 @@ namespace alrorio.database
                     if (i > 0)
                         l_delimiter += " AND ";
                     if (lDbDataField.ValueType == ObjectAttributeValueType.dateTime | lDbDataField.ValueType == ObjectAttributeValueType.image)
-                        l_delimiter += "(" + lDbDataField.Name + "<> '" + EscapeQuotes(lDbDataField.Value.GetValue(DataExpressionKind.String, l_hashtable)) + "'" + ")";
+                        l_delimiter += "(" + lDbDataField.Name + "<> '" + EscapeQuotes(lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + "'" + ")";
                     else
-                        l_delimiter += "(" + lDbDataField.Name + "<>" + ToComparisonLiteral(lDbDataField, lDbDataField.Value.GetValue(DataExpressionKind.String, l_hashtable)) + ")";
+                        l_delimiter += "(" + lDbDataField.Name + "<>" + ToComparisonLiteral(lDbDataField, lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + ")";
                     i++;
                 }
 
@@ -849,12 +849,12 @@ namespace alrorio.database
         /// <summary>
         /// Build a query (private)
         /// </summary>
-        /// <param name="tasklog"></param>
-        /// <param name="lScriptInterpreter"></param>
+        /// <param name="aTaskLog"></param>
+        /// <param name="aScriptInterpreter"></param>
         /// <param name="aDbDataQuery"></param>
-        /// <param name="hashtable"></param>
+        /// <param name="someVariables"></param>
         /// <param name="aQuery"></param>
-        private void BuildQuery_Default(TaskLog tasklog, ScriptInterpreter lScriptInterpreter, DbDataQuerySimple aDbDataQuery, Hashtable hashtable, out string aQuery)
+        private void BuildQuery_Default(TaskLog aTaskLog, ScriptInterpreter aScriptInterpreter, DbDataQuerySimple aDbDataQuery, Hashtable someVariables, out string aQuery)
         {
             aQuery = "";
 
@@ -906,7 +906,7 @@ namespace alrorio.database
                                 string output = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                                 aQuery += "[" + output.ToUpper() + "]";
                             }
                             else
@@ -919,7 +919,7 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -982,8 +982,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
                                     aQuery += " ON ";
-                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                        ref tasklog, hashtable);
+                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                        ref aTaskLog, someVariables);
                                     aQuery += lJointureCondition;
                                 }
                             }
@@ -997,7 +997,7 @@ namespace alrorio.database
                                         break;
                                 }
                                 string lUnionQuery = "";
-                                tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                                aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                                 aQuery += "(" + lUnionQuery + ")";
                             }
                             i++;
@@ -1025,7 +1025,7 @@ namespace alrorio.database
                                 string output = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                                 aQuery += "[" + output.ToUpper() + "]=";
                             }
                             else
@@ -1033,7 +1033,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -1089,7 +1089,7 @@ namespace alrorio.database
                                     string output = "";
                                     if (lDbDataQueryOrderByClause.Field.IsGlobal)
                                         lDbDataQueryOrderByClause.Field.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, hashtable);
+                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, someVariables);
                                     aQuery += "[" + output.ToUpper() + "]";
                                 }
                                 else
@@ -1123,7 +1123,7 @@ namespace alrorio.database
                             string output = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                             aQuery += "[" + output.ToUpper() + "]=";
                         }
                         else
@@ -1131,7 +1131,7 @@ namespace alrorio.database
                         string lValue = null;
                         if (lDbField.Value != null)
                         {
-                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                         }
                         if (lValue == null || lValue.ToUpper() == "NULL")
                         {
@@ -1188,8 +1188,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
                                     aQuery += " ON ";
-                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                        ref tasklog, hashtable);
+                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                        ref aTaskLog, someVariables);
                                     aQuery += lJointureCondition;
                                 }
                             }
@@ -1204,7 +1204,7 @@ namespace alrorio.database
                                         break;
                                 }
                                 string lUnionQuery = "";
-                                tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                                aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                                 aQuery += "(" + lUnionQuery + ")";
                             }
 
@@ -1241,7 +1241,7 @@ namespace alrorio.database
                                     string output = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                                     aQuery += "[" + output.ToUpper() + "]=";
                                 }
                                 else
@@ -1250,7 +1250,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -1286,7 +1286,7 @@ namespace alrorio.database
                                 string output = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                                 aQuery += "[" + output.ToUpper() + "]=";
                             }
                             else
@@ -1294,7 +1294,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -1330,7 +1330,7 @@ namespace alrorio.database
                             string output = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                             aQuery += "[" + output.ToUpper() + "]";
                         }
                         else
@@ -1349,7 +1349,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -1443,7 +1443,7 @@ namespace alrorio.database
                                 string output = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                                 aQuery += "[" + output.ToUpper() + "]=";
                             }
                             else
@@ -1451,7 +1451,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -1485,7 +1485,7 @@ namespace alrorio.database
                             string output = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                             aQuery += "[" + output.ToUpper() + "]";
                         }
                         else
@@ -1515,12 +1515,12 @@ namespace alrorio.database
         /// <summary>
         /// Build a query (private)
         /// </summary>
-        /// <param name="tasklog"></param>
-        /// <param name="lScriptInterpreter"></param>
+        /// <param name="aTaskLog"></param>
+        /// <param name="aScriptInterpreter"></param>
         /// <param name="aDbDataQuery"></param>
-        /// <param name="hashtable"></param>
+        /// <param name="someVariables"></param>
         /// <param name="aQuery"></param>
-        private void BuildQuery_Default(TaskLog tasklog, ScriptInterpreter lScriptInterpreter, DbDataQueryAdvanced aDbDataQuery, Hashtable hashtable, out string aQuery)
+        private void BuildQuery_Default(TaskLog aTaskLog, ScriptInterpreter aScriptInterpreter, DbDataQueryAdvanced aDbDataQuery, Hashtable someVariables, out string aQuery)
         {
             aQuery = "";
 
@@ -1565,7 +1565,7 @@ namespace alrorio.database
                                     string output = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                                     aQuery += "[" + output.ToUpper() + "]";
                                 }
                                 else
@@ -1578,7 +1578,7 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -1632,8 +1632,8 @@ namespace alrorio.database
                             if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                             {
                                 aQuery += " ON ";
-                                string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                                string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                                 aQuery += lJointureCondition;
                             }
                         }
@@ -1647,7 +1647,7 @@ namespace alrorio.database
                                     break;
                             }
                             string lUnionQuery = "";
-                            tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                            aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                             aQuery += "(" + lUnionQuery + ")";
                         }
                         i++;
@@ -1655,8 +1655,8 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     if (aDbDataQuery.GroupByClause != null)
@@ -1686,7 +1686,7 @@ namespace alrorio.database
                                     string output = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                                     aQuery += "[" + output.ToUpper() + "]";
                                 }
                                 else
@@ -1698,8 +1698,8 @@ namespace alrorio.database
                     if (aDbDataQuery.HavingClause != null)
                     {
                         aQuery += " HAVING ";
-                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lHavingClause;
                     }
                     if (aDbDataQuery.OrderByStatements.Count > 0)
@@ -1738,7 +1738,7 @@ namespace alrorio.database
                                     string output = "";
                                     if (lDbDataQueryOrderByClause.Field.IsGlobal)
                                         lDbDataQueryOrderByClause.Field.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, hashtable);
+                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, someVariables);
                                     aQuery += "[" + output.ToUpper() + "]";
                                 }
                                 else
@@ -1782,7 +1782,7 @@ namespace alrorio.database
                             string output = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                             aQuery += "[" + output.ToUpper() + "]=";
                         }
                         else
@@ -1791,7 +1791,7 @@ namespace alrorio.database
                         string lValue = null;
                         if (lDbField.Value != null)
                         {
-                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                         }
                         if (lValue == null || lValue.ToUpper() == "NULL")
                         {
@@ -1848,8 +1848,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
                                     aQuery += " ON ";
-                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                        ref tasklog, hashtable);
+                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                        ref aTaskLog, someVariables);
                                     aQuery += lJointureCondition;
                                 }
                             }
@@ -1864,7 +1864,7 @@ namespace alrorio.database
                                         break;
                                 }
                                 string lUnionQuery = "";
-                                tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                                aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                                 aQuery += "(" + lUnionQuery + ")";
                             }
 
@@ -1874,8 +1874,8 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     break;
@@ -1888,8 +1888,8 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     break;
@@ -1912,7 +1912,7 @@ namespace alrorio.database
                             string output = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                             aQuery += "[" + output.ToUpper() + "]";
                         }
                         else
@@ -1930,7 +1930,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -1957,12 +1957,12 @@ namespace alrorio.database
         /// <summary>
         /// Build a query for the MySql provider (private)
         /// </summary>
-        /// <param name="tasklog"></param>
-        /// <param name="lScriptInterpreter"></param>
+        /// <param name="aTaskLog"></param>
+        /// <param name="aScriptInterpreter"></param>
         /// <param name="aDbDataQuery"></param>
-        /// <param name="hashtable"></param>
+        /// <param name="someVariables"></param>
         /// <param name="aQuery"></param>
-        private void BuildQuery_MySql(TaskLog tasklog, ScriptInterpreter lScriptInterpreter, DbDataQuerySimple aDbDataQuery, Hashtable hashtable, out string aQuery)
+        private void BuildQuery_MySql(TaskLog aTaskLog, ScriptInterpreter aScriptInterpreter, DbDataQuerySimple aDbDataQuery, Hashtable someVariables, out string aQuery)
         {
             aQuery = "";
 
@@ -2014,7 +2014,7 @@ namespace alrorio.database
                                 string output = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                                 aQuery += "`" + output.ToUpper() + "`";
                             }
                             else
@@ -2027,7 +2027,7 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -2091,8 +2091,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
                                     aQuery += " ON ";
-                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                        ref tasklog, hashtable);
+                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                        ref aTaskLog, someVariables);
                                     aQuery += lJointureCondition;
                                 }
                             }
@@ -2106,7 +2106,7 @@ namespace alrorio.database
                                         break;
                                 }
                                 string lUnionQuery = "";
-                                tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                                aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                                 aQuery += "(" + lUnionQuery + ")";
                             }
                             i++;
@@ -2135,7 +2135,7 @@ namespace alrorio.database
                                 string output = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                                 aQuery += "`" + output.ToUpper() + "`=";
                             }
                             else
@@ -2143,7 +2143,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -2200,7 +2200,7 @@ namespace alrorio.database
                                     string output = "";
                                     if (lDbDataQueryOrderByClause.Field.IsGlobal)
                                         lDbDataQueryOrderByClause.Field.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, hashtable);
+                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, someVariables);
                                     aQuery += "`" + output.ToUpper() + "`";
                                 }
                                 else
@@ -2235,7 +2235,7 @@ namespace alrorio.database
                             string output = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                             aQuery += "`" + output.ToUpper() + "`=";
                         }
                         else
@@ -2243,7 +2243,7 @@ namespace alrorio.database
                         string lValue = null;
                         if (lDbField.Value != null)
                         {
-                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                         }
                         if (lValue == null || lValue.ToUpper() == "NULL")
                         {
@@ -2301,8 +2301,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
                                     aQuery += " ON ";
-                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                        ref tasklog, hashtable);
+                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                        ref aTaskLog, someVariables);
                                     aQuery += lJointureCondition;
                                 }
                             }
@@ -2317,7 +2317,7 @@ namespace alrorio.database
                                         break;
                                 }
                                 string lUnionQuery = "";
-                                tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                                aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                                 aQuery += "(" + lUnionQuery + ")";
                             }
 
@@ -2355,7 +2355,7 @@ namespace alrorio.database
                                     string output = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                                     aQuery += "`" + output.ToUpper() + "`=";
                                 }
                                 else
@@ -2364,7 +2364,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -2400,7 +2400,7 @@ namespace alrorio.database
                                 string output = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                                 aQuery += "`" + output.ToUpper() + "`=";
                             }
                             else
@@ -2408,7 +2408,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -2444,7 +2444,7 @@ namespace alrorio.database
                             string output = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                             aQuery += "`" + output.ToUpper() + "`";
                         }
                         else
@@ -2463,7 +2463,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -2557,7 +2557,7 @@ namespace alrorio.database
                                 string output = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                                 aQuery += "`" + output.ToUpper() + "`=";
                             }
                             else
@@ -2565,7 +2565,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -2591,12 +2591,12 @@ namespace alrorio.database
         /// <summary>
         /// Build a query for the MySql provider (private)
         /// </summary>
-        /// <param name="tasklog"></param>
-        /// <param name="lScriptInterpreter"></param>
+        /// <param name="aTaskLog"></param>
+        /// <param name="aScriptInterpreter"></param>
         /// <param name="aDbDataQuery"></param>
-        /// <param name="hashtable"></param>
+        /// <param name="someVariables"></param>
         /// <param name="aQuery"></param>
-        private void BuildQuery_MySql(TaskLog tasklog, ScriptInterpreter lScriptInterpreter, DbDataQueryAdvanced aDbDataQuery, Hashtable hashtable, out string aQuery)
+        private void BuildQuery_MySql(TaskLog aTaskLog, ScriptInterpreter aScriptInterpreter, DbDataQueryAdvanced aDbDataQuery, Hashtable someVariables, out string aQuery)
         {
             aQuery = "";
 
@@ -2640,7 +2640,7 @@ namespace alrorio.database
                                     string output = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                                     aQuery += "`" + output.ToUpper() + "`";
                                 }
                                 else
@@ -2653,7 +2653,7 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -2708,8 +2708,8 @@ namespace alrorio.database
                             if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                             {
                                 aQuery += " ON ";
-                                string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                                string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                                 aQuery += lJointureCondition;
                             }
                         }
@@ -2723,7 +2723,7 @@ namespace alrorio.database
                                     break;
                             }
                             string lUnionQuery = "";
-                            tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                            aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                             aQuery += "(" + lUnionQuery + ")";
                         }
                         i++;
@@ -2731,8 +2731,8 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     if (aDbDataQuery.GroupByClause != null)
@@ -2763,7 +2763,7 @@ namespace alrorio.database
                                     string output = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                                     aQuery += "`" + output.ToUpper() + "`";
                                 }
                                 else
@@ -2775,8 +2775,8 @@ namespace alrorio.database
                     if (aDbDataQuery.HavingClause != null)
                     {
                         aQuery += " HAVING ";
-                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lHavingClause;
                     }
                     if (aDbDataQuery.OrderByStatements.Count > 0)
@@ -2816,7 +2816,7 @@ namespace alrorio.database
                                     string output = "";
                                     if (lDbDataQueryOrderByClause.Field.IsGlobal)
                                         lDbDataQueryOrderByClause.Field.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, hashtable);
+                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, someVariables);
                                     aQuery += "`" + output.ToUpper() + "`";
                                 }
                                 else
@@ -2863,7 +2863,7 @@ namespace alrorio.database
                             string output = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                             aQuery += "`" + output.ToUpper() + "`=";
                         }
                         else
@@ -2872,7 +2872,7 @@ namespace alrorio.database
                         string lValue = null;
                         if (lDbField.Value != null)
                         {
-                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                         }
                         if (lValue == null || lValue.ToUpper() == "NULL")
                         {
@@ -2930,8 +2930,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
                                     aQuery += " ON ";
-                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                        ref tasklog, hashtable);
+                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                        ref aTaskLog, someVariables);
                                     aQuery += lJointureCondition;
                                 }
                             }
@@ -2946,7 +2946,7 @@ namespace alrorio.database
                                         break;
                                 }
                                 string lUnionQuery = "";
-                                tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                                aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                                 aQuery += "(" + lUnionQuery + ")";
                             }
 
@@ -2956,8 +2956,8 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     break;
@@ -2970,8 +2970,8 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     break;
@@ -2994,7 +2994,7 @@ namespace alrorio.database
                             string output = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
+                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
                             aQuery += "`" + output.ToUpper() + "`";
                         }
                         else
@@ -3012,7 +3012,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -3039,12 +3039,12 @@ namespace alrorio.database
         /// <summary>
         /// Build a query for the Xml provider (private)
         /// </summary>
-        /// <param name="tasklog"></param>
-        /// <param name="lScriptInterpreter"></param>
+        /// <param name="aTaskLog"></param>
+        /// <param name="aScriptInterpreter"></param>
         /// <param name="aDbDataQuery"></param>
-        /// <param name="hashtable"></param>
+        /// <param name="someVariables"></param>
         /// <param name="aQuery"></param>
-        private void BuildQuery_Xml(TaskLog tasklog, ScriptInterpreter lScriptInterpreter, DbDataQuerySimple aDbDataQuery, Hashtable hashtable, out string aQuery)
+        private void BuildQuery_Xml(TaskLog aTaskLog, ScriptInterpreter aScriptInterpreter, DbDataQuerySimple aDbDataQuery, Hashtable someVariables, out string aQuery)
         {
             aQuery = "";
 
@@ -3126,8 +3126,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
                                     aQuery += " ON ";
-                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                        ref tasklog, hashtable);
+                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                        ref aTaskLog, someVariables);
                                     aQuery += lJointureCondition;
                                 }
                             }
@@ -3141,7 +3141,7 @@ namespace alrorio.database
                                         break;
                                 }
                                 string lUnionQuery = "";
-                                tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                                aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                                 aQuery += "(" + lUnionQuery + ")";
                             }
                             i++;
@@ -3166,7 +3166,7 @@ namespace alrorio.database
                                 aQuery += "" + lDbField.DataTable + "|";
                             }
                             aQuery += "" + lDbField.Name.ToUpper() + "";
-                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3224,7 +3224,7 @@ namespace alrorio.database
                         if (i > 0)
                             aQuery += ", ";
                         aQuery += "" + lDbField.Name.ToUpper() + "";
-                        string lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                        string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                         if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                             | lDbField.ValueType == ObjectAttributeValueType.image
                             | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3246,7 +3246,7 @@ namespace alrorio.database
                             if (i > 0)
                                 aQuery += " AND ";
                             aQuery += "" + lDbField.Name.ToUpper() + "";
-                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3273,7 +3273,7 @@ namespace alrorio.database
                             if (i > 0)
                                 aQuery += " AND ";
                             aQuery += "" + lDbField.Name.ToUpper() + "";
-                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3309,7 +3309,7 @@ namespace alrorio.database
                         {
                             if (i > 0)
                                 aQuery += ", ";
-                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3394,7 +3394,7 @@ namespace alrorio.database
                             if (i > 0)
                                 aQuery += " AND ";
                             aQuery += "" + lDbField.Name.ToUpper() + "";
-                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3415,12 +3415,12 @@ namespace alrorio.database
         /// <summary>
         /// Build a query for the Xml provider (private)
         /// </summary>
-        /// <param name="tasklog"></param>
-        /// <param name="lScriptInterpreter"></param>
+        /// <param name="aTaskLog"></param>
+        /// <param name="aScriptInterpreter"></param>
         /// <param name="aDbDataQuery"></param>
-        /// <param name="hashtable"></param>
+        /// <param name="someVariables"></param>
         /// <param name="aQuery"></param>
-        private void BuildQuery_Xml(TaskLog tasklog, ScriptInterpreter lScriptInterpreter, DbDataQueryAdvanced aDbDataQuery, Hashtable hashtable, out string aQuery)
+        private void BuildQuery_Xml(TaskLog aTaskLog, ScriptInterpreter aScriptInterpreter, DbDataQueryAdvanced aDbDataQuery, Hashtable someVariables, out string aQuery)
         {
             aQuery = "";
 
@@ -3470,7 +3470,7 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3526,8 +3526,8 @@ namespace alrorio.database
                             if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                             {
                                 aQuery += " ON ";
-                                string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String,lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                                string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String,aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                                 aQuery += lJointureCondition;
                             }
                         }
@@ -3541,7 +3541,7 @@ namespace alrorio.database
                                     break;
                             }
                             string lUnionQuery = "";
-                            tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery,out lUnionQuery));
+                            aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery,out lUnionQuery));
                             aQuery += "(" + lUnionQuery + ")";
                         }
                         i++;
@@ -3549,8 +3549,8 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     if (aDbDataQuery.GroupByClause != null)
@@ -3584,8 +3584,8 @@ namespace alrorio.database
                     if (aDbDataQuery.HavingClause != null)
                     {
                         aQuery += " HAVING ";
-                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lHavingClause;
                     }
                     if (aDbDataQuery.OrderByStatements.Count > 0)
@@ -3654,7 +3654,7 @@ namespace alrorio.database
                         aQuery += "" + lDatabaseName.ToUpper() + "|";
                         aQuery += "" + lDbField.DataTable.ToUpper() + "|";
                         aQuery += "" + lDbField.Name.ToUpper() + "";
-                        string lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                        string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                         if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                             | lDbField.ValueType == ObjectAttributeValueType.image
                             | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3670,8 +3670,8 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String,lScriptInterpreter, 
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String,aScriptInterpreter, 
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     break;
@@ -3683,8 +3683,8 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String,lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String,aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     break;
@@ -3711,7 +3711,7 @@ namespace alrorio.database
                         {
                             if (i > 0)
                                 aQuery += ", ";
-                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String,lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String,aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
