@@ -335,16 +335,16 @@ namespace alrorio.database
                     Hashtable lVariables = new Hashtable();
                     lVariables.Add("sl_provider", lDbProvider);
 
-                    List<string> l_Columns = new List<string>();
+                    List<string> lColumns = new List<string>();
                     if (mDbConnectionManager != null && !mDbConnectionManager.OpenOleDbConnection_WithDataModule(
                         aDbDataTableIODefinition.DataModule).HasTaskErrorsOrExceptions())
                     {
-                        l_Columns = mDbConnectionManager.GetTableColumns(null, null,
+                        lColumns = mDbConnectionManager.GetTableColumns(null, null,
                             aDbDataTableIODefinition.DataTable);
                         mDbConnectionManager.CloseConnection();
                     }
 
-                    List<string> l_ColumnsToTreat = new List<string>();
+                    List<string> lColumnsToExport = new List<string>();
 
 
                     switch (aDbIOMode)
@@ -353,7 +353,7 @@ namespace alrorio.database
                             switch (lDbProvider)
                             {
                                 case DbProvider.mysql:
-                                    foreach (string lColumn in l_Columns)
+                                    foreach (string lColumn in lColumns)
                                     {
                                         if (!aDbDataTableIODefinition.IsPrimaryTableFieldKey(lColumn) &
                                             !aDbDataTableIODefinition.IsSecondaryTableFieldKey(lColumn) &
@@ -364,7 +364,7 @@ namespace alrorio.database
                                                 aDbDataTableFieldCollection.Fields == null ||
                                                 aDbDataTableFieldCollection.Fields.Contains(lColumn))
                                             {
-                                                l_ColumnsToTreat.Add(lColumn);
+                                                lColumnsToExport.Add(lColumn);
                                             }
                                         }
                                     }
@@ -372,7 +372,7 @@ namespace alrorio.database
                                     aQuery = "SELECT ";
                                     int i = 0;
                                     //Si Exportation
-                                    foreach (string lColumn in l_ColumnsToTreat)
+                                    foreach (string lColumn in lColumnsToExport)
                                     {
                                         if (i > 0)
                                             aQuery += ", ";
@@ -538,16 +538,16 @@ namespace alrorio.database
                     {
                         DbDataTableFieldCollection lDbDataTableFieldCollection = null;
 
-                        foreach (DbDataTableFieldCollection collectionInput in someDbDataTableFieldCollections)
+                        foreach (DbDataTableFieldCollection lFieldCollection in someDbDataTableFieldCollections)
                         {
-                            if (collectionInput.DataTable != null
+                            if (lFieldCollection.DataTable != null
                                 && lDbDataTableIO.DataTable != null
-                                && collectionInput.DataModule != null
+                                && lFieldCollection.DataModule != null
                                 && lDbDataTableIO.DataModule != null
-                                && collectionInput.DataTable.ToUpper().Equals(lDbDataTableIO.DataTable.ToUpper())
-                                && collectionInput.DataModule.ToUpper().Equals(lDbDataTableIO.DataModule.ToUpper()))
+                                && lFieldCollection.DataTable.ToUpper().Equals(lDbDataTableIO.DataTable.ToUpper())
+                                && lFieldCollection.DataModule.ToUpper().Equals(lDbDataTableIO.DataModule.ToUpper()))
                             {
-                                lDbDataTableFieldCollection = collectionInput;
+                                lDbDataTableFieldCollection = lFieldCollection;
                             }
                         }
 
@@ -765,44 +765,44 @@ namespace alrorio.database
             Hashtable lVariables = new Hashtable();
             lVariables.Add("sl_provider", lDatabaseProvider);
             
-            string l_delimiter = "";
+            string lWhereCondition = "";
             if (aDbDataQuery_CheckUnicity.Fields.Count + aDbDataQuery_CheckUnicity.IdFields.Count > 0)
             {
                 //WHERE (the query's builder writes the keyword itself)
                 if (aDbDataQuery_CheckUnicity.Fields.Count + aDbDataQuery_CheckUnicity.IdFields.Count > 1)
-                    l_delimiter = "(";
+                    lWhereCondition = "(";
                 else
-                    l_delimiter = "";
+                    lWhereCondition = "";
 
                 int i = 0;
                 //FIELDS
                 foreach (DbDataField lDbDataField in aDbDataQuery_CheckUnicity.Fields)
                 {
                     if (i > 0)
-                        l_delimiter += " AND ";
+                        lWhereCondition += " AND ";
                     if (lDbDataField.ValueType == ObjectAttributeValueType.dateTime | lDbDataField.ValueType == ObjectAttributeValueType.image)
-                        l_delimiter += "(" + lDbDataField.Name + "='" + EscapeQuotes(lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + "'" + ")";
+                        lWhereCondition += "(" + lDbDataField.Name + "='" + EscapeQuotes(lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + "'" + ")";
                     else
-                        l_delimiter += "(" + lDbDataField.Name + "=" + ToComparisonLiteral(lDbDataField, lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + ")";
+                        lWhereCondition += "(" + lDbDataField.Name + "=" + ToComparisonLiteral(lDbDataField, lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + ")";
                     i++;
                 }
                 //IDFIELDS
                 foreach (DbDataField lDbDataField in aDbDataQuery_CheckUnicity.IdFields)
                 {
                     if (i > 0)
-                        l_delimiter += " AND ";
+                        lWhereCondition += " AND ";
                     if (lDbDataField.ValueType == ObjectAttributeValueType.dateTime | lDbDataField.ValueType == ObjectAttributeValueType.image)
-                        l_delimiter += "(" + lDbDataField.Name + "<> '" + EscapeQuotes(lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + "'" + ")";
+                        lWhereCondition += "(" + lDbDataField.Name + "<> '" + EscapeQuotes(lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + "'" + ")";
                     else
-                        l_delimiter += "(" + lDbDataField.Name + "<>" + ToComparisonLiteral(lDbDataField, lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + ")";
+                        lWhereCondition += "(" + lDbDataField.Name + "<>" + ToComparisonLiteral(lDbDataField, lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + ")";
                     i++;
                 }
 
                 if (aDbDataQuery_CheckUnicity.Fields.Count + aDbDataQuery_CheckUnicity.IdFields.Count > 1)
-                    l_delimiter += ")";
+                    lWhereCondition += ")";
             }
 
-            DbDataQueryAdvanced lDbDataQueryAdvanced_CompleteDisplayTimeStamp = 
+            DbDataQueryAdvanced lDbDataQueryAdvanced = 
                 new DbDataQueryAdvanced() {
                     DataModule = aDbDataQuery_CheckUnicity.DataModule,
                     DataTable = aDbDataQuery_CheckUnicity.DataTable,
@@ -819,14 +819,14 @@ namespace alrorio.database
                             }
                         }
                     },
-                    WhereClause = new DataExpression(null, l_delimiter),
+                    WhereClause = new DataExpression(null, lWhereCondition),
                 };
-            foreach (DbDataField query_Field in aDbDataQuery_CheckUnicity.Fields)
+            foreach (DbDataField lQueryField in aDbDataQuery_CheckUnicity.Fields)
             {
-                DbDataField lDbDataField = query_Field.Clone();
-                lDbDataQueryAdvanced_CompleteDisplayTimeStamp.Fields.Add(lDbDataField);
+                DbDataField lDbDataField = lQueryField.Clone();
+                lDbDataQueryAdvanced.Fields.Add(lDbDataField);
             }
-            return lDbDataQueryAdvanced_CompleteDisplayTimeStamp;
+            return lDbDataQueryAdvanced;
         }
 
         private static string EscapeQuotes(string aValue)
@@ -903,11 +903,11 @@ namespace alrorio.database
                             }
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                                aQuery += "[" + output.ToUpper() + "]";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "[" + lFieldName.ToUpper() + "]";
                             }
                             else
                                 aQuery += "[" + lDbField.Name.ToUpper() + "]";
@@ -919,16 +919,16 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
                             {
-                                aQuery += l_VALUE.Trim() == "" ? "''" : l_VALUE;
+                                aQuery += lValue.Trim() == "" ? "''" : lValue;
                             }
                             else
                             {
-                                aQuery += "'" + l_VALUE.Replace("'", "''") + "'";
+                                aQuery += "'" + lValue.Replace("'", "''") + "'";
                             }
                             if (lDbField.Alias != null & lDbField.Alias != "")
                             {
@@ -1022,11 +1022,11 @@ namespace alrorio.database
                             }
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                                aQuery += "[" + output.ToUpper() + "]=";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "[" + lFieldName.ToUpper() + "]=";
                             }
                             else
                                 aQuery += "[" + lDbField.Name.ToUpper() + "]=";
@@ -1086,11 +1086,11 @@ namespace alrorio.database
                                 }
                                 else if (lDbDataQueryOrderByClause.Field.IsNameAsScript | lDbDataQueryOrderByClause.Field.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbDataQueryOrderByClause.Field.IsGlobal)
                                         lDbDataQueryOrderByClause.Field.Name = "G";
-                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, someVariables);
-                                    aQuery += "[" + output.ToUpper() + "]";
+                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref lFieldName, someVariables);
+                                    aQuery += "[" + lFieldName.ToUpper() + "]";
                                 }
                                 else
                                     aQuery += "[" + lDbDataQueryOrderByClause.Field.Name.ToUpper() + "]";
@@ -1120,11 +1120,11 @@ namespace alrorio.database
 
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                            aQuery += "[" + output.ToUpper() + "]=";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "[" + lFieldName.ToUpper() + "]=";
                         }
                         else
                             aQuery += "[" + lDbField.Name.ToUpper() + "]=";
@@ -1238,11 +1238,11 @@ namespace alrorio.database
                             {
                                 if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                                    aQuery += "[" + output.ToUpper() + "]=";
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                    aQuery += "[" + lFieldName.ToUpper() + "]=";
                                 }
                                 else
                                     aQuery += "[" + lDbField.Name.ToUpper() + "]=";
@@ -1283,11 +1283,11 @@ namespace alrorio.database
                                 aQuery += " AND ";
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                                aQuery += "[" + output.ToUpper() + "]=";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "[" + lFieldName.ToUpper() + "]=";
                             }
                             else
                                 aQuery += "[" + lDbField.Name.ToUpper() + "]=";
@@ -1327,11 +1327,11 @@ namespace alrorio.database
 
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                            aQuery += "[" + output.ToUpper() + "]";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "[" + lFieldName.ToUpper() + "]";
                         }
                         else
                             aQuery += "[" + lDbField.Name.ToUpper() + "]";
@@ -1440,11 +1440,11 @@ namespace alrorio.database
                                 aQuery += " AND ";
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                                aQuery += "[" + output.ToUpper() + "]=";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "[" + lFieldName.ToUpper() + "]=";
                             }
                             else
                                 aQuery += "[" + lDbField.Name.ToUpper() + "]=";
@@ -1482,11 +1482,11 @@ namespace alrorio.database
                             aQuery += ", ";
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                            aQuery += "[" + output.ToUpper() + "]";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "[" + lFieldName.ToUpper() + "]";
                         }
                         else
                             aQuery += "[" + lDbField.Name.ToUpper() + "]";
@@ -1562,11 +1562,11 @@ namespace alrorio.database
                             {
                                 if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                                    aQuery += "[" + output.ToUpper() + "]";
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                    aQuery += "[" + lFieldName.ToUpper() + "]";
                                 }
                                 else
                                     aQuery += "[" + lDbField.Name.ToUpper() + "]";
@@ -1578,16 +1578,16 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
                             {
-                                aQuery += l_VALUE.Trim() == "" ? "''" : l_VALUE;
+                                aQuery += lValue.Trim() == "" ? "''" : lValue;
                             }
                             else
                             {
-                                aQuery += "'" + l_VALUE.Replace("'", "''") + "'";
+                                aQuery += "'" + lValue.Replace("'", "''") + "'";
                             }
                             if (lDbField.Alias != null & lDbField.Alias != "")
                             {
@@ -1683,11 +1683,11 @@ namespace alrorio.database
                                 }
                                 if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                                    aQuery += "[" + output.ToUpper() + "]";
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                    aQuery += "[" + lFieldName.ToUpper() + "]";
                                 }
                                 else
                                     aQuery += "[" + lDbField.Name.ToUpper() + "]";
@@ -1735,11 +1735,11 @@ namespace alrorio.database
                                 }
                                 else if (lDbDataQueryOrderByClause.Field.IsNameAsScript | lDbDataQueryOrderByClause.Field.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbDataQueryOrderByClause.Field.IsGlobal)
                                         lDbDataQueryOrderByClause.Field.Name = "G";
-                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, someVariables);
-                                    aQuery += "[" + output.ToUpper() + "]";
+                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref lFieldName, someVariables);
+                                    aQuery += "[" + lFieldName.ToUpper() + "]";
                                 }
                                 else
                                     aQuery += "[" + lDbDataQueryOrderByClause.Field.Name.ToUpper() + "]";
@@ -1758,9 +1758,9 @@ namespace alrorio.database
                     break;
                 case DbDataQueryType.UpdateSimple:
                     aQuery = "UPDATE ";
-                    string lDbDatabasName3 = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    if (lDbDatabasName3 != "")
-                        aQuery += "[" + lDbDatabasName3.ToUpper() + "].";
+                    string lUpdateDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
+                    if (lUpdateDatabaseName != "")
+                        aQuery += "[" + lUpdateDatabaseName.ToUpper() + "].";
                     aQuery += "[" + aDbDataQuery.DataTable + "]";
                     aQuery += " SET ";
                     i = 0;
@@ -1779,11 +1779,11 @@ namespace alrorio.database
                         }
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                            aQuery += "[" + output.ToUpper() + "]=";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "[" + lFieldName.ToUpper() + "]=";
                         }
                         else
                             aQuery += "[" + lDbField.Name.ToUpper() + "]=";
@@ -1881,9 +1881,9 @@ namespace alrorio.database
                     break;
                 case DbDataQueryType.DeleteSimple:
                     aQuery = "DELETE FROM ";
-                    string lDbDatabasName2 = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    if (lDbDatabasName2 != "")
-                        aQuery += "[" + lDbDatabasName2.ToUpper() + "].";
+                    string lDeleteDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
+                    if (lDeleteDatabaseName != "")
+                        aQuery += "[" + lDeleteDatabaseName.ToUpper() + "].";
                     aQuery += "[" + aDbDataQuery.DataTable + "]";
                     if (aDbDataQuery.WhereClause != null)
                     {
@@ -1895,9 +1895,9 @@ namespace alrorio.database
                     break;
                 case DbDataQueryType.InsertSimple:
                     aQuery = "INSERT INTO ";
-                    string lDbDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    if (lDbDatabaseName != "")
-                        aQuery += "[" + lDbDatabaseName.ToUpper() + "].";
+                    string lInsertDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
+                    if (lInsertDatabaseName != "")
+                        aQuery += "[" + lInsertDatabaseName.ToUpper() + "].";
                     aQuery += "[" + aDbDataQuery.DataTable + "]";
                     aQuery += " (";
 
@@ -1909,11 +1909,11 @@ namespace alrorio.database
 
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                            aQuery += "[" + output.ToUpper() + "]";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "[" + lFieldName.ToUpper() + "]";
                         }
                         else
                             aQuery += "[" + lDbField.Name.ToUpper() + "]";
@@ -2011,11 +2011,11 @@ namespace alrorio.database
                             }
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                                aQuery += "`" + output.ToUpper() + "`";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "`" + lFieldName.ToUpper() + "`";
                             }
                             else
                                 aQuery += "`" + lDbField.Name.ToUpper() + "`";
@@ -2027,16 +2027,16 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
                             {
-                                aQuery += l_VALUE.Trim() == "" ? "''" : l_VALUE;
+                                aQuery += lValue.Trim() == "" ? "''" : lValue;
                             }
                             else
                             {
-                                aQuery += "'" + l_VALUE.Replace("'", "''") + "'";
+                                aQuery += "'" + lValue.Replace("'", "''") + "'";
                             }
                             if (lDbField.Alias != null & lDbField.Alias != "")
                             {
@@ -2132,11 +2132,11 @@ namespace alrorio.database
                             }
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                                aQuery += "`" + output.ToUpper() + "`=";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "`" + lFieldName.ToUpper() + "`=";
                             }
                             else
                                 aQuery += "`" + lDbField.Name.ToUpper() + "`=";
@@ -2197,11 +2197,11 @@ namespace alrorio.database
                                 }
                                 else if (lDbDataQueryOrderByClause.Field.IsNameAsScript | lDbDataQueryOrderByClause.Field.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbDataQueryOrderByClause.Field.IsGlobal)
                                         lDbDataQueryOrderByClause.Field.Name = "G";
-                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, someVariables);
-                                    aQuery += "`" + output.ToUpper() + "`";
+                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref lFieldName, someVariables);
+                                    aQuery += "`" + lFieldName.ToUpper() + "`";
                                 }
                                 else
                                     aQuery += "`" + lDbDataQueryOrderByClause.Field.Name.ToUpper() + "`";
@@ -2232,11 +2232,11 @@ namespace alrorio.database
 
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                            aQuery += "`" + output.ToUpper() + "`=";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "`" + lFieldName.ToUpper() + "`=";
                         }
                         else
                             aQuery += "`" + lDbField.Name.ToUpper() + "`=";
@@ -2352,11 +2352,11 @@ namespace alrorio.database
                             {
                                 if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                                    aQuery += "`" + output.ToUpper() + "`=";
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                    aQuery += "`" + lFieldName.ToUpper() + "`=";
                                 }
                                 else
                                     aQuery += "`" + lDbField.Name.ToUpper() + "`=";
@@ -2397,11 +2397,11 @@ namespace alrorio.database
                                 aQuery += " AND ";
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                                aQuery += "`" + output.ToUpper() + "`=";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "`" + lFieldName.ToUpper() + "`=";
                             }
                             else
                                 aQuery += "`" + lDbField.Name.ToUpper() + "`=";
@@ -2441,11 +2441,11 @@ namespace alrorio.database
 
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                            aQuery += "`" + output.ToUpper() + "`";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "`" + lFieldName.ToUpper() + "`";
                         }
                         else
                             aQuery += "`" + lDbField.Name.ToUpper() + "`";
@@ -2554,11 +2554,11 @@ namespace alrorio.database
                                 aQuery += " AND ";
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                                aQuery += "`" + output.ToUpper() + "`=";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "`" + lFieldName.ToUpper() + "`=";
                             }
                             else
                                 aQuery += "`" + lDbField.Name.ToUpper() + "`=";
@@ -2637,11 +2637,11 @@ namespace alrorio.database
                             {
                                 if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                                    aQuery += "`" + output.ToUpper() + "`";
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                    aQuery += "`" + lFieldName.ToUpper() + "`";
                                 }
                                 else
                                     aQuery += "`" + lDbField.Name.ToUpper() + "`";
@@ -2653,16 +2653,16 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
                             {
-                                aQuery += l_VALUE.Trim() == "" ? "''" : l_VALUE;
+                                aQuery += lValue.Trim() == "" ? "''" : lValue;
                             }
                             else
                             {
-                                aQuery += "'" + l_VALUE.Replace("'", "''") + "'";
+                                aQuery += "'" + lValue.Replace("'", "''") + "'";
                             }
                             if (lDbField.Alias != null & lDbField.Alias != "")
                             {
@@ -2760,11 +2760,11 @@ namespace alrorio.database
                                 }
                                 if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                                    aQuery += "`" + output.ToUpper() + "`";
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                    aQuery += "`" + lFieldName.ToUpper() + "`";
                                 }
                                 else
                                     aQuery += "`" + lDbField.Name.ToUpper() + "`";
@@ -2813,11 +2813,11 @@ namespace alrorio.database
                                 }
                                 else if (lDbDataQueryOrderByClause.Field.IsNameAsScript | lDbDataQueryOrderByClause.Field.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbDataQueryOrderByClause.Field.IsGlobal)
                                         lDbDataQueryOrderByClause.Field.Name = "G";
-                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, someVariables);
-                                    aQuery += "`" + output.ToUpper() + "`";
+                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref lFieldName, someVariables);
+                                    aQuery += "`" + lFieldName.ToUpper() + "`";
                                 }
                                 else
                                     aQuery += "`" + lDbDataQueryOrderByClause.Field.Name.ToUpper() + "`";
@@ -2838,9 +2838,9 @@ namespace alrorio.database
                     break;
                 case DbDataQueryType.UpdateSimple:
                     aQuery = "UPDATE ";
-                    string lDbDatabasName3 = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    if (lDbDatabasName3 != "")
-                        aQuery += "`" + lDbDatabasName3.ToUpper() + "`.";
+                    string lUpdateDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
+                    if (lUpdateDatabaseName != "")
+                        aQuery += "`" + lUpdateDatabaseName.ToUpper() + "`.";
                     aQuery += "`" + aDbDataQuery.DataTable + "`";
                     aQuery += " SET ";
                     i = 0;
@@ -2860,11 +2860,11 @@ namespace alrorio.database
                         }
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                            aQuery += "`" + output.ToUpper() + "`=";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "`" + lFieldName.ToUpper() + "`=";
                         }
                         else
                             aQuery += "`" + lDbField.Name.ToUpper() + "`=";
@@ -2963,9 +2963,9 @@ namespace alrorio.database
                     break;
                 case DbDataQueryType.DeleteSimple:
                     aQuery = "DELETE FROM ";
-                    string lDbDatabasName2 = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    if (lDbDatabasName2 != "")
-                        aQuery += "`" + lDbDatabasName2.ToUpper() + "`.";
+                    string lDeleteDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
+                    if (lDeleteDatabaseName != "")
+                        aQuery += "`" + lDeleteDatabaseName.ToUpper() + "`.";
                     aQuery += "`" + aDbDataQuery.DataTable + "`";
                     if (aDbDataQuery.WhereClause != null)
                     {
@@ -2977,9 +2977,9 @@ namespace alrorio.database
                     break;
                 case DbDataQueryType.InsertSimple:
                     aQuery = "INSERT INTO ";
-                    string lDbDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    if (lDbDatabaseName != "")
-                        aQuery += "`" + lDbDatabaseName.ToUpper() + "`.";
+                    string lInsertDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
+                    if (lInsertDatabaseName != "")
+                        aQuery += "`" + lInsertDatabaseName.ToUpper() + "`.";
                     aQuery += "`" + aDbDataQuery.DataTable + "`";
                     aQuery += " (";
 
@@ -2991,11 +2991,11 @@ namespace alrorio.database
 
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            aScriptInterpreter.Interpret(lDbField.Name, ref output, someVariables);
-                            aQuery += "`" + output.ToUpper() + "`";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "`" + lFieldName.ToUpper() + "`";
                         }
                         else
                             aQuery += "`" + lDbField.Name.ToUpper() + "`";
@@ -3470,16 +3470,16 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
                             {
-                                aQuery += l_VALUE;
+                                aQuery += lValue;
                             }
                             else
                             {
-                                aQuery += "'" + l_VALUE.Replace("'", "''") + "'";
+                                aQuery += "'" + lValue.Replace("'", "''") + "'";
                             }
                             if (lDbField.Alias != null & lDbField.Alias != "")
                             {
@@ -3637,8 +3637,8 @@ namespace alrorio.database
                     break;
                 case DbDataQueryType.UpdateSimple:
                     aQuery = "UPDATE ";
-                    string lDbDatabasName3 = aDbDataQuery.DataModule;
-                    aQuery += "" + lDbDatabasName3.ToUpper() + "|";
+                    string lUpdateDatabaseName = aDbDataQuery.DataModule;
+                    aQuery += "" + lUpdateDatabaseName.ToUpper() + "|";
                     aQuery += "" + aDbDataQuery.DataTable + "";
                     aQuery += " SET ";
                     i = 0;
@@ -3677,8 +3677,8 @@ namespace alrorio.database
                     break;
                 case DbDataQueryType.DeleteSimple:
                     aQuery = "DELETE FROM ";
-                    string lDbDatabasName2 = aDbDataQuery.DataModule;
-                    aQuery += "" + lDbDatabasName2.ToUpper() + "|";
+                    string lDeleteDatabaseName = aDbDataQuery.DataModule;
+                    aQuery += "" + lDeleteDatabaseName.ToUpper() + "|";
                     aQuery += "" + aDbDataQuery.DataTable + "";
                     if (aDbDataQuery.WhereClause != null)
                     {
@@ -3690,8 +3690,8 @@ namespace alrorio.database
                     break;
                 case DbDataQueryType.InsertSimple:
                     aQuery = "INSERT INTO ";
-                    string lDbDatabaseName = aDbDataQuery.DataModule;
-                    aQuery += "" + lDbDatabaseName.ToUpper() + "|";
+                    string lInsertDatabaseName = aDbDataQuery.DataModule;
+                    aQuery += "" + lInsertDatabaseName.ToUpper() + "|";
                     aQuery += "" + aDbDataQuery.DataTable + "";
                     aQuery += " (";
 
