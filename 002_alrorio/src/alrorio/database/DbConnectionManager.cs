@@ -565,11 +565,11 @@ namespace alrorio.database
 				return (null);
 			}
 			newRow = aDataTable.NewRow();
-			foreach (DataColumn aDataColumn in aDataRow.Table.Columns)
+			foreach (DataColumn dataColumn in aDataRow.Table.Columns)
 			{
 				// Values are copied by column name from the source row's table, so every source
 				// column must also exist in aDataTable. The new row is not added to aDataTable.
-				newRow[aDataColumn.ColumnName] = aDataRow[aDataColumn.ColumnName];
+				newRow[dataColumn.ColumnName] = aDataRow[dataColumn.ColumnName];
 			}
 			return (newRow);
 		}
@@ -577,12 +577,12 @@ namespace alrorio.database
 		public string GetObjectToXml(string aObjectName, object aObject)
 		{
 			string returnedString;
-			IFormatProvider twoDecimalsCulture;
+			IFormatProvider enUsCulture;
 
 			returnedString = "";
 			// en-US formatting gives a '.' decimal separator whatever the thread culture, so
 			// values written here can be parsed back the same way.
-			twoDecimalsCulture = new CultureInfo("en-US", true);
+			enUsCulture = new CultureInfo("en-US", true);
 
 			returnedString = returnedString + "<" + aObjectName + ">";
 			// A DBNull value yields an empty element such as <NAME></NAME>.
@@ -601,15 +601,15 @@ namespace alrorio.database
 				}
 				else if (aObject.GetType() == Type.GetType("System.Single"))
 				{
-					returnedString = returnedString + Convert.ToString((float)aObject, twoDecimalsCulture);
+					returnedString = returnedString + Convert.ToString((float)aObject, enUsCulture);
 				}
 				else if (aObject.GetType() == Type.GetType("System.Double"))
 				{
-					returnedString = returnedString + Convert.ToString((double)aObject, twoDecimalsCulture);
+					returnedString = returnedString + Convert.ToString((double)aObject, enUsCulture);
 				}
 				else if (aObject.GetType() == Type.GetType("System.Decimal"))
 				{
-					returnedString = returnedString + Convert.ToString((decimal)aObject, twoDecimalsCulture);
+					returnedString = returnedString + Convert.ToString((decimal)aObject, enUsCulture);
 				}
 				else
 				{
@@ -623,56 +623,56 @@ namespace alrorio.database
 		public string GetDataTableToXml(DataTable aDataTable, bool aIsFiltered)
 		{
 			string returnedString;
-			IFormatProvider twoDecimalsCulture;
+			IFormatProvider enUsCulture;
 
 			returnedString = "";
-			twoDecimalsCulture = new CultureInfo("en-US", true);
+			enUsCulture = new CultureInfo("en-US", true);
 
 			returnedString = returnedString + "<" + aDataTable.TableName + ">";
-			foreach (DataRow aDataRow in aDataTable.Rows)
+			foreach (DataRow dataRow in aDataTable.Rows)
 			{
 				returnedString = returnedString + "<ROW>";
-				foreach (DataColumn aDataColumn in aDataTable.Columns)
+				foreach (DataColumn dataColumn in aDataTable.Columns)
 				{
 					// When aIsFiltered is true, the four named columns are written as empty
 					// self-closing elements instead of their values; all other columns are written
 					// in full.
-					if (!aIsFiltered || (aDataColumn.ColumnName.ToUpper() != "BFLSTS" && aDataColumn.ColumnName.ToUpper() != "CNVRT64" && aDataColumn.ColumnName.ToUpper() != "BFMPAO" && aDataColumn.ColumnName.ToUpper() != "BFMURA"))
+					if (!aIsFiltered || (dataColumn.ColumnName.ToUpper() != "BFLSTS" && dataColumn.ColumnName.ToUpper() != "CNVRT64" && dataColumn.ColumnName.ToUpper() != "BFMPAO" && dataColumn.ColumnName.ToUpper() != "BFMURA"))
 					{
-						returnedString = returnedString + "<" + aDataColumn.ColumnName.ToUpper() + ">";
-						if (aDataRow[aDataColumn.ColumnName] == DBNull.Value)
+						returnedString = returnedString + "<" + dataColumn.ColumnName.ToUpper() + ">";
+						if (dataRow[dataColumn.ColumnName] == DBNull.Value)
 						{
 							returnedString = returnedString + "";
 						}
-						else if (aDataColumn.DataType == Type.GetType("System.DateTime"))
+						else if (dataColumn.DataType == Type.GetType("System.DateTime"))
 						{
-							returnedString = returnedString + ((DateTime)aDataRow[aDataColumn.ColumnName]).ToString("yyyy-MM-dd HH:mm:ss");
+							returnedString = returnedString + ((DateTime)dataRow[dataColumn.ColumnName]).ToString("yyyy-MM-dd HH:mm:ss");
 						}
-						else if (aDataColumn.DataType == Type.GetType("System.String"))
+						else if (dataColumn.DataType == Type.GetType("System.String"))
 						{
-							returnedString = returnedString + "\"" + new XText(aDataRow[aDataColumn.ColumnName].ToString()).ToString() + "\"";
+							returnedString = returnedString + "\"" + new XText(dataRow[dataColumn.ColumnName].ToString()).ToString() + "\"";
 						}
-						else if (aDataColumn.DataType == Type.GetType("System.Single"))
+						else if (dataColumn.DataType == Type.GetType("System.Single"))
 						{
-							returnedString = returnedString + Convert.ToString((float)aDataRow[aDataColumn.ColumnName], twoDecimalsCulture);
+							returnedString = returnedString + Convert.ToString((float)dataRow[dataColumn.ColumnName], enUsCulture);
 						}
-						else if (aDataColumn.DataType == Type.GetType("System.Double"))
+						else if (dataColumn.DataType == Type.GetType("System.Double"))
 						{
-							returnedString = returnedString + Convert.ToString((double)aDataRow[aDataColumn.ColumnName], twoDecimalsCulture);
+							returnedString = returnedString + Convert.ToString((double)dataRow[dataColumn.ColumnName], enUsCulture);
 						}
-						else if (aDataColumn.DataType == Type.GetType("System.Decimal"))
+						else if (dataColumn.DataType == Type.GetType("System.Decimal"))
 						{
-							returnedString = returnedString + Convert.ToString((decimal)aDataRow[aDataColumn.ColumnName], twoDecimalsCulture);
+							returnedString = returnedString + Convert.ToString((decimal)dataRow[dataColumn.ColumnName], enUsCulture);
 						}
 						else
 						{
-							returnedString = returnedString + aDataRow[aDataColumn.ColumnName].ToString();
+							returnedString = returnedString + dataRow[dataColumn.ColumnName].ToString();
 						}
-						returnedString = returnedString + "</" + aDataColumn.ColumnName.ToUpper() + ">";
+						returnedString = returnedString + "</" + dataColumn.ColumnName.ToUpper() + ">";
 					}
 					else
 					{
-						returnedString = returnedString + "<" + aDataColumn.ColumnName.ToUpper() + "/>";
+						returnedString = returnedString + "<" + dataColumn.ColumnName.ToUpper() + "/>";
 					}
 				}
 				returnedString = returnedString + "</ROW>";
@@ -686,7 +686,7 @@ namespace alrorio.database
 		{
 			string nodeString;
 			DataTable newDataTable;
-			IFormatProvider twoDecimalsCulture;
+			IFormatProvider enUsCulture;
 			XDocument xmlDocument;
 			IEnumerable<XElement> rowNodes;
 			DataRow newRow;
@@ -704,7 +704,7 @@ namespace alrorio.database
 			// Rows are built in a clone of the target table's schema and merged afterwards, so a
 			// parse failure partway through leaves the target table as it was.
 			newDataTable = aDataSet.Tables[aTableName].Clone();
-			twoDecimalsCulture = new CultureInfo("en-US", true);
+			enUsCulture = new CultureInfo("en-US", true);
 
 			if (aXmlString != "")
 			{
@@ -716,12 +716,12 @@ namespace alrorio.database
 				foreach (XElement rowNode in rowNodes)
 				{
 					newRow = newDataTable.NewRow();
-					foreach (DataColumn aDataColumn in newDataTable.Columns)
+					foreach (DataColumn dataColumn in newDataTable.Columns)
 					{
 						// Column elements are looked up by the upper-cased column name, matching
 						// how GetDataTableToXml writes them; a column with no element keeps the
 						// new row's default value.
-						columnNode = rowNode.Descendants(aDataColumn.ColumnName.ToUpper()).Select(e => e).FirstOrDefault();
+						columnNode = rowNode.Descendants(dataColumn.ColumnName.ToUpper()).Select(e => e).FirstOrDefault();
 						if (columnNode != null)
 						{
 							nodeString = columnNode.Value;
@@ -729,31 +729,31 @@ namespace alrorio.database
 							// which writes DBNull as an empty element.
 							if (nodeString == "")
 							{
-								newRow[aDataColumn.ColumnName] = DBNull.Value;
+								newRow[dataColumn.ColumnName] = DBNull.Value;
 							}
-							else if (aDataColumn.DataType == Type.GetType("System.DateTime"))
+							else if (dataColumn.DataType == Type.GetType("System.DateTime"))
 							{
 								// This format must stay identical to the one used when writing, or
 								// ParseExact throws on every date read back.
-								newRow[aDataColumn.ColumnName] = DateTime.ParseExact(nodeString, "yyyy-MM-dd HH:mm:ss", twoDecimalsCulture);
+								newRow[dataColumn.ColumnName] = DateTime.ParseExact(nodeString, "yyyy-MM-dd HH:mm:ss", enUsCulture);
 							}
-							else if (aDataColumn.DataType == Type.GetType("System.Single"))
+							else if (dataColumn.DataType == Type.GetType("System.Single"))
 							{
-								newRow[aDataColumn.ColumnName] = float.Parse(nodeString, twoDecimalsCulture);
+								newRow[dataColumn.ColumnName] = float.Parse(nodeString, enUsCulture);
 							}
-							else if (aDataColumn.DataType == Type.GetType("System.Double"))
+							else if (dataColumn.DataType == Type.GetType("System.Double"))
 							{
-								newRow[aDataColumn.ColumnName] = double.Parse(nodeString, twoDecimalsCulture);
+								newRow[dataColumn.ColumnName] = double.Parse(nodeString, enUsCulture);
 							}
-							else if (aDataColumn.DataType == Type.GetType("System.Decimal"))
+							else if (dataColumn.DataType == Type.GetType("System.Decimal"))
 							{
-								newRow[aDataColumn.ColumnName] = decimal.Parse(nodeString, twoDecimalsCulture);
+								newRow[dataColumn.ColumnName] = decimal.Parse(nodeString, enUsCulture);
 							}
 							else
 							{
 								// Strings and all other types are stored as the element text, less
 								// the quotes GetDataTableToXml adds around strings.
-								newRow[aDataColumn.ColumnName] = (aDataColumn.DataType == typeof(string) && nodeString.Length >= 2 && nodeString.StartsWith("\"") && nodeString.EndsWith("\"")) ? nodeString.Substring(1, nodeString.Length - 2) : nodeString;
+								newRow[dataColumn.ColumnName] = (dataColumn.DataType == typeof(string) && nodeString.Length >= 2 && nodeString.StartsWith("\"") && nodeString.EndsWith("\"")) ? nodeString.Substring(1, nodeString.Length - 2) : nodeString;
 							}
 						}
 					}
@@ -774,7 +774,7 @@ namespace alrorio.database
 		public string GetXmlNodeValue(string aNodeName, string aXmlString)
 		{
 			XDocument xmlDocument;
-			XElement nodeValue;
+			XElement node;
 			
 			// An empty string returns null without parsing; the node name is matched
 			// case-insensitively among descendants of the root.
@@ -785,10 +785,10 @@ namespace alrorio.database
 
 			new CultureInfo("en-US", true);
 			xmlDocument = XDocument.Parse(aXmlString, LoadOptions.PreserveWhitespace);
-			nodeValue = xmlDocument.Root.Descendants().Where(e => e.Name.ToString().ToUpper() == aNodeName.ToUpper()).Select(e => e).FirstOrDefault();
-			if (nodeValue != null)
+			node = xmlDocument.Root.Descendants().Where(e => e.Name.ToString().ToUpper() == aNodeName.ToUpper()).Select(e => e).FirstOrDefault();
+			if (node != null)
 			{
-				return (nodeValue.Value);
+				return (node.Value);
 			}
 			return (null);
 		}
