@@ -491,7 +491,7 @@ namespace alrorio.database
 			{
 				// Schema rows are sorted by ORDINAL_POSITION so the names follow the table's
 				// column order, not the provider's return order.
-				foreach (DataRow row in tableColumns.Rows.Cast<DataRow>().Select(e => e).OrderBy(e => e["ORDINAL_POSITION"]).ToList())
+				foreach (DataRow row in tableColumns.Rows.Cast<DataRow>().OrderBy(e => e["ORDINAL_POSITION"]).ToList())
 				{
 					tableColumnsNames.Add(row["COLUMN_NAME"].ToString());
 				}
@@ -501,16 +501,9 @@ namespace alrorio.database
 
 		public DataTable GetTableColumnsDataTable(string aDataModuleName, string aOwnerName, string aTableName)
 		{
-			DataTable dataTable;
-
-			dataTable = null;
-			{
-				// The restriction array is catalog, schema, table, column; the data module name is
-				// passed as the catalog, and nulls leave that part unfiltered.
-				dataTable = oleDbConnection.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { aDataModuleName, aOwnerName, aTableName, null });
-			}
-
-			return (dataTable);
+			// The restriction array is catalog, schema, table, column; the data module name is
+			// passed as the catalog, and nulls leave that part unfiltered.
+			return (oleDbConnection.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { aDataModuleName, aOwnerName, aTableName, null }));
 		}
 
 		public List<string> GetTables(string aDataModuleName, string aOwnerName)
@@ -532,28 +525,14 @@ namespace alrorio.database
 
 		public DataTable GetTableDataTable(string aDataModuleName, string aOwnerName)
 		{
-			DataTable dataTable;
-
-			dataTable = null;
-			{
-				dataTable = oleDbConnection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { aDataModuleName, aOwnerName, null, null });
-			}
-
-			return (dataTable);
+			return (oleDbConnection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { aDataModuleName, aOwnerName, null, null }));
 		}
 
 		public DataTable GetPrimaryKeysTable(string aDataModuleName, string aOwnerName, string aTableName)
 		{
-			DataTable dataTable;
-			
-			dataTable = null;
-			{
-				// Primary_Keys takes catalog, schema and table restrictions only, hence three
-				// values.
-				dataTable = oleDbConnection.GetOleDbSchemaTable(OleDbSchemaGuid.Primary_Keys, new object[] { aDataModuleName, aOwnerName, aTableName });
-			}
-			
-			return (dataTable);
+			// Primary_Keys takes catalog, schema and table restrictions only, hence three
+			// values.
+			return (oleDbConnection.GetOleDbSchemaTable(OleDbSchemaGuid.Primary_Keys, new object[] { aDataModuleName, aOwnerName, aTableName }));
 		}
 
 		public DataRow CloneDataRow(DataRow aDataRow, DataTable aDataTable)
@@ -721,7 +700,7 @@ namespace alrorio.database
 						// Column elements are looked up by the upper-cased column name, matching
 						// how GetDataTableToXml writes them; a column with no element keeps the
 						// new row's default value.
-						columnNode = rowNode.Descendants(dataColumn.ColumnName.ToUpper()).Select(e => e).FirstOrDefault();
+						columnNode = rowNode.Descendants(dataColumn.ColumnName.ToUpper()).FirstOrDefault();
 						if (columnNode != null)
 						{
 							nodeString = columnNode.Value;
@@ -783,9 +762,8 @@ namespace alrorio.database
 				return (null);
 			}
 
-			new CultureInfo("en-US", true);
 			xmlDocument = XDocument.Parse(aXmlString, LoadOptions.PreserveWhitespace);
-			node = xmlDocument.Root.Descendants().Where(e => e.Name.ToString().ToUpper() == aNodeName.ToUpper()).Select(e => e).FirstOrDefault();
+			node = xmlDocument.Root.Descendants().Where(e => e.Name.ToString().ToUpper() == aNodeName.ToUpper()).FirstOrDefault();
 			if (node != null)
 			{
 				return (node.Value);
