@@ -99,29 +99,29 @@ namespace alrorio.database
         {
             aQuery = "";
 
-            TaskLog tasklog = null;
+            TaskLog lTaskLog = null;
             ScriptInterpreter lScriptInterpreter = null;
 
             if (mDbConnectionManager.GetSessionManager() != null)
             {
-                tasklog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
+                lTaskLog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
                     TaskLog.LogMode.keepErrors);
                 lScriptInterpreter = mDbConnectionManager.GetSessionManager().ScriptInterpreter;
             }
             else if (mDbConnectionManager.GetApplicationManager() != null)
             {
-                tasklog = new TaskLog(mApplicationManager.TaskLog,
+                lTaskLog = new TaskLog(mApplicationManager.TaskLog,
                     TaskLog.LogMode.keepErrors);
                 lScriptInterpreter = mApplicationManager.ScriptInterpreter;
             }
             else
             {
-                tasklog = new TaskLog();
+                lTaskLog = new TaskLog();
             }
 
             if (aDbDataQuery == null)
             {
-                tasklog.AddTaskError("", TaskResult.TaskResultCriticality.error,
+                lTaskLog.AddTaskError("", TaskResult.TaskResultCriticality.error,
                     "", "The new data table IO def. (id=" +
                     (aDbDataQuery == null || aDbDataQuery.Name == null ? "[null]" : aDbDataQuery.Name)
                     + "");
@@ -136,36 +136,36 @@ namespace alrorio.database
                     if (mApplicationManager != null)
                         mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
 
-                    Hashtable l_hashtable = new Hashtable();
-                    l_hashtable.Add("sl_provider", lDbProvider);
+                    Hashtable lVariables = new Hashtable();
+                    lVariables.Add("sl_provider", lDbProvider);
 
                     switch (lDbProvider)
                     {
                         case DbProvider.mysql:
-                            BuildQuery_MySql(tasklog, lScriptInterpreter, aDbDataQuery, l_hashtable, out aQuery);
+                            BuildQuery_MySql(lTaskLog, lScriptInterpreter, aDbDataQuery, lVariables, out aQuery);
                             break;
                         case DbProvider.xml:
-                            BuildQuery_Xml(tasklog, lScriptInterpreter, aDbDataQuery, l_hashtable, out aQuery);
+                            BuildQuery_Xml(lTaskLog, lScriptInterpreter, aDbDataQuery, lVariables, out aQuery);
                             break;
                         default:
-                            BuildQuery_Default(tasklog, lScriptInterpreter, aDbDataQuery, l_hashtable, out aQuery);
+                            BuildQuery_Default(lTaskLog, lScriptInterpreter, aDbDataQuery, lVariables, out aQuery);
                             break;
                     }
                 }
                 catch (Exception e)
                 {
-                    tasklog.AddTaskError("290913-1228" +
+                    lTaskLog.AddTaskError("290913-1228" +
                         (aDbDataQuery.Name == null ? "[null]" : aDbDataQuery.Name)
                         + ").",
                         TaskResult.TaskResultCriticality.error, "",
                         e.ToString() + System.Environment.NewLine + aQuery + ").");
                 }
             }
-            if (tasklog.HasTaskErrorsOrExceptions())
+            if (lTaskLog.HasTaskErrorsOrExceptions())
             {
-                tasklog.MergeParentTaskResults();
+                lTaskLog.MergeParentTaskResults();
             }
-            return tasklog;
+            return lTaskLog;
         }
 
         /// <summary>
@@ -178,29 +178,29 @@ namespace alrorio.database
         {
             aQuery = "";
 
-            TaskLog tasklog = null;
+            TaskLog lTaskLog = null;
             ScriptInterpreter lScriptInterpreter = null;
 
             if (mDbConnectionManager.GetSessionManager() != null)
             {
-                tasklog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
+                lTaskLog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
                     TaskLog.LogMode.keepErrors);
                 lScriptInterpreter = mDbConnectionManager.GetSessionManager().ScriptInterpreter;
             }
             else if (mDbConnectionManager.GetApplicationManager() != null)
             {
-                tasklog = new TaskLog(mApplicationManager.TaskLog,
+                lTaskLog = new TaskLog(mApplicationManager.TaskLog,
                     TaskLog.LogMode.keepErrors);
                 lScriptInterpreter = mApplicationManager.ScriptInterpreter;
             }
             else
             {
-                tasklog = new TaskLog();
+                lTaskLog = new TaskLog();
             }
 
             if (aDbDataQuery == null)
             {
-                tasklog.AddTaskError("", TaskResult.TaskResultCriticality.error,
+                lTaskLog.AddTaskError("", TaskResult.TaskResultCriticality.error,
                     "", "The new data table IO def. (id=" +
                     (aDbDataQuery == null || aDbDataQuery.Name == null ? "[null]" : aDbDataQuery.Name)
                     + "");
@@ -215,36 +215,36 @@ namespace alrorio.database
                     if (mApplicationManager != null)
                         mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
 
-                    Hashtable l_hashtable = new Hashtable();
-                    l_hashtable.Add("sl_provider", lDbProvider);
+                    Hashtable lVariables = new Hashtable();
+                    lVariables.Add("sl_provider", lDbProvider);
 
                     switch (lDbProvider)
                     {
                         case DbProvider.mysql:
-                            BuildQuery_MySql(tasklog, lScriptInterpreter, aDbDataQuery, l_hashtable, out aQuery);
+                            BuildQuery_MySql(lTaskLog, lScriptInterpreter, aDbDataQuery, lVariables, out aQuery);
                             break;
                         case DbProvider.xml:
-                            BuildQuery_Xml(tasklog, lScriptInterpreter, aDbDataQuery, l_hashtable, out aQuery);
+                            BuildQuery_Xml(lTaskLog, lScriptInterpreter, aDbDataQuery, lVariables, out aQuery);
                             break;
                         default:
-                            BuildQuery_Default(tasklog, lScriptInterpreter, aDbDataQuery, l_hashtable, out aQuery);
+                            BuildQuery_Default(lTaskLog, lScriptInterpreter, aDbDataQuery, lVariables, out aQuery);
                             break;
                     }
                 }
                 catch (Exception e)
                 {
-                    tasklog.AddTaskError("290913-1228" +
+                    lTaskLog.AddTaskError("290913-1228" +
                         (aDbDataQuery.Name == null ? "[null]" : aDbDataQuery.Name)
                         + ").",
                         TaskResult.TaskResultCriticality.error, "",
                         e.ToString() + System.Environment.NewLine + aQuery + ").");
                 }
             }
-            if (tasklog.HasTaskErrorsOrExceptions())
+            if (lTaskLog.HasTaskErrorsOrExceptions())
             {
-                tasklog.MergeParentTaskResults();
+                lTaskLog.MergeParentTaskResults();
             }
-            return tasklog;
+            return lTaskLog;
         }
 
         /// <summary>
@@ -264,29 +264,29 @@ namespace alrorio.database
             if (aDbDataTableIODefinition == null) 
                 return null;
             
-            TaskLog tasklog = null;
+            TaskLog lTaskLog = null;
             ScriptInterpreter lScriptInterpreter = null;
 
             if (mDbConnectionManager.GetSessionManager() != null)
             {
-                tasklog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
+                lTaskLog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
                     TaskLog.LogMode.keepErrors);
                 lScriptInterpreter = mDbConnectionManager.GetSessionManager().ScriptInterpreter;
             }
             else if (mDbConnectionManager.GetApplicationManager() != null)
             {
-                tasklog = new TaskLog(mApplicationManager.TaskLog,
+                lTaskLog = new TaskLog(mApplicationManager.TaskLog,
                     TaskLog.LogMode.keepErrors);
                 lScriptInterpreter = mApplicationManager.ScriptInterpreter;
             }
             else
             {
-                tasklog = new TaskLog();
+                lTaskLog = new TaskLog();
             }
 
             if (aDbDataTableIODefinition.DataTable == null)
             {
-                tasklog.AddTaskError("290913-1099", TaskResult.TaskResultCriticality.error,
+                lTaskLog.AddTaskError("290913-1099", TaskResult.TaskResultCriticality.error,
                     "", "The new data table IO def. (id=" +
                     (aDbDataTableIODefinition.Id == null ? "[null]" : aDbDataTableIODefinition.Id)
                     + ") has not been properly instanciated: the DataTable var is null.");
@@ -294,7 +294,7 @@ namespace alrorio.database
 
             if (aDbDataTableIODefinition.DataModule == null)
             {
-                tasklog.AddTaskError("290913-1151", TaskResult.TaskResultCriticality.error,
+                lTaskLog.AddTaskError("290913-1151", TaskResult.TaskResultCriticality.error,
                     "", "The new data table IO def. (id=" +
                     (aDbDataTableIODefinition.Id == null ? "[null]" : aDbDataTableIODefinition.Id)
                     + ") has not been properly instanciated: the DataModule var is null.");
@@ -305,7 +305,7 @@ namespace alrorio.database
                 (aDbDataTableIODefinition.SecondaryKeyFields == null ||
                 aDbDataTableIODefinition.SecondaryKeyFields.Count == 0))
             {
-                tasklog.AddTaskError("291113-2129", TaskResult.TaskResultCriticality.error,
+                lTaskLog.AddTaskError("291113-2129", TaskResult.TaskResultCriticality.error,
                     "", "The new data table IO def. (id=" +
                     (aDbDataTableIODefinition.Id == null ? "[null]" : aDbDataTableIODefinition.Id)
                     + ") has not been properly instanciated: no Primary or Secondery key field defined.");
@@ -315,7 +315,7 @@ namespace alrorio.database
                 (aDbDataTableFieldCollection.DataTable != aDbDataTableIODefinition.DataTable |
                 aDbDataTableFieldCollection.DataModule != aDbDataTableIODefinition.DataModule))
             {
-                tasklog.AddTaskError("030314-2241", TaskResult.TaskResultCriticality.error,
+                lTaskLog.AddTaskError("030314-2241", TaskResult.TaskResultCriticality.error,
                     "", "The new data table IO def. (id=" +
                     (aDbDataTableIODefinition.Id == null ? "[null]" : aDbDataTableIODefinition.Id)
                     + ") has not been properly configured: the IOFieldCollection does not indicate"
@@ -323,7 +323,7 @@ namespace alrorio.database
             }
 
             aQuery = "";
-            if (!tasklog.HasTaskErrorsOrExceptions())
+            if (!lTaskLog.HasTaskErrorsOrExceptions())
             {
                 try
                 {
@@ -332,19 +332,19 @@ namespace alrorio.database
 
                     string lDatabaseName = mApplicationManager.GetDatabaseName(aDbDataTableIODefinition.DataModule);
 
-                    Hashtable l_hashtable = new Hashtable();
-                    l_hashtable.Add("sl_provider", lDbProvider);
+                    Hashtable lVariables = new Hashtable();
+                    lVariables.Add("sl_provider", lDbProvider);
 
-                    List<string> l_Columns = new List<string>();
+                    List<string> lColumns = new List<string>();
                     if (mDbConnectionManager != null && !mDbConnectionManager.OpenOleDbConnection_WithDataModule(
                         aDbDataTableIODefinition.DataModule).HasTaskErrorsOrExceptions())
                     {
-                        l_Columns = mDbConnectionManager.GetTableColumns(null, null,
+                        lColumns = mDbConnectionManager.GetTableColumns(null, null,
                             aDbDataTableIODefinition.DataTable);
                         mDbConnectionManager.CloseConnection();
                     }
 
-                    List<string> l_ColumnsToTreat = new List<string>();
+                    List<string> lColumnsToExport = new List<string>();
 
 
                     switch (aDbIOMode)
@@ -353,7 +353,7 @@ namespace alrorio.database
                             switch (lDbProvider)
                             {
                                 case DbProvider.mysql:
-                                    foreach (string lColumn in l_Columns)
+                                    foreach (string lColumn in lColumns)
                                     {
                                         if (!aDbDataTableIODefinition.IsPrimaryTableFieldKey(lColumn) &
                                             !aDbDataTableIODefinition.IsSecondaryTableFieldKey(lColumn) &
@@ -364,7 +364,7 @@ namespace alrorio.database
                                                 aDbDataTableFieldCollection.Fields == null ||
                                                 aDbDataTableFieldCollection.Fields.Contains(lColumn))
                                             {
-                                                l_ColumnsToTreat.Add(lColumn);
+                                                lColumnsToExport.Add(lColumn);
                                             }
                                         }
                                     }
@@ -372,7 +372,7 @@ namespace alrorio.database
                                     aQuery = "SELECT ";
                                     int i = 0;
                                     //Si Exportation
-                                    foreach (string lColumn in l_ColumnsToTreat)
+                                    foreach (string lColumn in lColumnsToExport)
                                     {
                                         if (i > 0)
                                             aQuery += ", ";
@@ -467,7 +467,7 @@ namespace alrorio.database
                                     {
                                         aQuery += " WHERE ";
                                         string lWherePartOfQuery = aDbDataTableIODefinition.ExportWhereClause.GetValue(
-                                            DataExpressionKind.String, lScriptInterpreter, ref tasklog, l_hashtable);
+                                            DataExpressionKind.String, lScriptInterpreter, ref lTaskLog, lVariables);
                                         aQuery += lWherePartOfQuery;
                                     }
                                     break;
@@ -482,18 +482,18 @@ namespace alrorio.database
                 }
                 catch (Exception e)
                 {
-                    tasklog.AddTaskError("290913-1228" +
+                    lTaskLog.AddTaskError("290913-1228" +
                         (aDbDataTableIODefinition.Id == null ? "[null]" : aDbDataTableIODefinition.Id)
                         + ").",
                         TaskResult.TaskResultCriticality.error, "",
                         e.ToString() + System.Environment.NewLine + aQuery + ").");
                 }
             }
-            if (tasklog.HasTaskErrorsOrExceptions())
+            if (lTaskLog.HasTaskErrorsOrExceptions())
             {
-                tasklog.MergeParentTaskResults();
+                lTaskLog.MergeParentTaskResults();
             }
-            return tasklog;
+            return lTaskLog;
         }
 
         /// <summary>
@@ -512,24 +512,24 @@ namespace alrorio.database
             if (aDbDataTableIOSequence == null)
                 return null;
             
-            TaskLog tasklog = null;
+            TaskLog lTaskLog = null;
             
             if (mDbConnectionManager.GetSessionManager() != null)
             {
-                tasklog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
+                lTaskLog = new TaskLog(mDbConnectionManager.GetSessionManager().TaskLog,
                     TaskLog.LogMode.keepErrors);
             }
             else if (mDbConnectionManager.GetApplicationManager() != null)
             {
-                tasklog = new TaskLog(mApplicationManager.TaskLog,
+                lTaskLog = new TaskLog(mApplicationManager.TaskLog,
                     TaskLog.LogMode.keepErrors);
             }
             else
             {
-                tasklog = new TaskLog();
+                lTaskLog = new TaskLog();
             }
 
-            if (!tasklog.HasTaskErrorsOrExceptions())
+            if (!lTaskLog.HasTaskErrorsOrExceptions())
             {
                 foreach (String lId in aDbDataTableIOSequence.DataTableIOIds)
                 {
@@ -538,27 +538,27 @@ namespace alrorio.database
                     {
                         DbDataTableFieldCollection lDbDataTableFieldCollection = null;
 
-                        foreach (DbDataTableFieldCollection collectionInput in someDbDataTableFieldCollections)
+                        foreach (DbDataTableFieldCollection lFieldCollection in someDbDataTableFieldCollections)
                         {
-                            if (collectionInput.DataTable != null
+                            if (lFieldCollection.DataTable != null
                                 && lDbDataTableIO.DataTable != null
-                                && collectionInput.DataModule != null
+                                && lFieldCollection.DataModule != null
                                 && lDbDataTableIO.DataModule != null
-                                && collectionInput.DataTable.ToUpper().Equals(lDbDataTableIO.DataTable.ToUpper())
-                                && collectionInput.DataModule.ToUpper().Equals(lDbDataTableIO.DataModule.ToUpper()))
+                                && lFieldCollection.DataTable.ToUpper().Equals(lDbDataTableIO.DataTable.ToUpper())
+                                && lFieldCollection.DataModule.ToUpper().Equals(lDbDataTableIO.DataModule.ToUpper()))
                             {
-                                lDbDataTableFieldCollection = collectionInput;
+                                lDbDataTableFieldCollection = lFieldCollection;
                             }
                         }
 
                         string lQuery = "";
-                        tasklog.AddTaskResults(this.BuildQuery(lDbDataTableIO,
+                        lTaskLog.AddTaskResults(this.BuildQuery(lDbDataTableIO,
                             aDbIOMode, lDbDataTableFieldCollection,
                             out lQuery));
                         someQueries.Add(lQuery);
                     }
                     else
-                        tasklog.AddTaskError("030314-2238" + lId + ").",
+                        lTaskLog.AddTaskError("030314-2238" + lId + ").",
                             TaskResult.TaskResultCriticality.error,
                             "", "The new data table IO def. (id=" +
                             (lId == null ? "[null]" : lId)
@@ -566,12 +566,12 @@ namespace alrorio.database
                 }
             }
 
-            if (tasklog.HasTaskErrorsOrExceptions())
+            if (lTaskLog.HasTaskErrorsOrExceptions())
             {
-                tasklog.MergeParentTaskResults();
+                lTaskLog.MergeParentTaskResults();
             }
 
-            return tasklog;
+            return lTaskLog;
         }
         #endregion
 
@@ -762,47 +762,47 @@ namespace alrorio.database
             DbProvider lDatabaseProvider = mDbConnectionManager.GetDatabaseProviderOfDataModule(aDbDataQuery_CheckUnicity.DataModule);
             mApplicationManager.GetDatabaseName(aDbDataQuery_CheckUnicity.DataModule);
 
-            Hashtable l_hashtable = new Hashtable();
-            l_hashtable.Add("sl_provider", lDatabaseProvider);
+            Hashtable lVariables = new Hashtable();
+            lVariables.Add("sl_provider", lDatabaseProvider);
             
-            string l_delimiter = "";
+            string lWhereCondition = "";
             if (aDbDataQuery_CheckUnicity.Fields.Count + aDbDataQuery_CheckUnicity.IdFields.Count > 0)
             {
                 //WHERE (the query's builder writes the keyword itself)
                 if (aDbDataQuery_CheckUnicity.Fields.Count + aDbDataQuery_CheckUnicity.IdFields.Count > 1)
-                    l_delimiter = "(";
+                    lWhereCondition = "(";
                 else
-                    l_delimiter = "";
+                    lWhereCondition = "";
 
                 int i = 0;
                 //FIELDS
                 foreach (DbDataField lDbDataField in aDbDataQuery_CheckUnicity.Fields)
                 {
                     if (i > 0)
-                        l_delimiter += " AND ";
+                        lWhereCondition += " AND ";
                     if (lDbDataField.ValueType == ObjectAttributeValueType.dateTime | lDbDataField.ValueType == ObjectAttributeValueType.image)
-                        l_delimiter += "(" + lDbDataField.Name + "='" + EscapeQuotes(lDbDataField.Value.GetValue(DataExpressionKind.String, l_hashtable)) + "'" + ")";
+                        lWhereCondition += "(" + lDbDataField.Name + "='" + EscapeQuotes(lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + "'" + ")";
                     else
-                        l_delimiter += "(" + lDbDataField.Name + "=" + ToComparisonLiteral(lDbDataField, lDbDataField.Value.GetValue(DataExpressionKind.String, l_hashtable)) + ")";
+                        lWhereCondition += "(" + lDbDataField.Name + "=" + ToComparisonLiteral(lDbDataField, lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + ")";
                     i++;
                 }
                 //IDFIELDS
                 foreach (DbDataField lDbDataField in aDbDataQuery_CheckUnicity.IdFields)
                 {
                     if (i > 0)
-                        l_delimiter += " AND ";
+                        lWhereCondition += " AND ";
                     if (lDbDataField.ValueType == ObjectAttributeValueType.dateTime | lDbDataField.ValueType == ObjectAttributeValueType.image)
-                        l_delimiter += "(" + lDbDataField.Name + "<> '" + EscapeQuotes(lDbDataField.Value.GetValue(DataExpressionKind.String, l_hashtable)) + "'" + ")";
+                        lWhereCondition += "(" + lDbDataField.Name + "<> '" + EscapeQuotes(lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + "'" + ")";
                     else
-                        l_delimiter += "(" + lDbDataField.Name + "<>" + ToComparisonLiteral(lDbDataField, lDbDataField.Value.GetValue(DataExpressionKind.String, l_hashtable)) + ")";
+                        lWhereCondition += "(" + lDbDataField.Name + "<>" + ToComparisonLiteral(lDbDataField, lDbDataField.Value.GetValue(DataExpressionKind.String, lVariables)) + ")";
                     i++;
                 }
 
                 if (aDbDataQuery_CheckUnicity.Fields.Count + aDbDataQuery_CheckUnicity.IdFields.Count > 1)
-                    l_delimiter += ")";
+                    lWhereCondition += ")";
             }
 
-            DbDataQueryAdvanced lDbDataQueryAdvanced_CompleteDisplayTimeStamp = 
+            DbDataQueryAdvanced lDbDataQueryAdvanced = 
                 new DbDataQueryAdvanced() {
                     DataModule = aDbDataQuery_CheckUnicity.DataModule,
                     DataTable = aDbDataQuery_CheckUnicity.DataTable,
@@ -819,14 +819,14 @@ namespace alrorio.database
                             }
                         }
                     },
-                    WhereClause = new DataExpression(null, l_delimiter),
+                    WhereClause = new DataExpression(null, lWhereCondition),
                 };
-            foreach (DbDataField query_Field in aDbDataQuery_CheckUnicity.Fields)
+            foreach (DbDataField lQueryField in aDbDataQuery_CheckUnicity.Fields)
             {
-                DbDataField lDbDataField = query_Field.Clone();
-                lDbDataQueryAdvanced_CompleteDisplayTimeStamp.Fields.Add(lDbDataField);
+                DbDataField lDbDataField = lQueryField.Clone();
+                lDbDataQueryAdvanced.Fields.Add(lDbDataField);
             }
-            return lDbDataQueryAdvanced_CompleteDisplayTimeStamp;
+            return lDbDataQueryAdvanced;
         }
 
         private static string EscapeQuotes(string aValue)
@@ -849,12 +849,12 @@ namespace alrorio.database
         /// <summary>
         /// Build a query (private)
         /// </summary>
-        /// <param name="tasklog"></param>
-        /// <param name="lScriptInterpreter"></param>
+        /// <param name="aTaskLog"></param>
+        /// <param name="aScriptInterpreter"></param>
         /// <param name="aDbDataQuery"></param>
-        /// <param name="hashtable"></param>
+        /// <param name="someVariables"></param>
         /// <param name="aQuery"></param>
-        private void BuildQuery_Default(TaskLog tasklog, ScriptInterpreter lScriptInterpreter, DbDataQuerySimple aDbDataQuery, Hashtable hashtable, out string aQuery)
+        private void BuildQuery_Default(TaskLog aTaskLog, ScriptInterpreter aScriptInterpreter, DbDataQuerySimple aDbDataQuery, Hashtable someVariables, out string aQuery)
         {
             aQuery = "";
 
@@ -903,11 +903,11 @@ namespace alrorio.database
                             }
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                aQuery += "[" + output.ToUpper() + "]";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "[" + lFieldName.ToUpper() + "]";
                             }
                             else
                                 aQuery += "[" + lDbField.Name.ToUpper() + "]";
@@ -919,16 +919,16 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
                             {
-                                aQuery += l_VALUE.Trim() == "" ? "''" : l_VALUE;
+                                aQuery += lValue.Trim() == "" ? "''" : lValue;
                             }
                             else
                             {
-                                aQuery += "'" + l_VALUE.Replace("'", "''") + "'";
+                                aQuery += "'" + lValue.Replace("'", "''") + "'";
                             }
                             if (lDbField.Alias != null & lDbField.Alias != "")
                             {
@@ -982,8 +982,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
                                     aQuery += " ON ";
-                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                        ref tasklog, hashtable);
+                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                        ref aTaskLog, someVariables);
                                     aQuery += lJointureCondition;
                                 }
                             }
@@ -997,7 +997,7 @@ namespace alrorio.database
                                         break;
                                 }
                                 string lUnionQuery = "";
-                                tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                                aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                                 aQuery += "(" + lUnionQuery + ")";
                             }
                             i++;
@@ -1022,18 +1022,18 @@ namespace alrorio.database
                             }
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                aQuery += "[" + output.ToUpper() + "]=";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "[" + lFieldName.ToUpper() + "]=";
                             }
                             else
                                 aQuery += "[" + lDbField.Name.ToUpper() + "]=";
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -1086,11 +1086,11 @@ namespace alrorio.database
                                 }
                                 else if (lDbDataQueryOrderByClause.Field.IsNameAsScript | lDbDataQueryOrderByClause.Field.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbDataQueryOrderByClause.Field.IsGlobal)
                                         lDbDataQueryOrderByClause.Field.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, hashtable);
-                                    aQuery += "[" + output.ToUpper() + "]";
+                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref lFieldName, someVariables);
+                                    aQuery += "[" + lFieldName.ToUpper() + "]";
                                 }
                                 else
                                     aQuery += "[" + lDbDataQueryOrderByClause.Field.Name.ToUpper() + "]";
@@ -1120,18 +1120,18 @@ namespace alrorio.database
 
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                            aQuery += "[" + output.ToUpper() + "]=";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "[" + lFieldName.ToUpper() + "]=";
                         }
                         else
                             aQuery += "[" + lDbField.Name.ToUpper() + "]=";
                         string lValue = null;
                         if (lDbField.Value != null)
                         {
-                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                         }
                         if (lValue == null || lValue.ToUpper() == "NULL")
                         {
@@ -1188,8 +1188,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
                                     aQuery += " ON ";
-                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                        ref tasklog, hashtable);
+                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                        ref aTaskLog, someVariables);
                                     aQuery += lJointureCondition;
                                 }
                             }
@@ -1204,7 +1204,7 @@ namespace alrorio.database
                                         break;
                                 }
                                 string lUnionQuery = "";
-                                tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                                aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                                 aQuery += "(" + lUnionQuery + ")";
                             }
 
@@ -1238,11 +1238,11 @@ namespace alrorio.database
                             {
                                 if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                    aQuery += "[" + output.ToUpper() + "]=";
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                    aQuery += "[" + lFieldName.ToUpper() + "]=";
                                 }
                                 else
                                     aQuery += "[" + lDbField.Name.ToUpper() + "]=";
@@ -1250,7 +1250,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -1283,18 +1283,18 @@ namespace alrorio.database
                                 aQuery += " AND ";
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                aQuery += "[" + output.ToUpper() + "]=";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "[" + lFieldName.ToUpper() + "]=";
                             }
                             else
                                 aQuery += "[" + lDbField.Name.ToUpper() + "]=";
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -1327,11 +1327,11 @@ namespace alrorio.database
 
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                            aQuery += "[" + output.ToUpper() + "]";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "[" + lFieldName.ToUpper() + "]";
                         }
                         else
                             aQuery += "[" + lDbField.Name.ToUpper() + "]";
@@ -1349,7 +1349,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -1440,18 +1440,18 @@ namespace alrorio.database
                                 aQuery += " AND ";
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                aQuery += "[" + output.ToUpper() + "]=";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "[" + lFieldName.ToUpper() + "]=";
                             }
                             else
                                 aQuery += "[" + lDbField.Name.ToUpper() + "]=";
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -1482,11 +1482,11 @@ namespace alrorio.database
                             aQuery += ", ";
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                            aQuery += "[" + output.ToUpper() + "]";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "[" + lFieldName.ToUpper() + "]";
                         }
                         else
                             aQuery += "[" + lDbField.Name.ToUpper() + "]";
@@ -1515,12 +1515,12 @@ namespace alrorio.database
         /// <summary>
         /// Build a query (private)
         /// </summary>
-        /// <param name="tasklog"></param>
-        /// <param name="lScriptInterpreter"></param>
+        /// <param name="aTaskLog"></param>
+        /// <param name="aScriptInterpreter"></param>
         /// <param name="aDbDataQuery"></param>
-        /// <param name="hashtable"></param>
+        /// <param name="someVariables"></param>
         /// <param name="aQuery"></param>
-        private void BuildQuery_Default(TaskLog tasklog, ScriptInterpreter lScriptInterpreter, DbDataQueryAdvanced aDbDataQuery, Hashtable hashtable, out string aQuery)
+        private void BuildQuery_Default(TaskLog aTaskLog, ScriptInterpreter aScriptInterpreter, DbDataQueryAdvanced aDbDataQuery, Hashtable someVariables, out string aQuery)
         {
             aQuery = "";
 
@@ -1562,11 +1562,11 @@ namespace alrorio.database
                             {
                                 if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                    aQuery += "[" + output.ToUpper() + "]";
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                    aQuery += "[" + lFieldName.ToUpper() + "]";
                                 }
                                 else
                                     aQuery += "[" + lDbField.Name.ToUpper() + "]";
@@ -1578,16 +1578,16 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
                             {
-                                aQuery += l_VALUE.Trim() == "" ? "''" : l_VALUE;
+                                aQuery += lValue.Trim() == "" ? "''" : lValue;
                             }
                             else
                             {
-                                aQuery += "'" + l_VALUE.Replace("'", "''") + "'";
+                                aQuery += "'" + lValue.Replace("'", "''") + "'";
                             }
                             if (lDbField.Alias != null & lDbField.Alias != "")
                             {
@@ -1632,8 +1632,8 @@ namespace alrorio.database
                             if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                             {
                                 aQuery += " ON ";
-                                string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                                string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                                 aQuery += lJointureCondition;
                             }
                         }
@@ -1647,7 +1647,7 @@ namespace alrorio.database
                                     break;
                             }
                             string lUnionQuery = "";
-                            tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                            aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                             aQuery += "(" + lUnionQuery + ")";
                         }
                         i++;
@@ -1655,8 +1655,8 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     if (aDbDataQuery.GroupByClause != null)
@@ -1683,11 +1683,11 @@ namespace alrorio.database
                                 }
                                 if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                    aQuery += "[" + output.ToUpper() + "]";
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                    aQuery += "[" + lFieldName.ToUpper() + "]";
                                 }
                                 else
                                     aQuery += "[" + lDbField.Name.ToUpper() + "]";
@@ -1698,8 +1698,8 @@ namespace alrorio.database
                     if (aDbDataQuery.HavingClause != null)
                     {
                         aQuery += " HAVING ";
-                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lHavingClause;
                     }
                     if (aDbDataQuery.OrderByStatements.Count > 0)
@@ -1735,11 +1735,11 @@ namespace alrorio.database
                                 }
                                 else if (lDbDataQueryOrderByClause.Field.IsNameAsScript | lDbDataQueryOrderByClause.Field.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbDataQueryOrderByClause.Field.IsGlobal)
                                         lDbDataQueryOrderByClause.Field.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, hashtable);
-                                    aQuery += "[" + output.ToUpper() + "]";
+                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref lFieldName, someVariables);
+                                    aQuery += "[" + lFieldName.ToUpper() + "]";
                                 }
                                 else
                                     aQuery += "[" + lDbDataQueryOrderByClause.Field.Name.ToUpper() + "]";
@@ -1758,9 +1758,9 @@ namespace alrorio.database
                     break;
                 case DbDataQueryType.UpdateSimple:
                     aQuery = "UPDATE ";
-                    string lDbDatabasName3 = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    if (lDbDatabasName3 != "")
-                        aQuery += "[" + lDbDatabasName3.ToUpper() + "].";
+                    string lUpdateDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
+                    if (lUpdateDatabaseName != "")
+                        aQuery += "[" + lUpdateDatabaseName.ToUpper() + "].";
                     aQuery += "[" + aDbDataQuery.DataTable + "]";
                     aQuery += " SET ";
                     i = 0;
@@ -1779,11 +1779,11 @@ namespace alrorio.database
                         }
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                            aQuery += "[" + output.ToUpper() + "]=";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "[" + lFieldName.ToUpper() + "]=";
                         }
                         else
                             aQuery += "[" + lDbField.Name.ToUpper() + "]=";
@@ -1791,7 +1791,7 @@ namespace alrorio.database
                         string lValue = null;
                         if (lDbField.Value != null)
                         {
-                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                         }
                         if (lValue == null || lValue.ToUpper() == "NULL")
                         {
@@ -1848,8 +1848,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
                                     aQuery += " ON ";
-                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                        ref tasklog, hashtable);
+                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                        ref aTaskLog, someVariables);
                                     aQuery += lJointureCondition;
                                 }
                             }
@@ -1864,7 +1864,7 @@ namespace alrorio.database
                                         break;
                                 }
                                 string lUnionQuery = "";
-                                tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                                aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                                 aQuery += "(" + lUnionQuery + ")";
                             }
 
@@ -1874,30 +1874,30 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     break;
                 case DbDataQueryType.DeleteSimple:
                     aQuery = "DELETE FROM ";
-                    string lDbDatabasName2 = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    if (lDbDatabasName2 != "")
-                        aQuery += "[" + lDbDatabasName2.ToUpper() + "].";
+                    string lDeleteDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
+                    if (lDeleteDatabaseName != "")
+                        aQuery += "[" + lDeleteDatabaseName.ToUpper() + "].";
                     aQuery += "[" + aDbDataQuery.DataTable + "]";
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     break;
                 case DbDataQueryType.InsertSimple:
                     aQuery = "INSERT INTO ";
-                    string lDbDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    if (lDbDatabaseName != "")
-                        aQuery += "[" + lDbDatabaseName.ToUpper() + "].";
+                    string lInsertDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
+                    if (lInsertDatabaseName != "")
+                        aQuery += "[" + lInsertDatabaseName.ToUpper() + "].";
                     aQuery += "[" + aDbDataQuery.DataTable + "]";
                     aQuery += " (";
 
@@ -1909,11 +1909,11 @@ namespace alrorio.database
 
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                            aQuery += "[" + output.ToUpper() + "]";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "[" + lFieldName.ToUpper() + "]";
                         }
                         else
                             aQuery += "[" + lDbField.Name.ToUpper() + "]";
@@ -1930,7 +1930,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -1957,12 +1957,12 @@ namespace alrorio.database
         /// <summary>
         /// Build a query for the MySql provider (private)
         /// </summary>
-        /// <param name="tasklog"></param>
-        /// <param name="lScriptInterpreter"></param>
+        /// <param name="aTaskLog"></param>
+        /// <param name="aScriptInterpreter"></param>
         /// <param name="aDbDataQuery"></param>
-        /// <param name="hashtable"></param>
+        /// <param name="someVariables"></param>
         /// <param name="aQuery"></param>
-        private void BuildQuery_MySql(TaskLog tasklog, ScriptInterpreter lScriptInterpreter, DbDataQuerySimple aDbDataQuery, Hashtable hashtable, out string aQuery)
+        private void BuildQuery_MySql(TaskLog aTaskLog, ScriptInterpreter aScriptInterpreter, DbDataQuerySimple aDbDataQuery, Hashtable someVariables, out string aQuery)
         {
             aQuery = "";
 
@@ -2011,11 +2011,11 @@ namespace alrorio.database
                             }
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                aQuery += "`" + output.ToUpper() + "`";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "`" + lFieldName.ToUpper() + "`";
                             }
                             else
                                 aQuery += "`" + lDbField.Name.ToUpper() + "`";
@@ -2027,16 +2027,16 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
                             {
-                                aQuery += l_VALUE.Trim() == "" ? "''" : l_VALUE;
+                                aQuery += lValue.Trim() == "" ? "''" : lValue;
                             }
                             else
                             {
-                                aQuery += "'" + l_VALUE.Replace("'", "''") + "'";
+                                aQuery += "'" + lValue.Replace("'", "''") + "'";
                             }
                             if (lDbField.Alias != null & lDbField.Alias != "")
                             {
@@ -2091,8 +2091,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
                                     aQuery += " ON ";
-                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                        ref tasklog, hashtable);
+                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                        ref aTaskLog, someVariables);
                                     aQuery += lJointureCondition;
                                 }
                             }
@@ -2106,7 +2106,7 @@ namespace alrorio.database
                                         break;
                                 }
                                 string lUnionQuery = "";
-                                tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                                aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                                 aQuery += "(" + lUnionQuery + ")";
                             }
                             i++;
@@ -2132,18 +2132,18 @@ namespace alrorio.database
                             }
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                aQuery += "`" + output.ToUpper() + "`=";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "`" + lFieldName.ToUpper() + "`=";
                             }
                             else
                                 aQuery += "`" + lDbField.Name.ToUpper() + "`=";
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -2197,11 +2197,11 @@ namespace alrorio.database
                                 }
                                 else if (lDbDataQueryOrderByClause.Field.IsNameAsScript | lDbDataQueryOrderByClause.Field.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbDataQueryOrderByClause.Field.IsGlobal)
                                         lDbDataQueryOrderByClause.Field.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, hashtable);
-                                    aQuery += "`" + output.ToUpper() + "`";
+                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref lFieldName, someVariables);
+                                    aQuery += "`" + lFieldName.ToUpper() + "`";
                                 }
                                 else
                                     aQuery += "`" + lDbDataQueryOrderByClause.Field.Name.ToUpper() + "`";
@@ -2232,18 +2232,18 @@ namespace alrorio.database
 
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                            aQuery += "`" + output.ToUpper() + "`=";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "`" + lFieldName.ToUpper() + "`=";
                         }
                         else
                             aQuery += "`" + lDbField.Name.ToUpper() + "`=";
                         string lValue = null;
                         if (lDbField.Value != null)
                         {
-                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                         }
                         if (lValue == null || lValue.ToUpper() == "NULL")
                         {
@@ -2301,8 +2301,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
                                     aQuery += " ON ";
-                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                        ref tasklog, hashtable);
+                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                        ref aTaskLog, someVariables);
                                     aQuery += lJointureCondition;
                                 }
                             }
@@ -2317,7 +2317,7 @@ namespace alrorio.database
                                         break;
                                 }
                                 string lUnionQuery = "";
-                                tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                                aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                                 aQuery += "(" + lUnionQuery + ")";
                             }
 
@@ -2352,11 +2352,11 @@ namespace alrorio.database
                             {
                                 if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                    aQuery += "`" + output.ToUpper() + "`=";
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                    aQuery += "`" + lFieldName.ToUpper() + "`=";
                                 }
                                 else
                                     aQuery += "`" + lDbField.Name.ToUpper() + "`=";
@@ -2364,7 +2364,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -2397,18 +2397,18 @@ namespace alrorio.database
                                 aQuery += " AND ";
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                aQuery += "`" + output.ToUpper() + "`=";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "`" + lFieldName.ToUpper() + "`=";
                             }
                             else
                                 aQuery += "`" + lDbField.Name.ToUpper() + "`=";
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -2441,11 +2441,11 @@ namespace alrorio.database
 
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                            aQuery += "`" + output.ToUpper() + "`";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "`" + lFieldName.ToUpper() + "`";
                         }
                         else
                             aQuery += "`" + lDbField.Name.ToUpper() + "`";
@@ -2463,7 +2463,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -2554,18 +2554,18 @@ namespace alrorio.database
                                 aQuery += " AND ";
                             if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                             {
-                                string output = "";
+                                string lFieldName = "";
                                 if (lDbField.IsGlobal)
                                     lDbField.Name = "G";
-                                lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                aQuery += "`" + output.ToUpper() + "`=";
+                                aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                aQuery += "`" + lFieldName.ToUpper() + "`=";
                             }
                             else
                                 aQuery += "`" + lDbField.Name.ToUpper() + "`=";
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -2591,12 +2591,12 @@ namespace alrorio.database
         /// <summary>
         /// Build a query for the MySql provider (private)
         /// </summary>
-        /// <param name="tasklog"></param>
-        /// <param name="lScriptInterpreter"></param>
+        /// <param name="aTaskLog"></param>
+        /// <param name="aScriptInterpreter"></param>
         /// <param name="aDbDataQuery"></param>
-        /// <param name="hashtable"></param>
+        /// <param name="someVariables"></param>
         /// <param name="aQuery"></param>
-        private void BuildQuery_MySql(TaskLog tasklog, ScriptInterpreter lScriptInterpreter, DbDataQueryAdvanced aDbDataQuery, Hashtable hashtable, out string aQuery)
+        private void BuildQuery_MySql(TaskLog aTaskLog, ScriptInterpreter aScriptInterpreter, DbDataQueryAdvanced aDbDataQuery, Hashtable someVariables, out string aQuery)
         {
             aQuery = "";
 
@@ -2637,11 +2637,11 @@ namespace alrorio.database
                             {
                                 if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                    aQuery += "`" + output.ToUpper() + "`";
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                    aQuery += "`" + lFieldName.ToUpper() + "`";
                                 }
                                 else
                                     aQuery += "`" + lDbField.Name.ToUpper() + "`";
@@ -2653,16 +2653,16 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
                             {
-                                aQuery += l_VALUE.Trim() == "" ? "''" : l_VALUE;
+                                aQuery += lValue.Trim() == "" ? "''" : lValue;
                             }
                             else
                             {
-                                aQuery += "'" + l_VALUE.Replace("'", "''") + "'";
+                                aQuery += "'" + lValue.Replace("'", "''") + "'";
                             }
                             if (lDbField.Alias != null & lDbField.Alias != "")
                             {
@@ -2708,8 +2708,8 @@ namespace alrorio.database
                             if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                             {
                                 aQuery += " ON ";
-                                string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                                string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                                 aQuery += lJointureCondition;
                             }
                         }
@@ -2723,7 +2723,7 @@ namespace alrorio.database
                                     break;
                             }
                             string lUnionQuery = "";
-                            tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                            aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                             aQuery += "(" + lUnionQuery + ")";
                         }
                         i++;
@@ -2731,8 +2731,8 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     if (aDbDataQuery.GroupByClause != null)
@@ -2760,11 +2760,11 @@ namespace alrorio.database
                                 }
                                 if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbField.IsGlobal)
                                         lDbField.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                                    aQuery += "`" + output.ToUpper() + "`";
+                                    aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                                    aQuery += "`" + lFieldName.ToUpper() + "`";
                                 }
                                 else
                                     aQuery += "`" + lDbField.Name.ToUpper() + "`";
@@ -2775,8 +2775,8 @@ namespace alrorio.database
                     if (aDbDataQuery.HavingClause != null)
                     {
                         aQuery += " HAVING ";
-                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lHavingClause;
                     }
                     if (aDbDataQuery.OrderByStatements.Count > 0)
@@ -2813,11 +2813,11 @@ namespace alrorio.database
                                 }
                                 else if (lDbDataQueryOrderByClause.Field.IsNameAsScript | lDbDataQueryOrderByClause.Field.IsGlobal)
                                 {
-                                    string output = "";
+                                    string lFieldName = "";
                                     if (lDbDataQueryOrderByClause.Field.IsGlobal)
                                         lDbDataQueryOrderByClause.Field.Name = "G";
-                                    lScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref output, hashtable);
-                                    aQuery += "`" + output.ToUpper() + "`";
+                                    aScriptInterpreter.Interpret(lDbDataQueryOrderByClause.Field.Name, ref lFieldName, someVariables);
+                                    aQuery += "`" + lFieldName.ToUpper() + "`";
                                 }
                                 else
                                     aQuery += "`" + lDbDataQueryOrderByClause.Field.Name.ToUpper() + "`";
@@ -2838,9 +2838,9 @@ namespace alrorio.database
                     break;
                 case DbDataQueryType.UpdateSimple:
                     aQuery = "UPDATE ";
-                    string lDbDatabasName3 = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    if (lDbDatabasName3 != "")
-                        aQuery += "`" + lDbDatabasName3.ToUpper() + "`.";
+                    string lUpdateDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
+                    if (lUpdateDatabaseName != "")
+                        aQuery += "`" + lUpdateDatabaseName.ToUpper() + "`.";
                     aQuery += "`" + aDbDataQuery.DataTable + "`";
                     aQuery += " SET ";
                     i = 0;
@@ -2860,11 +2860,11 @@ namespace alrorio.database
                         }
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                            aQuery += "`" + output.ToUpper() + "`=";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "`" + lFieldName.ToUpper() + "`=";
                         }
                         else
                             aQuery += "`" + lDbField.Name.ToUpper() + "`=";
@@ -2872,7 +2872,7 @@ namespace alrorio.database
                         string lValue = null;
                         if (lDbField.Value != null)
                         {
-                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                         }
                         if (lValue == null || lValue.ToUpper() == "NULL")
                         {
@@ -2930,8 +2930,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
                                     aQuery += " ON ";
-                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                        ref tasklog, hashtable);
+                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                        ref aTaskLog, someVariables);
                                     aQuery += lJointureCondition;
                                 }
                             }
@@ -2946,7 +2946,7 @@ namespace alrorio.database
                                         break;
                                 }
                                 string lUnionQuery = "";
-                                tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                                aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                                 aQuery += "(" + lUnionQuery + ")";
                             }
 
@@ -2956,30 +2956,30 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     break;
                 case DbDataQueryType.DeleteSimple:
                     aQuery = "DELETE FROM ";
-                    string lDbDatabasName2 = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    if (lDbDatabasName2 != "")
-                        aQuery += "`" + lDbDatabasName2.ToUpper() + "`.";
+                    string lDeleteDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
+                    if (lDeleteDatabaseName != "")
+                        aQuery += "`" + lDeleteDatabaseName.ToUpper() + "`.";
                     aQuery += "`" + aDbDataQuery.DataTable + "`";
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     break;
                 case DbDataQueryType.InsertSimple:
                     aQuery = "INSERT INTO ";
-                    string lDbDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
-                    if (lDbDatabaseName != "")
-                        aQuery += "`" + lDbDatabaseName.ToUpper() + "`.";
+                    string lInsertDatabaseName = mApplicationManager.GetDatabaseName(aDbDataQuery.DataModule);
+                    if (lInsertDatabaseName != "")
+                        aQuery += "`" + lInsertDatabaseName.ToUpper() + "`.";
                     aQuery += "`" + aDbDataQuery.DataTable + "`";
                     aQuery += " (";
 
@@ -2991,11 +2991,11 @@ namespace alrorio.database
 
                         if (lDbField.IsNameAsScript | lDbField.IsGlobal)
                         {
-                            string output = "";
+                            string lFieldName = "";
                             if (lDbField.IsGlobal)
                                 lDbField.Name = "G";
-                            lScriptInterpreter.Interpret(lDbField.Name, ref output, hashtable);
-                            aQuery += "`" + output.ToUpper() + "`";
+                            aScriptInterpreter.Interpret(lDbField.Name, ref lFieldName, someVariables);
+                            aQuery += "`" + lFieldName.ToUpper() + "`";
                         }
                         else
                             aQuery += "`" + lDbField.Name.ToUpper() + "`";
@@ -3012,7 +3012,7 @@ namespace alrorio.database
                             string lValue = null;
                             if (lDbField.Value != null)
                             {
-                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                                lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             }
                             if (lValue == null || lValue.ToUpper() == "NULL")
                             {
@@ -3039,12 +3039,12 @@ namespace alrorio.database
         /// <summary>
         /// Build a query for the Xml provider (private)
         /// </summary>
-        /// <param name="tasklog"></param>
-        /// <param name="lScriptInterpreter"></param>
+        /// <param name="aTaskLog"></param>
+        /// <param name="aScriptInterpreter"></param>
         /// <param name="aDbDataQuery"></param>
-        /// <param name="hashtable"></param>
+        /// <param name="someVariables"></param>
         /// <param name="aQuery"></param>
-        private void BuildQuery_Xml(TaskLog tasklog, ScriptInterpreter lScriptInterpreter, DbDataQuerySimple aDbDataQuery, Hashtable hashtable, out string aQuery)
+        private void BuildQuery_Xml(TaskLog aTaskLog, ScriptInterpreter aScriptInterpreter, DbDataQuerySimple aDbDataQuery, Hashtable someVariables, out string aQuery)
         {
             aQuery = "";
 
@@ -3126,8 +3126,8 @@ namespace alrorio.database
                                 if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                                 {
                                     aQuery += " ON ";
-                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                        ref tasklog, hashtable);
+                                    string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                        ref aTaskLog, someVariables);
                                     aQuery += lJointureCondition;
                                 }
                             }
@@ -3141,7 +3141,7 @@ namespace alrorio.database
                                         break;
                                 }
                                 string lUnionQuery = "";
-                                tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
+                                aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery, out lUnionQuery));
                                 aQuery += "(" + lUnionQuery + ")";
                             }
                             i++;
@@ -3166,7 +3166,7 @@ namespace alrorio.database
                                 aQuery += "" + lDbField.DataTable + "|";
                             }
                             aQuery += "" + lDbField.Name.ToUpper() + "";
-                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3224,7 +3224,7 @@ namespace alrorio.database
                         if (i > 0)
                             aQuery += ", ";
                         aQuery += "" + lDbField.Name.ToUpper() + "";
-                        string lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                        string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                         if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                             | lDbField.ValueType == ObjectAttributeValueType.image
                             | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3246,7 +3246,7 @@ namespace alrorio.database
                             if (i > 0)
                                 aQuery += " AND ";
                             aQuery += "" + lDbField.Name.ToUpper() + "";
-                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3273,7 +3273,7 @@ namespace alrorio.database
                             if (i > 0)
                                 aQuery += " AND ";
                             aQuery += "" + lDbField.Name.ToUpper() + "";
-                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3309,7 +3309,7 @@ namespace alrorio.database
                         {
                             if (i > 0)
                                 aQuery += ", ";
-                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3394,7 +3394,7 @@ namespace alrorio.database
                             if (i > 0)
                                 aQuery += " AND ";
                             aQuery += "" + lDbField.Name.ToUpper() + "";
-                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3415,12 +3415,12 @@ namespace alrorio.database
         /// <summary>
         /// Build a query for the Xml provider (private)
         /// </summary>
-        /// <param name="tasklog"></param>
-        /// <param name="lScriptInterpreter"></param>
+        /// <param name="aTaskLog"></param>
+        /// <param name="aScriptInterpreter"></param>
         /// <param name="aDbDataQuery"></param>
-        /// <param name="hashtable"></param>
+        /// <param name="someVariables"></param>
         /// <param name="aQuery"></param>
-        private void BuildQuery_Xml(TaskLog tasklog, ScriptInterpreter lScriptInterpreter, DbDataQueryAdvanced aDbDataQuery, Hashtable hashtable, out string aQuery)
+        private void BuildQuery_Xml(TaskLog aTaskLog, ScriptInterpreter aScriptInterpreter, DbDataQueryAdvanced aDbDataQuery, Hashtable someVariables, out string aQuery)
         {
             aQuery = "";
 
@@ -3470,16 +3470,16 @@ namespace alrorio.database
                         }
                         else
                         {
-                            string l_VALUE = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
                             {
-                                aQuery += l_VALUE;
+                                aQuery += lValue;
                             }
                             else
                             {
-                                aQuery += "'" + l_VALUE.Replace("'", "''") + "'";
+                                aQuery += "'" + lValue.Replace("'", "''") + "'";
                             }
                             if (lDbField.Alias != null & lDbField.Alias != "")
                             {
@@ -3526,8 +3526,8 @@ namespace alrorio.database
                             if (lDbDataQueryJointureStatement.Type != DbDataQueryJointureType.NoJointure)
                             {
                                 aQuery += " ON ";
-                                string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String,lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                                string lJointureCondition = lDbDataQueryJointureStatement.Condition.GetValue(DataExpressionKind.String,aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                                 aQuery += lJointureCondition;
                             }
                         }
@@ -3541,7 +3541,7 @@ namespace alrorio.database
                                     break;
                             }
                             string lUnionQuery = "";
-                            tasklog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery,out lUnionQuery));
+                            aTaskLog.AddTaskResults(BuildQuery(lDbDataQueryFromStatement.UnionStatement.DataQuery,out lUnionQuery));
                             aQuery += "(" + lUnionQuery + ")";
                         }
                         i++;
@@ -3549,8 +3549,8 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     if (aDbDataQuery.GroupByClause != null)
@@ -3584,8 +3584,8 @@ namespace alrorio.database
                     if (aDbDataQuery.HavingClause != null)
                     {
                         aQuery += " HAVING ";
-                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lHavingClause = aDbDataQuery.HavingClause.GetValue(DataExpressionKind.String, aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lHavingClause;
                     }
                     if (aDbDataQuery.OrderByStatements.Count > 0)
@@ -3637,8 +3637,8 @@ namespace alrorio.database
                     break;
                 case DbDataQueryType.UpdateSimple:
                     aQuery = "UPDATE ";
-                    string lDbDatabasName3 = aDbDataQuery.DataModule;
-                    aQuery += "" + lDbDatabasName3.ToUpper() + "|";
+                    string lUpdateDatabaseName = aDbDataQuery.DataModule;
+                    aQuery += "" + lUpdateDatabaseName.ToUpper() + "|";
                     aQuery += "" + aDbDataQuery.DataTable + "";
                     aQuery += " SET ";
                     i = 0;
@@ -3654,7 +3654,7 @@ namespace alrorio.database
                         aQuery += "" + lDatabaseName.ToUpper() + "|";
                         aQuery += "" + lDbField.DataTable.ToUpper() + "|";
                         aQuery += "" + lDbField.Name.ToUpper() + "";
-                        string lValue = lDbField.Value.GetValue(DataExpressionKind.String, lScriptInterpreter, ref tasklog, hashtable);
+                        string lValue = lDbField.Value.GetValue(DataExpressionKind.String, aScriptInterpreter, ref aTaskLog, someVariables);
                         if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                             | lDbField.ValueType == ObjectAttributeValueType.image
                             | lDbField.ValueType == ObjectAttributeValueType.text)
@@ -3670,28 +3670,28 @@ namespace alrorio.database
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String,lScriptInterpreter, 
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String,aScriptInterpreter, 
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     break;
                 case DbDataQueryType.DeleteSimple:
                     aQuery = "DELETE FROM ";
-                    string lDbDatabasName2 = aDbDataQuery.DataModule;
-                    aQuery += "" + lDbDatabasName2.ToUpper() + "|";
+                    string lDeleteDatabaseName = aDbDataQuery.DataModule;
+                    aQuery += "" + lDeleteDatabaseName.ToUpper() + "|";
                     aQuery += "" + aDbDataQuery.DataTable + "";
                     if (aDbDataQuery.WhereClause != null)
                     {
                         aQuery += " WHERE ";
-                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String,lScriptInterpreter,
-                                    ref tasklog, hashtable);
+                        string lWhereClause = aDbDataQuery.WhereClause.GetValue(DataExpressionKind.String,aScriptInterpreter,
+                                    ref aTaskLog, someVariables);
                         aQuery += lWhereClause;
                     }
                     break;
                 case DbDataQueryType.InsertSimple:
                     aQuery = "INSERT INTO ";
-                    string lDbDatabaseName = aDbDataQuery.DataModule;
-                    aQuery += "" + lDbDatabaseName.ToUpper() + "|";
+                    string lInsertDatabaseName = aDbDataQuery.DataModule;
+                    aQuery += "" + lInsertDatabaseName.ToUpper() + "|";
                     aQuery += "" + aDbDataQuery.DataTable + "";
                     aQuery += " (";
 
@@ -3711,7 +3711,7 @@ namespace alrorio.database
                         {
                             if (i > 0)
                                 aQuery += ", ";
-                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String,lScriptInterpreter, ref tasklog, hashtable);
+                            string lValue = lDbField.Value.GetValue(DataExpressionKind.String,aScriptInterpreter, ref aTaskLog, someVariables);
                             if (lDbField.ValueType == ObjectAttributeValueType.dateTime
                                 | lDbField.ValueType == ObjectAttributeValueType.image
                                 | lDbField.ValueType == ObjectAttributeValueType.text)
