@@ -1133,10 +1133,10 @@ namespace alrorio.application
 
         /// <summary>
         /// Checks the configuration, settings and user interface files against embedded schemas and
-        /// tests each data module connection. Results are copied into e only when something went
-        /// wrong, so a clean run adds nothing.
+        /// tests each data module connection. Results are copied into aTaskLog only when something
+        /// went wrong, so a clean run adds nothing.
         /// </summary>
-        private void PrivateTryLoadConfigurationFile(ref TaskLog e)
+        private void PrivateTryLoadConfigurationFile(ref TaskLog aTaskLog)
         {
             XDocument aXDocument;
             String aFilePath = "";
@@ -1427,7 +1427,7 @@ namespace alrorio.application
             // trace.
             if (aSubTaskLog.HasTaskErrorsOrExceptionsOrWarnings())
             {
-                e.AddTaskResults(aSubTaskLog);
+                aTaskLog.AddTaskResults(aSubTaskLog);
             }
         }
 
@@ -2000,7 +2000,7 @@ namespace alrorio.application
         /// are read in a fixed order, and a missing APPLICATIONINSTANCE or APPLICATIONMODULE table
         /// stops the load with an error.
         /// </summary>
-        private TaskLog PrivateTryLoadPlatformInformation(ApplicationLoadingMode e)
+        private TaskLog PrivateTryLoadPlatformInformation(ApplicationLoadingMode aLoadingMode)
         {
             TaskLog aSubTaskLog = new TaskLog(TaskLog.LogMode.Background);
             PTF_CentralInformationService.CentralInformationServiceClient aCentralInformationServiceClient = null;
@@ -2017,7 +2017,7 @@ namespace alrorio.application
                 {
                     WebRequestResult aWebRequestResult = null;
 
-                    if (e == ApplicationLoadingMode.LoadPlatformInfo_Central)
+                    if (aLoadingMode == ApplicationLoadingMode.LoadPlatformInfo_Central)
                     {
                         // The central call uses the "Application" credential. When that entry is
                         // absent, empty login values are sent.
@@ -2029,7 +2029,7 @@ namespace alrorio.application
                         // Appel du webservice de récupération des run time
                         aWebRequestResult = aCentralInformationServiceClient.GetApplicationInstanceInformation(aCredential.Login, aCredential.Password, myApplicationInstanceName);
                     }
-                    else if (e == ApplicationLoadingMode.LoadPlatformInfo_Local)
+                    else if (aLoadingMode == ApplicationLoadingMode.LoadPlatformInfo_Local)
                     {
                         aWebRequestResult = new WebRequestResult();
                         aWebRequestResult.TaskLog = (new TaskLog()).ToXml();

@@ -18,7 +18,7 @@ namespace alrorio.application
 		private ApplicationManager.ApplicationExecutionLevel _applicationExecutionLevel;
 		private Task.TaskExecutionState _applicationExecutionState;
 		private Task.TaskExecutionStatus _applicationExecutionStatus;
-		private TimeSpan _postpone_kernel_timespan = new TimeSpan();
+		private TimeSpan _ackPeriod = new TimeSpan();
 		private ObjectDetail _optionDetail = new ObjectDetail();
 
 		public LocalApplicationSettings(
@@ -37,7 +37,7 @@ namespace alrorio.application
 					_application.Id = aApplicationInstanceRow.ID.ToString();
 					_application.ApplicationInstanceName = aApplicationInstanceRow.NAME;
 				}
-				_postpone_kernel_timespan = aApplicationInstanceRow.ACKPERIOD;
+				_ackPeriod = aApplicationInstanceRow.ACKPERIOD;
 				_applicationExecutionLevel = ApplicationManager.GetExecutionLevel(aApplicationInstanceRow.EXECUTIONLEVEL);
 				// The execution level is computed from the row even without a manager, and only
 				// pushed to the manager when one exists.
@@ -89,8 +89,8 @@ namespace alrorio.application
 		[XmlElement("ackPeriod")]
 		public TimeSpan AckPeriod
 		{
-			get { return _postpone_kernel_timespan; }
-			set { _postpone_kernel_timespan = value; }
+			get { return _ackPeriod; }
+			set { _ackPeriod = value; }
 		}
 
 		[XmlElement("optionDetail")]
