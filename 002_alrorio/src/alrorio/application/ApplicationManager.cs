@@ -858,15 +858,15 @@ namespace alrorio.application
             // Recherche de l'url auprès de l'instance du module
             if (aUrl == "")
             {
-                PlatformDataset.APPLICATIONMODULERow[] aWSMInstances = (PlatformDataset.APPLICATIONMODULERow[])this.myLocalPlatformDataset.APPLICATIONMODULE.Select("NAME='" + aApplicationModuleName + "'");
+                PlatformDataset.APPLICATIONMODULERow[] aApplicationModules = (PlatformDataset.APPLICATIONMODULERow[])this.myLocalPlatformDataset.APPLICATIONMODULE.Select("NAME='" + aApplicationModuleName + "'");
 
-                if (aWSMInstances.Length > 0)
+                if (aApplicationModules.Length > 0)
                 {
-                    PlatformDataset.APPLICATIONMODULEINSTANCERow[] wsmInstances = (PlatformDataset.APPLICATIONMODULEINSTANCERow[])aWSMInstances[0].GetAPPLICATIONMODULEINSTANCERows();
+                    PlatformDataset.APPLICATIONMODULEINSTANCERow[] aApplicationModuleInstances = (PlatformDataset.APPLICATIONMODULEINSTANCERow[])aApplicationModules[0].GetAPPLICATIONMODULEINSTANCERows();
 
-                    if (wsmInstances.Length > 0)
+                    if (aApplicationModuleInstances.Length > 0)
                     {
-                        PlatformDataset.APPLICATIONMODULEINSTANCERow aApplicationModuleInstance = (PlatformDataset.APPLICATIONMODULEINSTANCERow)wsmInstances[0];
+                        PlatformDataset.APPLICATIONMODULEINSTANCERow aApplicationModuleInstance = (PlatformDataset.APPLICATIONMODULEINSTANCERow)aApplicationModuleInstances[0];
 
                         if (!aApplicationModuleInstance.IsFULLURLNull())
                         {
@@ -933,7 +933,7 @@ namespace alrorio.application
         /// </summary>
         public PlatformDataset.APPLICATIONMODULERow GetApplicationModuleFromPath(string aPath)
         {
-            PlatformDataset.APPLICATIONMODULERow aRow2 = null;
+            PlatformDataset.APPLICATIONMODULERow aFoundRow = null;
 
             if (aPath != "")
             {
@@ -941,13 +941,13 @@ namespace alrorio.application
                 {
                     if (aPath.ToUpper().Contains(aRow.EXECUTIONPATH.ToUpper()) == true)
                     {
-                        aRow2 = aRow;
+                        aFoundRow = aRow;
                         break;
                     }
                 }
             }
 
-            return aRow2;
+            return aFoundRow;
         }
 
         /// <summary>
@@ -1000,21 +1000,21 @@ namespace alrorio.application
         {
             foreach (DictionaryEntry aEntry in myLocalUISettings)
             {
-                UISetting aNetDefaultUISetting = (UISetting)aEntry.Value;
-                if (aNetDefaultUISetting.ApplicationInstanceName != null)
+                UISetting aUISetting = (UISetting)aEntry.Value;
+                if (aUISetting.ApplicationInstanceName != null)
                 {
-                    if (aNetDefaultUISetting.ApplicationInstanceName.ToUpper() == myApplicationInstanceName.ToUpper())
+                    if (aUISetting.ApplicationInstanceName.ToUpper() == myApplicationInstanceName.ToUpper())
                     {
-                        return aNetDefaultUISetting;
+                        return aUISetting;
                     }
                 }
             }
             foreach (DictionaryEntry aEntry in myLocalUISettings)
             {
-                UISetting aNetDefaultUISetting = (UISetting)aEntry.Value;
-                if (aNetDefaultUISetting.ProviderDomainId == myImpersonateDomainId)
+                UISetting aUISetting = (UISetting)aEntry.Value;
+                if (aUISetting.ProviderDomainId == myImpersonateDomainId)
                 {
-                    return aNetDefaultUISetting;
+                    return aUISetting;
                 }
             }
 
@@ -1161,8 +1161,8 @@ namespace alrorio.application
 
                     // The schemas are resources of the named assembly. Loading fails with an
                     // exception, caught below, when that assembly cannot be found.
-                    Assembly mAssembly = Assembly.Load(@"ptf_core_pp");
-                    aStream = mAssembly.GetManifestResourceStream(@"draretra.data.conf_Structure.xsd");
+                    Assembly aAssembly = Assembly.Load(@"ptf_core_pp");
+                    aStream = aAssembly.GetManifestResourceStream(@"draretra.data.conf_Structure.xsd");
 
                     aXmlSchemaSet = new XmlSchemaSet();
                     aXmlSchemaSet.Add("", XmlReader.Create(new StreamReader(aStream)));
@@ -1186,8 +1186,8 @@ namespace alrorio.application
                         // Environnement
                         // ------------------
                         {
-                            var aUniqueName = from r in aXDocument.Root.Descendants("ENVIRONMENT") select r;
-                            XElement aXElement = aUniqueName.FirstOrDefault();
+                            var aXElements = from r in aXDocument.Root.Descendants("ENVIRONMENT") select r;
+                            XElement aXElement = aXElements.FirstOrDefault();
                             if (aXElement != null)
                             {
                                 // The instance name chooses which connection entries apply in the
@@ -1201,8 +1201,8 @@ namespace alrorio.application
                             // ------------------
                             // Fichier de paramétrage
                             // ------------------
-                            var aUniqueName = from r in aXDocument.Root.Descendants("PLATFORMDIRECTORY") select r;
-                            XElement aXElement = aUniqueName.FirstOrDefault();
+                            var aXElements = from r in aXDocument.Root.Descendants("PLATFORMDIRECTORY") select r;
+                            XElement aXElement = aXElements.FirstOrDefault();
                             if (aXElement != null)
                             {
                                 String aFolderPath = "";
@@ -1287,8 +1287,8 @@ namespace alrorio.application
                                 {
                                     aXDocument = XDocument.Load(aFilePath);
 
-                                    mAssembly = Assembly.Load(@"ptf_core_pp");
-                                    aStream = mAssembly.GetManifestResourceStream(@"draretra.data.settings_Structure.xsd");
+                                    aAssembly = Assembly.Load(@"ptf_core_pp");
+                                    aStream = aAssembly.GetManifestResourceStream(@"draretra.data.settings_Structure.xsd");
 
                                     aXmlSchemaSet = new XmlSchemaSet();
                                     aXmlSchemaSet.Add("", XmlReader.Create(new StreamReader(aStream)));
@@ -1396,8 +1396,8 @@ namespace alrorio.application
                             {
                                 aXDocument = XDocument.Load(aFilePath_Default);
 
-                                mAssembly = Assembly.Load(@"ptf_core_pp");
-                                aStream = mAssembly.GetManifestResourceStream(@"draretra.data.uidefault_Structure.xsd");
+                                aAssembly = Assembly.Load(@"ptf_core_pp");
+                                aStream = aAssembly.GetManifestResourceStream(@"draretra.data.uidefault_Structure.xsd");
 
                                 aXmlSchemaSet = new XmlSchemaSet();
                                 aXmlSchemaSet.Add("", XmlReader.Create(new StreamReader(aStream)));
@@ -1517,8 +1517,8 @@ namespace alrorio.application
                     // Environnement
                     // ------------------
                     {
-                        var aUniqueName = from r in aXDocument.Root.Descendants("ENVIRONMENT") select r;
-                        XElement aXElement = aUniqueName.FirstOrDefault();
+                        var aXElements = from r in aXDocument.Root.Descendants("ENVIRONMENT") select r;
+                        XElement aXElement = aXElements.FirstOrDefault();
                         if (aXElement != null)
                         {
                             myApplicationInstanceName = aXElement.Attribute("NAME").Value;
@@ -1529,8 +1529,8 @@ namespace alrorio.application
                     // Licence
                     // ------------------
                     {
-                        var aUniqueName = from r in aXDocument.Root.Descendants("LICENCE") select r;
-                        XElement aXElement = aUniqueName.FirstOrDefault();
+                        var aXElements = from r in aXDocument.Root.Descendants("LICENCE") select r;
+                        XElement aXElement = aXElements.FirstOrDefault();
                         if (aXElement != null)
                         {
                             myStandaloneApplicationModuleName = aXElement.Attribute("NAME").Value;
@@ -1541,8 +1541,8 @@ namespace alrorio.application
                     // Clé de sécurité
                     // ------------------
                     {
-                        var aUniqueName = from r in aXDocument.Root.Descendants("SECURITYCODES") select r;
-                        XElement aXElement = aUniqueName.FirstOrDefault();
+                        var aXElements = from r in aXDocument.Root.Descendants("SECURITYCODES") select r;
+                        XElement aXElement = aXElements.FirstOrDefault();
                         if (aXElement != null)
                         {
                             // A non-numeric value throws, and the whole load is then recorded as
@@ -1585,8 +1585,8 @@ namespace alrorio.application
                     // Log directory
                     // ------------------
                     {
-                        var aUniqueName = from r in aXDocument.Root.Descendants("PLATFORMDIRECTORY") select r;
-                        XElement aXElement = aUniqueName.FirstOrDefault();
+                        var aXElements = from r in aXDocument.Root.Descendants("PLATFORMDIRECTORY") select r;
+                        XElement aXElement = aXElements.FirstOrDefault();
                         if (aXElement != null)
                         {
                             // This reads the PATH attribute, whereas the settings folder uses the
@@ -1616,8 +1616,8 @@ namespace alrorio.application
                         // ------------------
                         // Domaine et SMTP
                         // ------------------
-                        var aUniqueName = from r in aXDocument.Root.Descendants("PLATFORMDIRECTORY") select r;
-                        XElement aXElement = aUniqueName.FirstOrDefault();
+                        var aXElements = from r in aXDocument.Root.Descendants("PLATFORMDIRECTORY") select r;
+                        XElement aXElement = aXElements.FirstOrDefault();
                         if (aXElement != null)
                         {
                             XElement xCurrentXElement = aXElement.Element("DOMAIN");
@@ -1657,8 +1657,8 @@ namespace alrorio.application
                         // Chargement du fichier de configuration local
                         // ---------------------------------------------
                         {
-                            var aUniqueName = from r in aXDocument.Root.Descendants("PLATFORMDIRECTORY") select r;
-                            XElement aXElement = aUniqueName.FirstOrDefault();
+                            var aXElements = from r in aXDocument.Root.Descendants("PLATFORMDIRECTORY") select r;
+                            XElement aXElement = aXElements.FirstOrDefault();
 
                             XElement xCurrentXElement;
 
@@ -1751,24 +1751,24 @@ namespace alrorio.application
 
                                     foreach (String aOptionName in aOptionNames)
                                     {
-                                        IEnumerable<XElement> aUniqueNames2 = from r in aXElement.Descendants("ENTITY")
+                                        IEnumerable<XElement> aConnectionStrings = from r in aXElement.Descendants("ENTITY")
                                                                               where (r.Attribute("APPLICATIONINSTANCENAME") != null && r.Attribute("APPLICATIONINSTANCENAME").Value.ToUpper() == myApplicationInstanceName.ToUpper())
                                                                                   & (r.Attribute("NAME") != null && r.Attribute("NAME").Value.ToUpper() == aOptionName)
                                                                               select r;
-                                        if (aUniqueNames2.Count() == 0)
+                                        if (aConnectionStrings.Count() == 0)
                                         {
-                                            aUniqueNames2 = from r in aXElement.Descendants("ENTITY")
+                                            aConnectionStrings = from r in aXElement.Descendants("ENTITY")
                                                             where (r.Attribute("APPLICATIONINSTANCENAME") == null)
                                                                 & (r.Attribute("NAME") != null && r.Attribute("NAME").Value.ToUpper() == aOptionName)
                                                             select r;
                                         }
 
-                                        if (aUniqueNames2.Count() > 0)
+                                        if (aConnectionStrings.Count() > 0)
                                         {
-                                            XElement aXElementState = aUniqueNames2.ElementAt<XElement>(0);
+                                            XElement aXConnectionString = aConnectionStrings.ElementAt<XElement>(0);
                                             // Only the OLEDB entry is stored; a module without one
                                             // is still registered, without a connection string.
-                                            aDataModuleInstance.AddConnectionString(DataModuleInstance.ConnectionStringKind.OleDb, aXElementState.Attribute("VALUE").Value);
+                                            aDataModuleInstance.AddConnectionString(DataModuleInstance.ConnectionStringKind.OleDb, aXConnectionString.Attribute("VALUE").Value);
                                         }
                                     }
 
@@ -1910,32 +1910,32 @@ namespace alrorio.application
                             {
                                 foreach (XElement aRow in aNodes)
                                 {
-                                    UISetting aNetDefaultUISetting = new UISetting();
+                                    UISetting aUISetting = new UISetting();
 
-                                    aNetDefaultUISetting.Id = aRow.Attribute("ID").Value;
-                                    aNetDefaultUISetting.DefaultUICulture = aRow.Attribute("DEFAULTUICULTURE").Value;
+                                    aUISetting.Id = aRow.Attribute("ID").Value;
+                                    aUISetting.DefaultUICulture = aRow.Attribute("DEFAULTUICULTURE").Value;
                                     if (aRow.Attribute("THEME") != null)
                                     {
-                                        aNetDefaultUISetting.Theme = aRow.Attribute("THEME").Value;
+                                        aUISetting.Theme = aRow.Attribute("THEME").Value;
                                     }
                                     else
                                     {
-                                        aNetDefaultUISetting.Theme = "MinLight";
+                                        aUISetting.Theme = "MinLight";
                                     }
                                     if (aRow.Attribute("PROVIDERDOMAINID") != null)
                                     {
-                                        aNetDefaultUISetting.ProviderDomainId = Int64.Parse(aRow.Attribute("PROVIDERDOMAINID").Value);
+                                        aUISetting.ProviderDomainId = Int64.Parse(aRow.Attribute("PROVIDERDOMAINID").Value);
                                     }
                                     if (aRow.Attribute("APPLICATIONINSTANCENAME") != null)
                                     {
-                                        aNetDefaultUISetting.ApplicationInstanceName = aRow.Attribute("APPLICATIONINSTANCENAME").Value;
+                                        aUISetting.ApplicationInstanceName = aRow.Attribute("APPLICATIONINSTANCENAME").Value;
                                     }
 
                                     // On a repeated Id the first entry read is kept; later ones
                                     // are ignored without error.
-                                    if (myLocalUISettings.ContainsKey(aNetDefaultUISetting.Id) == false)
+                                    if (myLocalUISettings.ContainsKey(aUISetting.Id) == false)
                                     {
-                                        myLocalUISettings.Add(aNetDefaultUISetting.Id, aNetDefaultUISetting);
+                                        myLocalUISettings.Add(aUISetting.Id, aUISetting);
                                     }
                                 }
                             }
@@ -2112,7 +2112,7 @@ namespace alrorio.application
                         }
 
                         // Chargement complémentaire
-                        var aCompheres =
+                        var aJoinedRows =
                         from r in myLocalPlatformDataset.APPLICATIONMODULE.Join
                         (
                             myLocalPlatformDataset.APPLICATIONMODULEINSTANCE,
@@ -2127,8 +2127,8 @@ namespace alrorio.application
                         where (r.o2.NAME == myApplicationInstanceName)
                         select r;
 
-                        var aApplications = from res in aCompheres select res.o1.o1;
-                        List<PlatformDataset.APPLICATIONMODULERow> aApplicationModuleRows = aApplications.ToList<PlatformDataset.APPLICATIONMODULERow>();
+                        var aApplicationModules = from res in aJoinedRows select res.o1.o1;
+                        List<PlatformDataset.APPLICATIONMODULERow> aApplicationModuleRows = aApplicationModules.ToList<PlatformDataset.APPLICATIONMODULERow>();
 
                         List<string> aBusinessLibraryStrings = new List<string>();
                         foreach (PlatformDataset.APPLICATIONMODULERow aRow in aApplicationModuleRows)
@@ -2137,8 +2137,8 @@ namespace alrorio.application
                             {
                                 // Library names are split on commas, trimmed and deduplicated
                                 // by exact text, so "A, B" and "A,B" give the same entries.
-                                List<string> buffer = aRow.BUSINESSLIBRARYSTRING.Split(new[] { ',' }).Select(e => e.Trim()).ToList();
-                                foreach (string aBusinessLibraryString in buffer)
+                                List<string> aRowBusinessLibraryStrings = aRow.BUSINESSLIBRARYSTRING.Split(new[] { ',' }).Select(e => e.Trim()).ToList();
+                                foreach (string aBusinessLibraryString in aRowBusinessLibraryStrings)
                                 {
                                     if (aBusinessLibraryStrings.Contains(aBusinessLibraryString) == false)
                                     {
