@@ -476,7 +476,7 @@ namespace alrorio.application
         public void Start()
         {
             // Ouverture de la trace fonctionnelle
-            TaskResult aTaskResult = myTaskLog.AddTaskMessage(@"Application Start",
+            myTaskLog.AddTaskMessage(@"Application Start",
                 TaskResult.TaskResultCriticality.Forced, "");
 
             // Execution du chargement
@@ -862,11 +862,11 @@ namespace alrorio.application
 
                 if (aApplicationModules.Length > 0)
                 {
-                    PlatformDataset.APPLICATIONMODULEINSTANCERow[] aApplicationModuleInstances = (PlatformDataset.APPLICATIONMODULEINSTANCERow[])aApplicationModules[0].GetAPPLICATIONMODULEINSTANCERows();
+                    PlatformDataset.APPLICATIONMODULEINSTANCERow[] aApplicationModuleInstances = aApplicationModules[0].GetAPPLICATIONMODULEINSTANCERows();
 
                     if (aApplicationModuleInstances.Length > 0)
                     {
-                        PlatformDataset.APPLICATIONMODULEINSTANCERow aApplicationModuleInstance = (PlatformDataset.APPLICATIONMODULEINSTANCERow)aApplicationModuleInstances[0];
+                        PlatformDataset.APPLICATIONMODULEINSTANCERow aApplicationModuleInstance = aApplicationModuleInstances[0];
 
                         if (!aApplicationModuleInstance.IsFULLURLNull())
                         {
@@ -2008,10 +2008,9 @@ namespace alrorio.application
             try
             {
                 DbConnectionManager aDbConnectionManager = new DbConnectionManager(this);
-                PlatformDataset aPlatformDataset = myLocalPlatformDataset;
                 // The shared dataset is emptied first. On failure it can remain empty or partly
                 // filled, and later lookups then return null or "".
-                aPlatformDataset.Clear();
+                myLocalPlatformDataset.Clear();
                 aSubTaskLog.AddTaskCheckpoint("Créate Service Connection", TaskResult.TaskResultCriticality.Forced, "");
 
                 {
