@@ -914,17 +914,17 @@ namespace alrorio.application
 
         public string GetApplicationModuleInstanceFolder(string aName)
         {
-            string aUrl = "";
+            string aFolder = "";
 
             PlatformDataset.APPLICATIONMODULEINSTANCERow aApplicationModuleInstance = null;
             aApplicationModuleInstance = GetApplicationModuleInstance(aName);
 
             if (aApplicationModuleInstance != null)
             {
-                aUrl = aApplicationModuleInstance.FULLPATH;
+                aFolder = aApplicationModuleInstance.FULLPATH;
             }
 
-            return aUrl;
+            return aFolder;
         }
 
         /// <summary>

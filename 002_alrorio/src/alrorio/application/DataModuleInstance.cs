@@ -130,35 +130,35 @@ namespace alrorio.application
 				case DataModuleKind.DataBase:
 					if ((_connectionStrings.Count > 0) && (_connectionStrings.Contains("OLEDB")))
 					{
-						string ConnectionString = (string) _connectionStrings["OLEDB"];
+						string connectionString = (string) _connectionStrings["OLEDB"];
 						// Keys are matched on an upper-cased copy, but the value is cut from the
 						// original string, so it keeps its case; both strings have the same
 						// length, so the offsets line up.
-						if (ConnectionString.ToUpper().IndexOf("DATA SOURCE=") > -1)
+						if (connectionString.ToUpper().IndexOf("DATA SOURCE=") > -1)
 						{
-							int a = ConnectionString.ToUpper().IndexOf("DATA SOURCE=") + "DATA SOURCE=".Length;
-							dataSource = ReadValue(ConnectionString, a);
+							int start = connectionString.ToUpper().IndexOf("DATA SOURCE=") + "DATA SOURCE=".Length;
+							dataSource = ReadValue(connectionString, start);
 						}
-						if (ConnectionString.ToUpper().IndexOf("INITIAL CATALOG=") > -1)
+						if (connectionString.ToUpper().IndexOf("INITIAL CATALOG=") > -1)
 						{
-							int a = ConnectionString.ToUpper().IndexOf("INITIAL CATALOG=") + "INITIAL CATALOG=".Length;
-							instanceName = ReadValue(ConnectionString, a);
+							int start = connectionString.ToUpper().IndexOf("INITIAL CATALOG=") + "INITIAL CATALOG=".Length;
+							instanceName = ReadValue(connectionString, start);
 						}
 						// The database name comes from the user ID only when the data source
 						// contains "ORACLE", and from DATABASE= only for the other listed
 						// provider; otherwise it stays empty.
 						if (dataSource.ToUpper().Contains("ORACLE"))
 						{
-							if (ConnectionString.ToUpper().IndexOf("USER ID=") > -1)
+							if (connectionString.ToUpper().IndexOf("USER ID=") > -1)
 							{
-								int a = ConnectionString.ToUpper().IndexOf("USER ID=") + "USER ID=".Length;
-								databaseName = ReadValue(ConnectionString, a);
+								int start = connectionString.ToUpper().IndexOf("USER ID=") + "USER ID=".Length;
+								databaseName = ReadValue(connectionString, start);
 							}
 						}
-						else if ((dataSource.ToUpper().Contains("SYNEVEX.TOOLS.ODBC")) && (ConnectionString.ToUpper().IndexOf("DATABASE=") > -1))
+						else if ((dataSource.ToUpper().Contains("SYNEVEX.TOOLS.ODBC")) && (connectionString.ToUpper().IndexOf("DATABASE=") > -1))
 						{
-							int a = ConnectionString.ToUpper().IndexOf("DATABASE=") + "DATABASE=".Length;
-							databaseName = ReadValue(ConnectionString, a);
+							int start = connectionString.ToUpper().IndexOf("DATABASE=") + "DATABASE=".Length;
+							databaseName = ReadValue(connectionString, start);
 						}
 					}
 					break;
