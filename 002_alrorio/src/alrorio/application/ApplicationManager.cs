@@ -530,11 +530,11 @@ namespace alrorio.application
 
         public Credential GetCredential(string aName)
         {
-            Credential aCredential = new Credential();
-            aCredential.Name = "";
+            Credential aEmptyCredential = new Credential();
+            aEmptyCredential.Name = "";
             // Never returns null. An unknown name gives an empty credential, so callers pass an
             // empty login and password to the services instead of failing on null.
-            return (from c in myCredentials where c.Name == aName select c).FirstOrDefault() ?? aCredential;
+            return (from c in myCredentials where c.Name == aName select c).FirstOrDefault() ?? aEmptyCredential;
         }
 
         public void AddDataModuleInstance(DataModuleInstance aDataModuleInstance)
@@ -1040,17 +1040,17 @@ namespace alrorio.application
 
         public Hashtable GetDatabaseNames()
         {
-            Hashtable aHashtable = new Hashtable();
+            Hashtable aDatabaseNames = new Hashtable();
 
             foreach (DictionaryEntry aEntry in myLocalDataModuleInstances)
             {
                 DataModuleInstance aDataModuleInstance = (DataModuleInstance)aEntry.Value;
                 // Keys repeat the upper-cased keys of the source table, so Add cannot meet a
                 // duplicate here.
-                aHashtable.Add(aDataModuleInstance.DataModuleName.ToUpper(), aDataModuleInstance.GetDatabaseName());
+                aDatabaseNames.Add(aDataModuleInstance.DataModuleName.ToUpper(), aDataModuleInstance.GetDatabaseName());
             }
 
-            return aHashtable;
+            return aDatabaseNames;
         }
 
         public DataModuleInstance GetDataModuleInstanceWithName(string aDataModuleName)
@@ -1113,7 +1113,7 @@ namespace alrorio.application
 
         public string ConvertToHtml(string aText)
         {
-            StringBuilder aRetString = new StringBuilder();
+            StringBuilder aHtml = new StringBuilder();
 
             if (aText != null)
             {
@@ -1122,13 +1122,13 @@ namespace alrorio.application
                     // Every character other than a letter or digit becomes a numeric character
                     // reference, e.g. "a b" becomes "a&#32;b". A null text gives "".
                     if (char.IsLetterOrDigit(aChar))
-                        aRetString.Append(aChar);
+                        aHtml.Append(aChar);
                     else
-                        aRetString.Append(string.Format("&#{0};", (int)aChar));
+                        aHtml.Append(string.Format("&#{0};", (int)aChar));
                 }
             }
 
-            return aRetString.ToString();
+            return aHtml.ToString();
         }
 
         /// <summary>
@@ -2333,7 +2333,7 @@ namespace alrorio.application
         public static string GetRandomPassword(int aLength)
         {
             string aPossibilities = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
-            char[] aStringChar = new char[aLength];
+            char[] aPasswordChars = new char[aLength];
 
             using (RNGCryptoServiceProvider aRandom = new RNGCryptoServiceProvider())
             {
@@ -2343,11 +2343,11 @@ namespace alrorio.application
                 {
                     aRandom.GetBytes(aBuffer);
                     uint aValue = BitConverter.ToUInt32(aBuffer, 0);
-                    aStringChar[i] = aPossibilities[(int)(aValue % (uint)aPossibilities.Length)];
+                    aPasswordChars[i] = aPossibilities[(int)(aValue % (uint)aPossibilities.Length)];
                 }
             }
 
-            return new String(aStringChar);
+            return new String(aPasswordChars);
         }
     
         #endregion
