@@ -42,7 +42,7 @@ namespace alrorio.data
 				StreamReader l_StreamReader = null;
 				StringReader l_StringReader = null;
 
-				string l_FileNameDirect = "";
+				string l_FieldValue = "";
 				
 				switch (aInformationReference.DataSourceKind)
 				{
@@ -71,7 +71,7 @@ namespace alrorio.data
 						l_ReferedObject = l_Serializer.Deserialize(XmlReader.Create(l_StringReader));
 						break;
 					case DataSourceKind.OleDbDataField:
-						l_FileNameDirect = "";
+						l_FieldValue = "";
 						if (aInformationReference.DataQuery != null && aDbConnectionManager != null)
 						{
 
@@ -88,9 +88,9 @@ namespace alrorio.data
 								{
 									// Only the first row is used; the field content is the XML
 									// itself, not a path.
-									l_FileNameDirect = l_DataReader[aInformationReference.DataFieldName].ToString();
+									l_FieldValue = l_DataReader[aInformationReference.DataFieldName].ToString();
 									l_Serializer = new XmlSerializer(aObjectType);
-									l_StringReader = new StringReader(l_FileNameDirect);
+									l_StringReader = new StringReader(l_FieldValue);
 									l_ReferedObject = l_Serializer.Deserialize(XmlReader.Create(l_StringReader));
 								}
 
@@ -104,7 +104,7 @@ namespace alrorio.data
 						break;
 
 					case DataSourceKind.OleDbFilePath:
-						l_FileNameDirect = "";
+						l_FieldValue = "";
 						if (aInformationReference.DataQuery != null && aDbConnectionManager != null)
 						{
 							var openDataConnectionTask = aDbConnectionManager.OpenOleDbConnection_WithDataModule(((DbDataQuery)aInformationReference.DataQuery).DataModule);
@@ -121,12 +121,12 @@ namespace alrorio.data
 									// Here the field holds a file path, checked with File.Exists
 									// before reading; unlike SimpleFilePath it is not passed
 									// through DataExpression.
-									l_FileNameDirect = l_DataReader[aInformationReference.DataFieldName].ToString();
+									l_FieldValue = l_DataReader[aInformationReference.DataFieldName].ToString();
 
-									if (File.Exists(l_FileNameDirect))
+									if (File.Exists(l_FieldValue))
 									{
 										l_Serializer = new XmlSerializer(aObjectType);
-										using (l_StreamReader = new StreamReader(l_FileNameDirect))
+										using (l_StreamReader = new StreamReader(l_FieldValue))
 										{
 											l_ReferedObject = l_Serializer.Deserialize(XmlReader.Create(l_StreamReader));
 										}
@@ -138,7 +138,7 @@ namespace alrorio.data
 						break;
 
 					case DataSourceKind.OleDbSingleline:
-						l_FileNameDirect = "";
+						l_FieldValue = "";
 						if (aInformationReference.DataQuery != null && aDbDataIdField != null && aDbDataValueField != null && aDbConnectionManager != null)
 						{
 							var openDataConnectionTask = aDbConnectionManager.OpenOleDbConnection_WithDataModule(((DbDataQuery)aInformationReference.DataQuery).DataModule);
@@ -162,9 +162,9 @@ namespace alrorio.data
 								{
 									// The value column is taken from aDbDataValueField's name
 									// rather than from DataFieldName.
-									l_FileNameDirect = l_DataReader[aDbDataValueField.GetName()].ToString();
+									l_FieldValue = l_DataReader[aDbDataValueField.GetName()].ToString();
 									l_Serializer = new XmlSerializer(aObjectType);
-									l_StringReader = new StringReader(l_FileNameDirect);
+									l_StringReader = new StringReader(l_FieldValue);
 									l_ReferedObject = l_Serializer.Deserialize(XmlReader.Create(l_StringReader));
 								}
 							}
