@@ -75,13 +75,13 @@ namespace alrorio.data
 						if (aInformationReference.DataQuery != null && aDbConnectionManager != null)
 						{
 
-							var openDataConnectionTask = aDbConnectionManager.OpenOleDbConnection_WithDataModule(((DbDataQuery)aInformationReference.DataQuery).DataModule);
+							var openDataConnectionTask = aDbConnectionManager.OpenOleDbConnection_WithDataModule(aInformationReference.DataQuery.DataModule);
 							
 							if (!openDataConnectionTask.HasTaskErrorsOrExceptions())
 							{
 								OleDbDataReader l_DataReader = null;
 
-								TaskLog l_QueryTaskLog = aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, ref l_DataReader);
+								TaskLog l_QueryTaskLog = aDbConnectionManager.ExecuteDbDataQuery(aInformationReference.DataQuery, ref l_DataReader);
 								aTaskLog.AddTaskResults(l_QueryTaskLog);
 								// The check reads the query's own log, not the caller's.
 								if (!l_QueryTaskLog.HasTaskErrorsOrExceptions() && l_DataReader.Read())
@@ -107,13 +107,13 @@ namespace alrorio.data
 						l_FieldValue = "";
 						if (aInformationReference.DataQuery != null && aDbConnectionManager != null)
 						{
-							var openDataConnectionTask = aDbConnectionManager.OpenOleDbConnection_WithDataModule(((DbDataQuery)aInformationReference.DataQuery).DataModule);
+							var openDataConnectionTask = aDbConnectionManager.OpenOleDbConnection_WithDataModule(aInformationReference.DataQuery.DataModule);
 
 							if (!openDataConnectionTask.HasTaskErrorsOrExceptions())
 							{
 								OleDbDataReader l_DataReader = null;
 
-								TaskLog l_QueryTaskLog = aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, ref l_DataReader);
+								TaskLog l_QueryTaskLog = aDbConnectionManager.ExecuteDbDataQuery(aInformationReference.DataQuery, ref l_DataReader);
 								aTaskLog.AddTaskResults(l_QueryTaskLog);
 								
 								if (!l_QueryTaskLog.HasTaskErrorsOrExceptions() && l_DataReader.Read())
@@ -141,7 +141,7 @@ namespace alrorio.data
 						l_FieldValue = "";
 						if (aInformationReference.DataQuery != null && aDbDataIdField != null && aDbDataValueField != null && aDbConnectionManager != null)
 						{
-							var openDataConnectionTask = aDbConnectionManager.OpenOleDbConnection_WithDataModule(((DbDataQuery)aInformationReference.DataQuery).DataModule);
+							var openDataConnectionTask = aDbConnectionManager.OpenOleDbConnection_WithDataModule(aInformationReference.DataQuery.DataModule);
 
 							if (!openDataConnectionTask.HasTaskErrorsOrExceptions())
 							{
@@ -156,7 +156,7 @@ namespace alrorio.data
 									IdFields = new List<DbDataField> { aDbDataIdField }
 								};
 
-								TaskLog l_QueryTaskLog = aDbConnectionManager.ExecuteDbDataQuery((DbDataQuery)aInformationReference.DataQuery, ref l_DataReader);
+								TaskLog l_QueryTaskLog = aDbConnectionManager.ExecuteDbDataQuery(aInformationReference.DataQuery, ref l_DataReader);
 								aTaskLog.AddTaskResults(l_QueryTaskLog);
 								if (!l_QueryTaskLog.HasTaskErrorsOrExceptions() && l_DataReader.Read())
 								{
