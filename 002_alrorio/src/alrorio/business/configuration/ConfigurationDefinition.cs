@@ -97,7 +97,7 @@ namespace alrorio.business.configuration
                     !myTargetGroupIds.Contains(myInformationConfigurationStatement.TargetGroupId.ToUpper()) &&
                     (aTargetKind == null || myInformationConfigurationStatement.TargetKind == aTargetKind))
                 {
-                    (myTargetGroupIds as List<string>).Add(myInformationConfigurationStatement.TargetGroupId.ToUpper());
+                    myTargetGroupIds.Add(myInformationConfigurationStatement.TargetGroupId.ToUpper());
                 }
             }
 
@@ -126,7 +126,7 @@ namespace alrorio.business.configuration
                     // The title comes from the first statement seen for the group. Titles on later
                     // statements of the same group are ignored.
                     myBusinessObjectCode.Title = myInformationConfigurationStatement.TargetGroupTitle;
-                    (myBusinessObjectCodes as List<BusinessObjectCode>).Add(myBusinessObjectCode);
+                    myBusinessObjectCodes.Add(myBusinessObjectCode);
                 }
             }
 

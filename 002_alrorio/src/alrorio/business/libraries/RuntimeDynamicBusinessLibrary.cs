@@ -159,7 +159,7 @@ namespace alrorio.business.libraries
                                 aCentralTaskLog.AddTaskResults(TaskLog.LoadFromXmlString(aWebRequestResult.TaskLog, false, aCentralTaskLog)); 
                                 if (!aCentralTaskLog.HasTaskErrorsOrExceptions()) 
                                 { 
-                                    aScriptDictionary = RuntimeScriptDictionary.LoadFromXmlString(aWebRequestResult.Value, false, aCentralTaskLog) as ScriptDictionary; 
+                                    aScriptDictionary = RuntimeScriptDictionary.LoadFromXmlString(aWebRequestResult.Value, false, aCentralTaskLog); 
                                     if (aScriptDictionary != null) 
                                     { 
                                         // rebuild dataExpression tree and InterpretationData elements 
@@ -172,7 +172,7 @@ namespace alrorio.business.libraries
                                 aCentralTaskLog.AddTaskResults(TaskLog.LoadFromXmlString(aWebRequestResult.TaskLog, false, aCentralTaskLog)); 
                                 if (!aCentralTaskLog.HasTaskErrorsOrExceptions()) 
                                 { 
-                                    aBusinessTaskDictionary = RuntimeBusinessTaskDictionary.LoadFromXmlString(aWebRequestResult.Value, false, aCentralTaskLog) as BusinessTaskDictionary; 
+                                    aBusinessTaskDictionary = RuntimeBusinessTaskDictionary.LoadFromXmlString(aWebRequestResult.Value, false, aCentralTaskLog); 
                                     if (aBusinessTaskDictionary!= null ) 
                                     { 
                                         foreach (BusinessTask aBusinessTask in aBusinessTaskDictionary.Tasks) 
