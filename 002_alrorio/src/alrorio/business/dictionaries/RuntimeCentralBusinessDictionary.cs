@@ -17,26 +17,26 @@ using draretra.business.objects;
 /// <summary>
 /// Dictionaries allows all business library
 /// Presentation Layer dictionaries class reading XML representation
-/// </sum>
+/// </summary>
 namespace alrorio.business.dictionaries
 {
     /// <summary>
     /// Presentation Layer Central Business Dictionairy class
-    /// </sum>
+    /// </summary>
     [XmlTypeAttribute("RuntimeCentralBusinessDictionary", Namespace = "http://www.w3.org/2001/galdevio.xsd")]
     [XmlRoot("centralBusinessDictionary", Namespace = "http://www.w3.org/2001/galdevio.xsd", IsNullable = false)]
     public class RuntimeCentralBusinessDictionary : CentralBusinessDictionary
     {
         /// <summary>
         /// Constructor
-        /// </sum>
+        /// </summary>
         public RuntimeCentralBusinessDictionary()
         {
         }
 
         /// <summary>
         /// Load the dictionnary from a local files
-        /// </sum>
+        /// </summary>
         /// <param name="aLibFolderPath">lib folder path on UI machine.</param>
         /// <returns>CentralBusinessDictionary</returns>
         private static RuntimeCentralBusinessDictionary GetCentralBusinessDictionaryFromLocalFile(string aLibFolderPath)
@@ -83,7 +83,7 @@ namespace alrorio.business.dictionaries
 
         /// <summary>
         /// Get the default core.galdevio
-        /// </sum>
+        /// </summary>
         /// <returns></returns>
         private static RuntimeCentralBusinessDictionary GetCentralBusinessDictionaryFromRuntimeResource()
         {
@@ -109,7 +109,7 @@ namespace alrorio.business.dictionaries
 
         /// <summary>
         /// Get the Central Business dictionary from the Web referential.
-        /// </sum>
+        /// </summary>
         /// <returns>CentralBusinessDictionary</returns>
         protected static RuntimeCentralBusinessDictionary GetDictionaryFromWebService()
         {
@@ -144,7 +144,7 @@ namespace alrorio.business.dictionaries
 
         /// <summary>
         /// Load the dictionary
-        /// </sum>
+        /// </summary>
         /// <param name="aTaskLog">TaskLog.</param>
         /// <param name="someDataSourceKinds">DataSources to use.</param>
         /// <param name="aLibFolderPath">Lib folder root path to use.</param>
@@ -207,7 +207,7 @@ namespace alrorio.business.dictionaries
 
         /// <summary>
         /// Load the dictionnairy from an XML string
-        /// </sum>
+        /// </summary>
         /// <param name="aXmlString">XML representation of the Dictionnary</param>
         /// <param name="aIsCheckXml">Validate the XML against the schemas</param>
         /// <param name="aLoadTaskLog">TaskLog receiving the loading results</param>

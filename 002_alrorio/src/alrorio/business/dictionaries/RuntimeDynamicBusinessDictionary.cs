@@ -15,49 +15,49 @@ using System.Collections.Generic;
 /// <summary>
 /// Dictionaries allows all business library
 /// Presentation Layer dictionaries class reading XML representation
-/// </sum>
+/// </summary>
 namespace alrorio.business.dictionaries
 {
     /// <summary>
     /// Presentation Layer Dynamic Business Dictionnary class
-    /// </sum>
+    /// </summary>
     public class RuntimeDynamicBusinessDictionary : DynamicBusinessDictionary
     {
         //-------------------------------------------------------------------
 
         /// <summary>
         /// Loading Mode
-        /// </sum>
+        /// </summary>
         public enum LoadingMode
         {
             /// <summary>
             /// Complete Loading
-            /// </sum>
+            /// </summary>
             All,
             /// <summary>
             /// Complete Business Entities Loading
-            /// </sum>
+            /// </summary>
             BusinessEntities,
             /// <summary>
             /// Complete Business Tasks Loading
-            /// </sum>
+            /// </summary>
             BusinessTasks,
             /// <summary>
             /// Complete Scripts Loading
-            /// </sum>
+            /// </summary>
             Scripts
         };
         //-------------------------------------------------------------------
         /// <summary>
         /// The dynamic business dictionary protected attribute function,
         /// to central business dictionary.
-        /// </sum>
+        /// </summary>
         protected RuntimeCentralBusinessDictionary myCentralBusinessDictionary;
 
         //-------------------------------------------------------------------
         /// <summary>
         /// Constructor of the dynamic business dictionary,
-        /// </sum>
+        /// </summary>
         /// <param name="aCentralBusinessDictionary">A central business dictionary object type is required</param>
         public RuntimeDynamicBusinessDictionary(RuntimeCentralBusinessDictionary aCentralBusinessDictionary)
         {
@@ -68,9 +68,9 @@ namespace alrorio.business.dictionaries
         //-------------------------------------------------------------------
         /// <summary>
         /// Load dynamic business library,
-        /// </sum>
-        /// <param name="someBusinessLibraryIds">A business library identification is required</param>b
-        /// <param name="someLoadingModes">Loading mode</param>b
+        /// </summary>
+        /// <param name="someBusinessLibraryIds">A business library identification is required</param>
+        /// <param name="someLoadingModes">Loading mode</param>
         /// <param name="aLibFolderPath">The library folder path is required</param>
         public virtual TaskLog Load(List<string> someBusinessLibraryIds, List<LoadingMode> someLoadingModes, List<DataSourceKind> someDataSourceKinds = null, string aLibFolderPath = null)
         {
@@ -132,7 +132,7 @@ namespace alrorio.business.dictionaries
         //-------------------------------------------------------------------
         /// <summary>
         /// Load completely dynamic business library,
-        /// </sum>
+        /// </summary>
         /// <param name="someBusinessLibraryIds">A business library identification is required</param>
         /// <param name="someLoadingModes">Loading mode</param>
         /// <param name="aLibFolderPath">The library folder path is required</param>

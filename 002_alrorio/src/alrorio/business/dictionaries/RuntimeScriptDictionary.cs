@@ -16,7 +16,7 @@ namespace alrorio.business.dictionaries
 {
     /// <summary>
     /// Presentation Layer Script Dictionnary class
-    /// </sum>
+    /// </summary>
     [XmlTypeAttribute("RuntimeScriptDictionary", Namespace = "http://www.w3.org/2001/galdevio.xsd")]
     [XmlRoot("scriptDictionary", Namespace = "http://www.w3.org/2001/galdevio.xsd", IsNullable = false)]
     public class RuntimeScriptDictionary : ScriptDictionary
@@ -24,7 +24,7 @@ namespace alrorio.business.dictionaries
         //-------------------------------------------------------------------
         /// <summary>
         /// RuntimeScriptDictionary constructor
-        /// </sum>
+        /// </summary>
         public RuntimeScriptDictionary()
         {
         }
@@ -32,7 +32,7 @@ namespace alrorio.business.dictionaries
         //-------------------------------------------------------------------
         /// <summary>
         /// RuntimeScriptDictionary constructor
-        /// </sum>
+        /// </summary>
         /// <param name="aRuntimeDynamicBusinessDictionary">RuntimeDynamicBusinessDictionary</param>
         /// <param name="someBusinessLibraryIds">List of library IDs</param>
         /// <param name="aIsConsiderUnbrowsableWords">Flag , consider notbrowsed words</param>
@@ -56,7 +56,7 @@ namespace alrorio.business.dictionaries
         //-------------------------------------------------------------------
         /// <summary>
         /// RuntimeScriptDictionary constructor
-        /// </sum>
+        /// </summary>
         /// <param name="aRuntimeDynamicBusinessLibrary">RuntimeDynamicBusinessLibrary</param>
         public RuntimeScriptDictionary(RuntimeDynamicBusinessLibrary aRuntimeDynamicBusinessLibrary)
         {
@@ -75,7 +75,7 @@ namespace alrorio.business.dictionaries
         //-------------------------------------------------------------------
         /// <summary>
         /// Load script dictionary from XML string
-        /// </sum>
+        /// </summary>
         /// <param name="aXmlString">Variable type string</param>
         /// <param name="aIsCheckXml">Validate the XML against the schemas</param>
         /// <param name="aLoadTaskLog">Variable type TaskLog</param>
