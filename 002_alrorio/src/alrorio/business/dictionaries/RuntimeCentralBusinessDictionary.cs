@@ -43,7 +43,7 @@ namespace alrorio.business.dictionaries
         {
             // Stays null when no path is given or no core.dkmx exists in the folder, so the caller
             // can try its next source.
-            RuntimeCentralBusinessDictionary lRCBD = null;
+            RuntimeCentralBusinessDictionary lCentralBusinessDictionary = null;
 
             // Special Case : 
             // Local File Path is defined by the UI-WEB but is on your UI Workstation
@@ -68,16 +68,16 @@ namespace alrorio.business.dictionaries
                     {
                         // The file is read as-is and not checked against the schemas; a malformed
                         // file throws out of this method into Load's catch.
-                        using (StreamReader sr = new StreamReader(lCentralBusinessDictionaryFilePath))
+                        using (StreamReader lStreamReader = new StreamReader(lCentralBusinessDictionaryFilePath))
                         {
-                            XmlSerializer xs = new XmlSerializer(typeof(RuntimeCentralBusinessDictionary));
-                            lRCBD = (RuntimeCentralBusinessDictionary)xs.Deserialize(sr);
+                            XmlSerializer lXmlSerializer = new XmlSerializer(typeof(RuntimeCentralBusinessDictionary));
+                            lCentralBusinessDictionary = (RuntimeCentralBusinessDictionary)lXmlSerializer.Deserialize(lStreamReader);
                         }
                     }
                 }
             }
 
-            return lRCBD;
+            return lCentralBusinessDictionary;
         }
 
 
@@ -89,7 +89,7 @@ namespace alrorio.business.dictionaries
         {
             // Stays null if the assembly cannot be resolved; a missing resource or malformed
             // content throws instead.
-            RuntimeCentralBusinessDictionary lRCBD = null;
+            RuntimeCentralBusinessDictionary lCentralBusinessDictionary = null;
 
             Assembly lCurrentAssembly = Assembly.Load("alrorio");
 
@@ -99,12 +99,12 @@ namespace alrorio.business.dictionaries
                 // moving or renaming core.dkmx in the project changes it.
                 using (Stream lStream = lCurrentAssembly.GetManifestResourceStream("alrorio.core.dkmx"))
                 {
-                    XmlSerializer xs = new XmlSerializer(typeof(RuntimeCentralBusinessDictionary));
-                    lRCBD = (RuntimeCentralBusinessDictionary)xs.Deserialize(lStream);
+                    XmlSerializer lXmlSerializer = new XmlSerializer(typeof(RuntimeCentralBusinessDictionary));
+                    lCentralBusinessDictionary = (RuntimeCentralBusinessDictionary)lXmlSerializer.Deserialize(lStream);
                 }
             }
 
-            return lRCBD;
+            return lCentralBusinessDictionary;
         }
 
         /// <summary>
@@ -125,16 +125,16 @@ namespace alrorio.business.dictionaries
                 // are requested.
                 WebRequestResult lWebResult = lWebservice.GetCentralDictionary("", "", BusinessObjectVisibility.LibraryMethodOnly);
 
-                TaskLog lSTL = new TaskLog();
+                TaskLog lLoadTaskLog = new TaskLog();
                 // The log returned by the service is parsed first; the dictionary is used only if
                 // that log has no errors or exceptions.
-                TaskLog lResultTaskLog = TaskLog.LoadFromXmlString(lWebResult.TaskLog, false, lSTL);
+                TaskLog lResultTaskLog = TaskLog.LoadFromXmlString(lWebResult.TaskLog, false, lLoadTaskLog);
 
                 if (!lResultTaskLog.HasTaskErrorsOrExceptions())
                 {
                     // Schema validation is off for the service payload, and any load problems go
                     // to a local log that is never reported.
-                    lDictionary = LoadFromXmlString(lWebResult.Value, false, lSTL);
+                    lDictionary = LoadFromXmlString(lWebResult.Value, false, lLoadTaskLog);
                 }
             }
             catch { }
@@ -162,7 +162,7 @@ namespace alrorio.business.dictionaries
             // folder is reached only if the embedded copy gives null.
             someDataSourceKinds = someDataSourceKinds ?? new List<DataSourceKind>(new DataSourceKind[] { DataSourceKind.DefaultFile, DataSourceKind.LocalFile });
 
-            TaskLog lLocalfileTaskLog = new TaskLog(TaskLog.LogMode.Default);
+            TaskLog lLoadTaskLog = new TaskLog(TaskLog.LogMode.Default);
 
             try
             {
@@ -194,13 +194,13 @@ namespace alrorio.business.dictionaries
             {
                 // An exception from one source ends the whole search, so later sources in the list
                 // are not tried.
-                lLocalfileTaskLog.AddTaskException(e, TaskResult.TaskResultCriticality.Critical, "");
+                lLoadTaskLog.AddTaskException(e, TaskResult.TaskResultCriticality.Critical, "");
             }
 
             // The caller's log receives entries only when something failed; it must be non-null,
             // or a failed load throws here.
-            if (lLocalfileTaskLog.HasTaskErrorsOrExceptionsOrWarnings())
-                aTaskLog.AddTaskResults(lLocalfileTaskLog);
+            if (lLoadTaskLog.HasTaskErrorsOrExceptionsOrWarnings())
+                aTaskLog.AddTaskResults(lLoadTaskLog);
 
             return lDictionary;
         }
@@ -269,8 +269,8 @@ namespace alrorio.business.dictionaries
                     XmlSerializer lXmlSerializer = new XmlSerializer(typeof(RuntimeCentralBusinessDictionary));
                     // The original string is parsed again for the serializer; the XDocument above
                     // is used only for validation.
-                    StringReader lSR = new StringReader(aXmlString);
-                    lDictionary = (RuntimeCentralBusinessDictionary)lXmlSerializer.Deserialize(XmlReader.Create(lSR));
+                    StringReader lStringReader = new StringReader(aXmlString);
+                    lDictionary = (RuntimeCentralBusinessDictionary)lXmlSerializer.Deserialize(XmlReader.Create(lStringReader));
                 }
 
             }

@@ -92,13 +92,13 @@ namespace alrorio.business.dictionaries
                 }
                 
                 // Load every business library inside the dictionary
-                foreach (String lCurrentDictionaryId in someBusinessLibraryIds)
+                foreach (String lCurrentBusinessLibraryId in someBusinessLibraryIds)
                 {
                     // Null ids are skipped. Ids are lower-cased, so "Sales" and "sales" share one
                     // slot in the loaded set.
-                    if (lCurrentDictionaryId != null)
+                    if (lCurrentBusinessLibraryId != null)
                     {
-                        string lBusinessLibraryId = lCurrentDictionaryId.ToLower();
+                        string lBusinessLibraryId = lCurrentBusinessLibraryId.ToLower();
 
                         // Reloading an id replaces the earlier entry. If the id is then not found
                         // centrally, the library stays removed and is not kept in its old state.
@@ -106,21 +106,21 @@ namespace alrorio.business.dictionaries
                             myLoadedBusinessLibraries.Remove(lBusinessLibraryId);
 
                         // Verify that the current dynamic business library is inside central dictionary
-                        BusinessLibrary lCurrentDLibDict = myCentralBusinessDictionary.GetBusinessLibraryWithId(lBusinessLibraryId);
+                        BusinessLibrary lCentralBusinessLibrary = myCentralBusinessDictionary.GetBusinessLibraryWithId(lBusinessLibraryId);
 
                         // Ids missing from the central dictionary are skipped without any log
                         // entry.
-                        if (lCurrentDLibDict != null)
+                        if (lCentralBusinessLibrary != null)
                         {
                             // Create a run dynamic business library
-                            RuntimeDynamicBusinessLibrary lRunDLib = new RuntimeDynamicBusinessLibrary(lCurrentDLibDict, aLibFolderPath);
+                            RuntimeDynamicBusinessLibrary lRuntimeBusinessLibrary = new RuntimeDynamicBusinessLibrary(lCentralBusinessLibrary, aLibFolderPath);
 
                             // The library is added only after Load returns, so an exception here
                             // leaves it absent and ends the loop for the remaining ids.
-                            lReturnTaskLog.AddTaskResults(lRunDLib.Load(someLoadingModes, someDataSourceKinds));
+                            lReturnTaskLog.AddTaskResults(lRuntimeBusinessLibrary.Load(someLoadingModes, someDataSourceKinds));
 
                             // Load into dictionary
-                            myLoadedBusinessLibraries.Add(lBusinessLibraryId, lRunDLib);
+                            myLoadedBusinessLibraries.Add(lBusinessLibraryId, lRuntimeBusinessLibrary);
                         }
                     }
                 }

@@ -46,9 +46,9 @@ namespace alrorio.business.dictionaries
 
                 // Each word is cloned, so changes to this dictionary's words do not affect the
                 // words held by the libraries.
-                foreach (DynamicScriptWord lCDsw in aRuntimeDynamicBusinessDictionary.GetScriptWords(someBusinessLibraryIds, aIsConsiderUnbrowsableWords).Values)
+                foreach (DynamicScriptWord lDynamicScriptWord in aRuntimeDynamicBusinessDictionary.GetScriptWords(someBusinessLibraryIds, aIsConsiderUnbrowsableWords).Values)
                 {
-                    myScriptWords.Add(lCDsw.Clone());
+                    myScriptWords.Add(lDynamicScriptWord.Clone());
                 }
             }
         }
@@ -65,9 +65,9 @@ namespace alrorio.business.dictionaries
             {
                 myScriptWords = new List<ScriptWord>();
 
-                foreach (DynamicScriptWord lCDsw in aRuntimeDynamicBusinessLibrary.GetScriptWords().Values)
+                foreach (DynamicScriptWord lDynamicScriptWord in aRuntimeDynamicBusinessLibrary.GetScriptWords().Values)
                 {
-                    myScriptWords.Add(lCDsw.Clone());
+                    myScriptWords.Add(lDynamicScriptWord.Clone());
                 }
             }
         }
@@ -139,8 +139,8 @@ namespace alrorio.business.dictionaries
                     XmlSerializer lXmlSerializer = new XmlSerializer(typeof(RuntimeScriptDictionary));
                     // The serializer reads the original string again rather than the parsed
                     // XDocument.
-                    StringReader lSR = new StringReader(aXmlString);
-                    lScriptDictionnary = (RuntimeScriptDictionary)lXmlSerializer.Deserialize(XmlReader.Create(lSR));
+                    StringReader lStringReader = new StringReader(aXmlString);
+                    lScriptDictionnary = (RuntimeScriptDictionary)lXmlSerializer.Deserialize(XmlReader.Create(lStringReader));
                 }
             }
             catch (Exception e)
