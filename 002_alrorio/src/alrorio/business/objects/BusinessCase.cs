@@ -311,7 +311,7 @@ namespace alrorio.business.objects
     {
         /// <summary>
         /// DocumentResource constructor
-        /// </summary>a
+        /// </summary>
         /// <param name="aDocumentType">the type of the document (e.q : pdf)</param>
         /// <param name="aName">name of the document</param>
         /// <param name="aDescription">the document description</param>
@@ -393,7 +393,7 @@ namespace alrorio.business.objects
     {
         /// <summary>
         /// InternalMessage constructor
-        /// </summary>a
+        /// </summary>
         /// <param name="aId">the id of the message</param>
         /// <param name="aTitle">title of the message</param>
         /// <param name="aBody">the message body</param>
@@ -464,7 +464,7 @@ namespace alrorio.business.objects
     {
         /// <summary>
         /// News constructor
-        /// </summary>a
+        /// </summary>
         /// <param name="aId">the id of the news</param>
         /// <param name="aTitle">title of the news</param>
         /// <param name="aDescription">the news description</param>
