@@ -1,4 +1,4 @@
-// Namespaces imported by the first-commit files; they hold nothing.
+// Namespaces that files of this library import; they hold nothing.
 namespace draretra.utils { }
 namespace draretra.system.tools { }
 namespace draretra.business.profiles { }
