@@ -17,33 +17,33 @@ using draretra.business.objects;
 /// <summary>
 /// Dictionaries allows all business library
 /// Presentation Layer dictionaries class reading XML representation
-/// </sum>
+/// </summary>
 namespace alrorio.business.dictionaries
 {
     /// <summary>
     /// Presentation Layer Central Business Dictionairy class
-    /// </sum>
+    /// </summary>
     [XmlTypeAttribute("RuntimeCentralBusinessDictionary", Namespace = "http://www.w3.org/2001/galdevio.xsd")]
     [XmlRoot("centralBusinessDictionary", Namespace = "http://www.w3.org/2001/galdevio.xsd", IsNullable = false)]
     public class RuntimeCentralBusinessDictionary : CentralBusinessDictionary
     {
         /// <summary>
         /// Constructor
-        /// </sum>
+        /// </summary>
         public RuntimeCentralBusinessDictionary()
         {
         }
 
         /// <summary>
         /// Load the dictionnary from a local files
-        /// </sum>
+        /// </summary>
         /// <param name="aLibFolderPath">lib folder path on UI machine.</param>
         /// <returns>CentralBusinessDictionary</returns>
         private static RuntimeCentralBusinessDictionary GetCentralBusinessDictionaryFromLocalFile(string aLibFolderPath)
         {
             // Stays null when no path is given or no core.dkmx exists in the folder, so the caller
             // can try its next source.
-            RuntimeCentralBusinessDictionary lRCBD = null;
+            RuntimeCentralBusinessDictionary lCentralBusinessDictionary = null;
 
             // Special Case : 
             // Local File Path is defined by the UI-WEB but is on your UI Workstation
@@ -68,28 +68,28 @@ namespace alrorio.business.dictionaries
                     {
                         // The file is read as-is and not checked against the schemas; a malformed
                         // file throws out of this method into Load's catch.
-                        using (StreamReader sr = new StreamReader(lCentralBusinessDictionaryFilePath))
+                        using (StreamReader lStreamReader = new StreamReader(lCentralBusinessDictionaryFilePath))
                         {
-                            XmlSerializer xs = new XmlSerializer(typeof(RuntimeCentralBusinessDictionary));
-                            lRCBD = (RuntimeCentralBusinessDictionary)xs.Deserialize(sr);
+                            XmlSerializer lXmlSerializer = new XmlSerializer(typeof(RuntimeCentralBusinessDictionary));
+                            lCentralBusinessDictionary = (RuntimeCentralBusinessDictionary)lXmlSerializer.Deserialize(lStreamReader);
                         }
                     }
                 }
             }
 
-            return lRCBD;
+            return lCentralBusinessDictionary;
         }
 
 
         /// <summary>
         /// Get the default core.galdevio
-        /// </sum>
+        /// </summary>
         /// <returns></returns>
         private static RuntimeCentralBusinessDictionary GetCentralBusinessDictionaryFromRuntimeResource()
         {
             // Stays null if the assembly cannot be resolved; a missing resource or malformed
             // content throws instead.
-            RuntimeCentralBusinessDictionary lRCBD = null;
+            RuntimeCentralBusinessDictionary lCentralBusinessDictionary = null;
 
             Assembly lCurrentAssembly = Assembly.Load("alrorio");
 
@@ -99,17 +99,17 @@ namespace alrorio.business.dictionaries
                 // moving or renaming core.dkmx in the project changes it.
                 using (Stream lStream = lCurrentAssembly.GetManifestResourceStream("alrorio.core.dkmx"))
                 {
-                    XmlSerializer xs = new XmlSerializer(typeof(RuntimeCentralBusinessDictionary));
-                    lRCBD = (RuntimeCentralBusinessDictionary)xs.Deserialize(lStream);
+                    XmlSerializer lXmlSerializer = new XmlSerializer(typeof(RuntimeCentralBusinessDictionary));
+                    lCentralBusinessDictionary = (RuntimeCentralBusinessDictionary)lXmlSerializer.Deserialize(lStream);
                 }
             }
 
-            return lRCBD;
+            return lCentralBusinessDictionary;
         }
 
         /// <summary>
         /// Get the Central Business dictionary from the Web referential.
-        /// </sum>
+        /// </summary>
         /// <returns>CentralBusinessDictionary</returns>
         protected static RuntimeCentralBusinessDictionary GetDictionaryFromWebService()
         {
@@ -125,16 +125,16 @@ namespace alrorio.business.dictionaries
                 // are requested.
                 WebRequestResult lWebResult = lWebservice.GetCentralDictionary("", "", BusinessObjectVisibility.LibraryMethodOnly);
 
-                TaskLog lSTL = new TaskLog();
+                TaskLog lLoadTaskLog = new TaskLog();
                 // The log returned by the service is parsed first; the dictionary is used only if
                 // that log has no errors or exceptions.
-                TaskLog lResultTaskLog = TaskLog.LoadFromXmlString(lWebResult.TaskLog, false, lSTL);
+                TaskLog lResultTaskLog = TaskLog.LoadFromXmlString(lWebResult.TaskLog, false, lLoadTaskLog);
 
                 if (!lResultTaskLog.HasTaskErrorsOrExceptions())
                 {
                     // Schema validation is off for the service payload, and any load problems go
                     // to a local log that is never reported.
-                    lDictionary = LoadFromXmlString(lWebResult.Value, false, lSTL);
+                    lDictionary = LoadFromXmlString(lWebResult.Value, false, lLoadTaskLog);
                 }
             }
             catch { }
@@ -144,7 +144,7 @@ namespace alrorio.business.dictionaries
 
         /// <summary>
         /// Load the dictionary
-        /// </sum>
+        /// </summary>
         /// <param name="aTaskLog">TaskLog.</param>
         /// <param name="someDataSourceKinds">DataSources to use.</param>
         /// <param name="aLibFolderPath">Lib folder root path to use.</param>
@@ -162,7 +162,7 @@ namespace alrorio.business.dictionaries
             // folder is reached only if the embedded copy gives null.
             someDataSourceKinds = someDataSourceKinds ?? new List<DataSourceKind>(new DataSourceKind[] { DataSourceKind.DefaultFile, DataSourceKind.LocalFile });
 
-            TaskLog lLocalfileTaskLog = new TaskLog(TaskLog.LogMode.Default);
+            TaskLog lLoadTaskLog = new TaskLog(TaskLog.LogMode.Default);
 
             try
             {
@@ -194,20 +194,20 @@ namespace alrorio.business.dictionaries
             {
                 // An exception from one source ends the whole search, so later sources in the list
                 // are not tried.
-                lLocalfileTaskLog.AddTaskException(e, TaskResult.TaskResultCriticality.Critical, "");
+                lLoadTaskLog.AddTaskException(e, TaskResult.TaskResultCriticality.Critical, "");
             }
 
             // The caller's log receives entries only when something failed; it must be non-null,
             // or a failed load throws here.
-            if (lLocalfileTaskLog.HasTaskErrorsOrExceptionsOrWarnings())
-                aTaskLog.AddTaskResults(lLocalfileTaskLog);
+            if (lLoadTaskLog.HasTaskErrorsOrExceptionsOrWarnings())
+                aTaskLog.AddTaskResults(lLoadTaskLog);
 
             return lDictionary;
         }
 
         /// <summary>
         /// Load the dictionnairy from an XML string
-        /// </sum>
+        /// </summary>
         /// <param name="aXmlString">XML representation of the Dictionnary</param>
         /// <param name="aIsCheckXml">Validate the XML against the schemas</param>
         /// <param name="aLoadTaskLog">TaskLog receiving the loading results</param>
@@ -269,8 +269,8 @@ namespace alrorio.business.dictionaries
                     XmlSerializer lXmlSerializer = new XmlSerializer(typeof(RuntimeCentralBusinessDictionary));
                     // The original string is parsed again for the serializer; the XDocument above
                     // is used only for validation.
-                    StringReader lSR = new StringReader(aXmlString);
-                    lDictionary = (RuntimeCentralBusinessDictionary)lXmlSerializer.Deserialize(XmlReader.Create(lSR));
+                    StringReader lStringReader = new StringReader(aXmlString);
+                    lDictionary = (RuntimeCentralBusinessDictionary)lXmlSerializer.Deserialize(XmlReader.Create(lStringReader));
                 }
 
             }

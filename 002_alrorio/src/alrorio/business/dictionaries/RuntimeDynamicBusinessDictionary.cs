@@ -15,49 +15,49 @@ using System.Collections.Generic;
 /// <summary>
 /// Dictionaries allows all business library
 /// Presentation Layer dictionaries class reading XML representation
-/// </sum>
+/// </summary>
 namespace alrorio.business.dictionaries
 {
     /// <summary>
     /// Presentation Layer Dynamic Business Dictionnary class
-    /// </sum>
+    /// </summary>
     public class RuntimeDynamicBusinessDictionary : DynamicBusinessDictionary
     {
         //-------------------------------------------------------------------
 
         /// <summary>
         /// Loading Mode
-        /// </sum>
+        /// </summary>
         public enum LoadingMode
         {
             /// <summary>
             /// Complete Loading
-            /// </sum>
+            /// </summary>
             All,
             /// <summary>
             /// Complete Business Entities Loading
-            /// </sum>
+            /// </summary>
             BusinessEntities,
             /// <summary>
             /// Complete Business Tasks Loading
-            /// </sum>
+            /// </summary>
             BusinessTasks,
             /// <summary>
             /// Complete Scripts Loading
-            /// </sum>
+            /// </summary>
             Scripts
         };
         //-------------------------------------------------------------------
         /// <summary>
         /// The dynamic business dictionary protected attribute function,
         /// to central business dictionary.
-        /// </sum>
+        /// </summary>
         protected RuntimeCentralBusinessDictionary myCentralBusinessDictionary;
 
         //-------------------------------------------------------------------
         /// <summary>
         /// Constructor of the dynamic business dictionary,
-        /// </sum>
+        /// </summary>
         /// <param name="aCentralBusinessDictionary">A central business dictionary object type is required</param>
         public RuntimeDynamicBusinessDictionary(RuntimeCentralBusinessDictionary aCentralBusinessDictionary)
         {
@@ -68,9 +68,9 @@ namespace alrorio.business.dictionaries
         //-------------------------------------------------------------------
         /// <summary>
         /// Load dynamic business library,
-        /// </sum>
-        /// <param name="someBusinessLibraryIds">A business library identification is required</param>b
-        /// <param name="someLoadingModes">Loading mode</param>b
+        /// </summary>
+        /// <param name="someBusinessLibraryIds">A business library identification is required</param>
+        /// <param name="someLoadingModes">Loading mode</param>
         /// <param name="aLibFolderPath">The library folder path is required</param>
         public virtual TaskLog Load(List<string> someBusinessLibraryIds, List<LoadingMode> someLoadingModes, List<DataSourceKind> someDataSourceKinds = null, string aLibFolderPath = null)
         {
@@ -92,13 +92,13 @@ namespace alrorio.business.dictionaries
                 }
                 
                 // Load every business library inside the dictionary
-                foreach (String lCurrentDictionaryId in someBusinessLibraryIds)
+                foreach (String lCurrentBusinessLibraryId in someBusinessLibraryIds)
                 {
                     // Null ids are skipped. Ids are lower-cased, so "Sales" and "sales" share one
                     // slot in the loaded set.
-                    if (lCurrentDictionaryId != null)
+                    if (lCurrentBusinessLibraryId != null)
                     {
-                        string lBusinessLibraryId = lCurrentDictionaryId.ToLower();
+                        string lBusinessLibraryId = lCurrentBusinessLibraryId.ToLower();
 
                         // Reloading an id replaces the earlier entry. If the id is then not found
                         // centrally, the library stays removed and is not kept in its old state.
@@ -106,21 +106,21 @@ namespace alrorio.business.dictionaries
                             myLoadedBusinessLibraries.Remove(lBusinessLibraryId);
 
                         // Verify that the current dynamic business library is inside central dictionary
-                        BusinessLibrary lCurrentDLibDict = myCentralBusinessDictionary.GetBusinessLibraryWithId(lBusinessLibraryId);
+                        BusinessLibrary lCentralBusinessLibrary = myCentralBusinessDictionary.GetBusinessLibraryWithId(lBusinessLibraryId);
 
                         // Ids missing from the central dictionary are skipped without any log
                         // entry.
-                        if (lCurrentDLibDict != null)
+                        if (lCentralBusinessLibrary != null)
                         {
                             // Create a run dynamic business library
-                            RuntimeDynamicBusinessLibrary lRunDLib = new RuntimeDynamicBusinessLibrary(lCurrentDLibDict, aLibFolderPath);
+                            RuntimeDynamicBusinessLibrary lRuntimeBusinessLibrary = new RuntimeDynamicBusinessLibrary(lCentralBusinessLibrary, aLibFolderPath);
 
                             // The library is added only after Load returns, so an exception here
                             // leaves it absent and ends the loop for the remaining ids.
-                            lReturnTaskLog.AddTaskResults(lRunDLib.Load(someLoadingModes, someDataSourceKinds));
+                            lReturnTaskLog.AddTaskResults(lRuntimeBusinessLibrary.Load(someLoadingModes, someDataSourceKinds));
 
                             // Load into dictionary
-                            myLoadedBusinessLibraries.Add(lBusinessLibraryId, lRunDLib);
+                            myLoadedBusinessLibraries.Add(lBusinessLibraryId, lRuntimeBusinessLibrary);
                         }
                     }
                 }
@@ -132,7 +132,7 @@ namespace alrorio.business.dictionaries
         //-------------------------------------------------------------------
         /// <summary>
         /// Load completely dynamic business library,
-        /// </sum>
+        /// </summary>
         /// <param name="someBusinessLibraryIds">A business library identification is required</param>
         /// <param name="someLoadingModes">Loading mode</param>
         /// <param name="aLibFolderPath">The library folder path is required</param>

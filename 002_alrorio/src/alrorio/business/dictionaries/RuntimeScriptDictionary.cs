@@ -16,7 +16,7 @@ namespace alrorio.business.dictionaries
 {
     /// <summary>
     /// Presentation Layer Script Dictionnary class
-    /// </sum>
+    /// </summary>
     [XmlTypeAttribute("RuntimeScriptDictionary", Namespace = "http://www.w3.org/2001/galdevio.xsd")]
     [XmlRoot("scriptDictionary", Namespace = "http://www.w3.org/2001/galdevio.xsd", IsNullable = false)]
     public class RuntimeScriptDictionary : ScriptDictionary
@@ -24,7 +24,7 @@ namespace alrorio.business.dictionaries
         //-------------------------------------------------------------------
         /// <summary>
         /// RuntimeScriptDictionary constructor
-        /// </sum>
+        /// </summary>
         public RuntimeScriptDictionary()
         {
         }
@@ -32,7 +32,7 @@ namespace alrorio.business.dictionaries
         //-------------------------------------------------------------------
         /// <summary>
         /// RuntimeScriptDictionary constructor
-        /// </sum>
+        /// </summary>
         /// <param name="aRuntimeDynamicBusinessDictionary">RuntimeDynamicBusinessDictionary</param>
         /// <param name="someBusinessLibraryIds">List of library IDs</param>
         /// <param name="aIsConsiderUnbrowsableWords">Flag , consider notbrowsed words</param>
@@ -46,9 +46,9 @@ namespace alrorio.business.dictionaries
 
                 // Each word is cloned, so changes to this dictionary's words do not affect the
                 // words held by the libraries.
-                foreach (DynamicScriptWord lCDsw in aRuntimeDynamicBusinessDictionary.GetScriptWords(someBusinessLibraryIds, aIsConsiderUnbrowsableWords).Values)
+                foreach (DynamicScriptWord lDynamicScriptWord in aRuntimeDynamicBusinessDictionary.GetScriptWords(someBusinessLibraryIds, aIsConsiderUnbrowsableWords).Values)
                 {
-                    myScriptWords.Add(lCDsw.Clone());
+                    myScriptWords.Add(lDynamicScriptWord.Clone());
                 }
             }
         }
@@ -56,7 +56,7 @@ namespace alrorio.business.dictionaries
         //-------------------------------------------------------------------
         /// <summary>
         /// RuntimeScriptDictionary constructor
-        /// </sum>
+        /// </summary>
         /// <param name="aRuntimeDynamicBusinessLibrary">RuntimeDynamicBusinessLibrary</param>
         public RuntimeScriptDictionary(RuntimeDynamicBusinessLibrary aRuntimeDynamicBusinessLibrary)
         {
@@ -65,9 +65,9 @@ namespace alrorio.business.dictionaries
             {
                 myScriptWords = new List<ScriptWord>();
 
-                foreach (DynamicScriptWord lCDsw in aRuntimeDynamicBusinessLibrary.GetScriptWords().Values)
+                foreach (DynamicScriptWord lDynamicScriptWord in aRuntimeDynamicBusinessLibrary.GetScriptWords().Values)
                 {
-                    myScriptWords.Add(lCDsw.Clone());
+                    myScriptWords.Add(lDynamicScriptWord.Clone());
                 }
             }
         }
@@ -75,7 +75,7 @@ namespace alrorio.business.dictionaries
         //-------------------------------------------------------------------
         /// <summary>
         /// Load script dictionary from XML string
-        /// </sum>
+        /// </summary>
         /// <param name="aXmlString">Variable type string</param>
         /// <param name="aIsCheckXml">Validate the XML against the schemas</param>
         /// <param name="aLoadTaskLog">Variable type TaskLog</param>
@@ -139,8 +139,8 @@ namespace alrorio.business.dictionaries
                     XmlSerializer lXmlSerializer = new XmlSerializer(typeof(RuntimeScriptDictionary));
                     // The serializer reads the original string again rather than the parsed
                     // XDocument.
-                    StringReader lSR = new StringReader(aXmlString);
-                    lScriptDictionnary = (RuntimeScriptDictionary)lXmlSerializer.Deserialize(XmlReader.Create(lSR));
+                    StringReader lStringReader = new StringReader(aXmlString);
+                    lScriptDictionnary = (RuntimeScriptDictionary)lXmlSerializer.Deserialize(XmlReader.Create(lStringReader));
                 }
             }
             catch (Exception e)
