@@ -53,12 +53,12 @@ namespace alrorio.session
         /// </summary>
         public string GetSettingsFilePath()
         {
-            string str = "";
+            string settingsFilePath = "";
             if ((this.mySessionManager != null) && (this.myVisitor != null))
             {
-                str = this.mySessionManager.GetPlatformFolderPath() + @"Visitors/" + this.myVisitor.Id + @"/settings.xml";
+                settingsFilePath = this.mySessionManager.GetPlatformFolderPath() + @"Visitors/" + this.myVisitor.Id + @"/settings.xml";
             }
-            return str;
+            return settingsFilePath;
         }
 
         /// <summary>
@@ -77,16 +77,16 @@ namespace alrorio.session
         /// </summary>
         private Hashtable GetSettingsObjectsForModule(string aApplicationModuleName)
         {
-            Hashtable hashtable = new Hashtable();
+            Hashtable moduleSettingsObjects = new Hashtable();
             foreach (DictionaryEntry entry in this.mySettingsObjects)
             {
-                VisitorSettingsObject obj2 = (VisitorSettingsObject) entry.Value;
-                if (obj2.ApplicationModuleName == aApplicationModuleName.ToUpper())
+                VisitorSettingsObject settingsObject = (VisitorSettingsObject) entry.Value;
+                if (settingsObject.ApplicationModuleName == aApplicationModuleName.ToUpper())
                 {
-                    hashtable.Add(obj2.GetKey(), obj2);
+                    moduleSettingsObjects.Add(settingsObject.GetKey(), settingsObject);
                 }
             }
-            return hashtable;
+            return moduleSettingsObjects;
         }
 
         public Hashtable GetSettingsObjects()
@@ -111,7 +111,7 @@ namespace alrorio.session
         /// </summary>
         public VisitorSettingsObject GetSettingsObjectWithName(string aObjectName)
         {
-            VisitorSettingsObject obj2 = null;
+            VisitorSettingsObject settingsObject = null;
             string key = "";
             if (this.mySessionManager.CurrentVisitor.Navigation.CurrentBaseApplicationModule != null)
             {
@@ -124,9 +124,9 @@ namespace alrorio.session
             key = @"SESSION\" + aObjectName.ToUpper();
             if (this.mySettingsObjects.Contains(key))
             {
-                obj2 = (VisitorSettingsObject) this.mySettingsObjects[key];
+                settingsObject = (VisitorSettingsObject) this.mySettingsObjects[key];
             }
-            return obj2;
+            return settingsObject;
         }
 
         public bool IsSettingsObjectExists(string aApplicationModuleName, string aObjectName)
@@ -159,12 +159,12 @@ namespace alrorio.session
         public string GetSettingsObjectValue(string aApplicationModuleName, string aObjectName)
         {
             string key = (aApplicationModuleName + @"\" + aObjectName).ToUpper();
-            string str2 = null;
+            string settingValue = null;
             if (this.mySettingsObjects.Contains(key))
             {
-                str2 = ((VisitorSettingsObject) this.mySettingsObjects[key]).Value;
+                settingValue = ((VisitorSettingsObject) this.mySettingsObjects[key]).Value;
             }
-            return str2;
+            return settingValue;
         }
 
         /// <summary>
@@ -173,23 +173,23 @@ namespace alrorio.session
         /// </summary>
         public VisitorSettingsObject AddSettingsObject(string aApplicationModuleName, string aObjectName, string aSettingValue)
         {
-            VisitorSettingsObject obj2 = new VisitorSettingsObject(aApplicationModuleName, aObjectName, aSettingValue);
+            VisitorSettingsObject settingsObject = new VisitorSettingsObject(aApplicationModuleName, aObjectName, aSettingValue);
             this.RemoveSettingsObject(aApplicationModuleName, aObjectName);
             string key = (aApplicationModuleName + @"\" + aObjectName).ToUpper();
-            this.mySettingsObjects.Add(key, obj2);
-            return obj2;
+            this.mySettingsObjects.Add(key, settingsObject);
+            return settingsObject;
         }
 
         public bool RemoveSettingsObject(string aApplicationModuleName, string aObjectName)
         {
-            bool flag = false;
+            bool removed = false;
             string key = (aApplicationModuleName + @"\" + aObjectName).ToUpper();
             if (this.mySettingsObjects.ContainsKey(key))
             {
                 this.mySettingsObjects.Remove(key);
-                flag = true;
+                removed = true;
             }
-            return flag;
+            return removed;
         }
 
         /// <summary>
@@ -227,47 +227,47 @@ namespace alrorio.session
                     document.XmlResolver = null;
                     document.Load(settingsFilePath);
                     log.AddTaskCheckpoint("visitorsettings_file_loaded", TaskResult.TaskResultCriticality.None, this.mySessionManager.CurrentVisitor.Navigation.GetCurrentApplicationModuleName());
-                    XmlNodeList list = document.SelectNodes("visitor.ApplicationModule");
-                    foreach (XmlNode node in list)
+                    XmlNodeList userNodes = document.SelectNodes("visitor.ApplicationModule");
+                    foreach (XmlNode userNode in userNodes)
                     {
-                        if (node.Attributes["ID"] == null)
+                        if (userNode.Attributes["ID"] == null)
                         {
                             continue;
                         }
                         // Only the block whose ID matches the logged user's platform ID is used.
                         // The ID attribute is compared in upper case against the ID's ToString
                         // form.
-                        if (node.Attributes["ID"].InnerText.ToUpper() != this.mySessionManager.LogVisitor.PlatformUser.ID.ToString())
+                        if (userNode.Attributes["ID"].InnerText.ToUpper() != this.mySessionManager.LogVisitor.PlatformUser.ID.ToString())
                         {
                             continue;
                         }
-                        XmlNodeList list3 = node.SelectNodes("visitor.ApplicationModuleSetting");
-                        foreach (XmlNode moduleNode in list3)
+                        XmlNodeList moduleNodes = userNode.SelectNodes("visitor.ApplicationModuleSetting");
+                        foreach (XmlNode moduleNode in moduleNodes)
                         {
-                            string aApplicationModuleName = "";
+                            string applicationModuleName = "";
                             if (moduleNode.Attributes["Name"] != null)
                             {
-                                aApplicationModuleName = moduleNode.Attributes["Name"].InnerText;
+                                applicationModuleName = moduleNode.Attributes["Name"].InnerText;
                             }
                             // Single quotes are doubled so that a module name with an apostrophe
                             // still forms a valid DataTable filter. Settings for modules that are
                             // no longer in the platform table are dropped.
-                            DataRow[] rows = platformDataset.APPLICATIONMODULE.Select("NAME = '" + aApplicationModuleName.Replace("'", "''") + "'");
+                            DataRow[] rows = platformDataset.APPLICATIONMODULE.Select("NAME = '" + applicationModuleName.Replace("'", "''") + "'");
                             if (rows.Count() > 0)
                             {
-                                XmlNodeList list2 = moduleNode.SelectNodes("visitor.Settings");
-                                foreach (XmlNode node2 in list2)
+                                XmlNodeList settingNodes = moduleNode.SelectNodes("visitor.Settings");
+                                foreach (XmlNode settingNode in settingNodes)
                                 {
-                                    string aObjectName = "";
-                                    string aSettingValue = "";
-                                    if (node2.Attributes["Name"] != null)
+                                    string objectName = "";
+                                    string settingValue = "";
+                                    if (settingNode.Attributes["Name"] != null)
                                     {
-                                        aObjectName = node2.Attributes["Name"].InnerText;
+                                        objectName = settingNode.Attributes["Name"].InnerText;
                                     }
-                                    aSettingValue = node2.InnerText;
+                                    settingValue = settingNode.InnerText;
                                     // A setting that repeats a name in the same module replaces
                                     // the earlier one, so the last entry in the file wins.
-                                    this.AddSettingsObject(aApplicationModuleName, aObjectName, aSettingValue);
+                                    this.AddSettingsObject(applicationModuleName, objectName, settingValue);
                                 }
                             }
                         }
@@ -297,11 +297,11 @@ namespace alrorio.session
         /// </summary>
         public bool Save()
         {
-            bool flag = false;
+            bool saved = false;
             try
             {
-                XmlElement newChild;
-                XmlElement element2;
+                XmlElement moduleElement;
+                XmlElement settingElement;
                 string settingsFilePath = this.GetSettingsFilePath();
                 if (!Directory.Exists(Path.GetDirectoryName(settingsFilePath)))
                 {
@@ -310,40 +310,40 @@ namespace alrorio.session
                 XmlDocument document = new XmlDocument();
                 // The file holds a single element for the logged user, containing one child per
                 // available module and, inside each, one element per setting.
-                XmlElement element = document.CreateElement("visitor.ApplicationModule", "");
+                XmlElement userElement = document.CreateElement("visitor.ApplicationModule", "");
                 // When there is no platform user the ID attribute is left out, and Load then skips
                 // the block.
                 if (this.mySessionManager.LogVisitor.PlatformUser != null)
                 {
-                    element.SetAttribute("ID", this.mySessionManager.LogVisitor.PlatformUser.ID.ToString());
+                    userElement.SetAttribute("ID", this.mySessionManager.LogVisitor.PlatformUser.ID.ToString());
                 }
                 // Only modules the logged visitor can currently use are written, so settings for
                 // any other module are dropped from the file.
                 foreach (VisitorApplicationModule module in this.mySessionManager.LogVisitor.AvailableApplicationModules)
                 {
-                    newChild = (XmlElement) element.AppendChild(document.CreateElement("visitor.ApplicationModuleSetting", ""));
-                    newChild.SetAttribute("Name", module.Name);
-                    Hashtable hashtable = this.GetSettingsObjectsForModule(module.Name);
-                    foreach (DictionaryEntry entry in hashtable)
+                    moduleElement = (XmlElement) userElement.AppendChild(document.CreateElement("visitor.ApplicationModuleSetting", ""));
+                    moduleElement.SetAttribute("Name", module.Name);
+                    Hashtable moduleSettingsObjects = this.GetSettingsObjectsForModule(module.Name);
+                    foreach (DictionaryEntry entry in moduleSettingsObjects)
                     {
-                        VisitorSettingsObject obj2 = (VisitorSettingsObject) entry.Value;
-                        element2 = (XmlElement) newChild.AppendChild(document.CreateElement("visitor.Settings", ""));
-                        element2.SetAttribute("Name", obj2.Name);
-                        element2.InnerText = obj2.Value;
+                        VisitorSettingsObject settingsObject = (VisitorSettingsObject) entry.Value;
+                        settingElement = (XmlElement) moduleElement.AppendChild(document.CreateElement("visitor.Settings", ""));
+                        settingElement.SetAttribute("Name", settingsObject.Name);
+                        settingElement.InnerText = settingsObject.Value;
                     }
                 }
                 // The root element is attached only after it has been filled. A document can have
                 // just one root.
-                document.AppendChild(element);
+                document.AppendChild(userElement);
                 document.Save(settingsFilePath);
-                flag = true;
+                saved = true;
             }
             catch (Exception exception)
             {
-                flag = false;
+                saved = false;
                 this.mySessionManager.TaskLog.AddTaskException(exception, TaskResult.TaskResultCriticality.Minor, "");
             }
-            return flag;
+            return saved;
         }
     }
 }
