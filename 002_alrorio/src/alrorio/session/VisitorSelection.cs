@@ -140,17 +140,17 @@ namespace alrorio.session
 		public Hashtable GetSelectionObjectsOfApplicationModule(string aApplicationModuleName)
 		{
 			var lResult = new Hashtable();
-			foreach (DictionaryEntry lObject in mySelectionObjects)
+			foreach (DictionaryEntry lEntry in mySelectionObjects)
 			{
-				VisitorSelectionObject lVSO = default(VisitorSelectionObject);
-				lVSO = (VisitorSelectionObject)(lObject.Value);					
+				VisitorSelectionObject lSelectionObject = default(VisitorSelectionObject);
+				lSelectionObject = (VisitorSelectionObject)(lEntry.Value);					
 				// Compared in upper case, the form in which the selection object stores the
 				// module name.
-				if (lVSO.ApplicationModuleName==aApplicationModuleName.ToUpper())
+				if (lSelectionObject.ApplicationModuleName==aApplicationModuleName.ToUpper())
 				{
 					// The object's key is unique within the main table, so Add cannot meet a
 					// duplicate here.
-					lResult.Add(lVSO.GetKey(), lVSO);
+					lResult.Add(lSelectionObject.GetKey(), lSelectionObject);
 				}
 			}
 			return lResult;
@@ -320,15 +320,15 @@ namespace alrorio.session
 				
 					lXPathSelectNodeList = lDoc.SelectNodes("Selection");
 				
-					foreach (XmlNode lVisitor in lXPathSelectNodeList)
+					foreach (XmlNode lVisitorNode in lXPathSelectNodeList)
 					{
-						if (lVisitor.Attributes["ID"] != null)
+						if (lVisitorNode.Attributes["ID"] != null)
 						{
 							// Only the Selection element whose ID matches the platform user is
 							// read; the comparison upper-cases the file value only.
-							if (lVisitor.Attributes["ID"].InnerText.ToUpper() == myVisitor.PlatformUser.ID.ToString())
+							if (lVisitorNode.Attributes["ID"].InnerText.ToUpper() == myVisitor.PlatformUser.ID.ToString())
 							{
-								XmlNodeList lXPathSelectApplicationNodeList = lVisitor.SelectNodes("APPLICATIONMODULE");
+								XmlNodeList lXPathSelectApplicationNodeList = lVisitorNode.SelectNodes("APPLICATIONMODULE");
 				
 								foreach (XmlNode lAPPLICATIONMODULE in lXPathSelectApplicationNodeList)
 								{										
@@ -403,11 +403,11 @@ namespace alrorio.session
 						}
 					}					
 				}
-				catch (Exception ex)
+				catch (Exception lException)
 				{
 					// Any failure while reading is logged as fatal; objects added before the
 					// failure stay in the table.
-					lResult.AddTaskException(ex, TaskResult.TaskResultCriticality.Fatal, mySessionManager.CurrentVisitor.Navigation.GetCurrentApplicationModuleName());
+					lResult.AddTaskException(lException, TaskResult.TaskResultCriticality.Fatal, mySessionManager.CurrentVisitor.Navigation.GetCurrentApplicationModuleName());
 				}
 			}
 			
@@ -461,9 +461,9 @@ namespace alrorio.session
 					lAPPLICATIONMODULENode.SetAttribute("NAME", lAPPLICATIONMODULEROW.NAME);
 
 					Hashtable lSelectionObjects = this.GetSelectionObjectsOfApplicationModule(lAPPLICATIONMODULEROW.NAME);
-					foreach (DictionaryEntry lENTRY in lSelectionObjects)
+					foreach (DictionaryEntry lEntry in lSelectionObjects)
 					{										
-						VisitorSelectionObject lSelectionObject = (VisitorSelectionObject)(lENTRY.Value);
+						VisitorSelectionObject lSelectionObject = (VisitorSelectionObject)(lEntry.Value);
 				
 						XmlElement lObjectNode = (XmlElement)lAPPLICATIONMODULENode.AppendChild(lDoc.CreateElement("OBJECT", ""));			
 						lObjectNode.SetAttribute("NAME", lSelectionObject.EntityName);
