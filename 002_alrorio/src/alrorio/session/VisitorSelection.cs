@@ -302,7 +302,7 @@ namespace alrorio.session
 			}
 			lResult.Task_SetGeneralProperties("", @"Load Visitor.Selection [" + myVisitor.Id + @"] from Visitor.Session [" + mySessionManager.LogVisitor.Id + @"]", "");
 			string lFilePath = this.GetSelectionFilePath();
-			// A missing file is not an error; the log then has no exceptions and is rated level 1.
+			// A missing file is not an error; the log then has no exceptions and is rated Ok.
 			if (File.Exists(lFilePath))
 			{
 				try
@@ -315,7 +315,7 @@ namespace alrorio.session
 					lDoc.XmlResolver = null;
 					lDoc.Load(lFilePath);
 					
-					lResult.AddTaskCheckpoint("Load XML document", 0, mySessionManager.CurrentVisitor.Navigation.GetCurrentApplicationModuleName());
+					lResult.AddTaskCheckpoint("Load XML document", TaskResult.TaskResultCriticality.None, mySessionManager.CurrentVisitor.Navigation.GetCurrentApplicationModuleName());
 					XmlNodeList lXPathSelectNodeList = default(XmlNodeList);
 				
 					lXPathSelectNodeList = lDoc.SelectNodes("Selection");
@@ -411,8 +411,8 @@ namespace alrorio.session
 				}
 			}
 			
-			// Level 1 means no exceptions and no errors; warnings alone do not lower it.
-			lResult.SetResultLevel((!lResult.HasTaskExceptions() && !lResult.HasTaskErrors()) ? 1 : 0);
+			// Ok means no exceptions and no errors; warnings alone do not lower it.
+			lResult.SetResultLevel((!lResult.HasTaskExceptions() && !lResult.HasTaskErrors()) ? TaskResult.TaskResultLevel.Ok : TaskResult.TaskResultLevel.Error);
 
 			if ((!lResult.HasTaskExceptions() && !lResult.HasTaskErrors() && !lResult.HasTaskWarnings()))
 			{
@@ -445,7 +445,7 @@ namespace alrorio.session
 
 				var lDoc = new XmlDocument();
 
-				XmlElement lVisitorNode = (XmlElement)lDoc.CreateElement("Selection", "");
+				XmlElement lVisitorNode = lDoc.CreateElement("Selection", "");
 				// Without a platform user the ID attribute is left out, and Load then matches no
 				// Selection element.
 				if (myVisitor.PlatformUser != null)
