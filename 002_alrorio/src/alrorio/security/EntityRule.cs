@@ -81,7 +81,7 @@ namespace alrorio.security
         public void AddRule(PlatformDataset.PERMISSIONRow aPERMISSIONRow, SessionDataset.PLATFORMUSERRow aPLATFORMUSERRow, string aActionKind, ScriptInterpreter aScriptInterpreter)
         {
             string lSecureResult;
-            TaskLog lTaskLog = aScriptInterpreter.Interpret(aPERMISSIONRow["DEFINITIONSCRIPT"].ToString(), out lSecureResult);
+            aScriptInterpreter.Interpret(aPERMISSIONRow["DEFINITIONSCRIPT"].ToString(), out lSecureResult);
             bool lPERMISSIONDefinitionResult = lSecureResult.ToUpper() == "TRUE";
             bool lUserProfileRuleValue = true;
             bool lUserRuleValue = true;

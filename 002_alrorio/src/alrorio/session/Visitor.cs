@@ -788,8 +788,6 @@ namespace alrorio.session
         /// </summary>
         public string GetCompleteSectionNameOfUrl(string aUrl)
         {
-            string aCompleteSectionName = "";
-
             aUrl = aUrl.ToUpper();
 
             string myApplicationModuleName = "";
@@ -826,9 +824,7 @@ namespace alrorio.session
                 }
             }
 
-            aCompleteSectionName = GetCompleteSectionPageName(myApplicationModuleName, myLevel1Name, myLevel2Name, myLevel3Name, myLevel4Name);
-
-            return aCompleteSectionName;
+            return GetCompleteSectionPageName(myApplicationModuleName, myLevel1Name, myLevel2Name, myLevel3Name, myLevel4Name);
         }
         /// <summary>
         /// Retourne le nom complet d'un reférentiel limité au niveau demandé.
@@ -862,11 +858,7 @@ namespace alrorio.session
         {
             if (!aCompleteSectionName.Contains("$")) return aCompleteSectionName;
 
-            string myCompleteSectionName = "";
-
-            myCompleteSectionName = aCompleteSectionName.Substring(0, aCompleteSectionName.LastIndexOf("$"));
-
-            return myCompleteSectionName;
+            return aCompleteSectionName.Substring(0, aCompleteSectionName.LastIndexOf("$"));
         }
         /// <summary>
         /// Retourne le nom du module à partir du nom complet.
@@ -879,10 +871,7 @@ namespace alrorio.session
             if (!aCompleteSectionName.Contains("$"))
                 return aCompleteSectionName;
 
-            string myApplicationModuleName = "";
-            myApplicationModuleName = aCompleteSectionName.Substring(0, aCompleteSectionName.IndexOf("$"));
-
-            return myApplicationModuleName;
+            return aCompleteSectionName.Substring(0, aCompleteSectionName.IndexOf("$"));
         }
         /// <summary>
         /// Retourne le préfixe d'une url.
@@ -940,9 +929,7 @@ namespace alrorio.session
             bool myHasUniverse = aCompleteSectionName.Contains("Universe>");
             if (myHasUniverse)
             {
-                string myUniverseRestOfCompleteSectionName = aCompleteSectionName.Substring(aCompleteSectionName.IndexOf("Universe>") + "Universe>".Length);
-
-                return myUniverseRestOfCompleteSectionName;
+                return aCompleteSectionName.Substring(aCompleteSectionName.IndexOf("Universe>") + "Universe>".Length);
             }
             else
             {
@@ -1055,10 +1042,7 @@ namespace alrorio.session
 
         public VisitorSelectionObject AddSelectionObject(string aObjectName, string aSelectionDate, string[][] aStringTable)
         {
-            VisitorSelectionObject mySelectionObject = null;
-            mySelectionObject = mySelection.AddSelectionObject(Navigation.GetCurrentBaseApplicationModuleName(), aObjectName, aSelectionDate, aStringTable);
-
-            return mySelectionObject;
+            return mySelection.AddSelectionObject(Navigation.GetCurrentBaseApplicationModuleName(), aObjectName, aSelectionDate, aStringTable);
         }
         /// <summary>
         /// Supprime une sélection.
@@ -1086,12 +1070,8 @@ namespace alrorio.session
         /// </summary>
         public string GetSelectionObjectIdValue(string aObjectName, string aIdName)
         {
-            string myReturnValue = "";
-
             VisitorSelectionObject mySelectionObject = GetSelectionObject(aObjectName);
-            myReturnValue = mySelectionObject != null ? mySelectionObject.GetIdValue(aIdName) : "";
-
-            return myReturnValue;
+            return mySelectionObject != null ? mySelectionObject.GetIdValue(aIdName) : "";
         }
 
         /// <summary>
@@ -1139,12 +1119,8 @@ namespace alrorio.session
         /// </summary>
         public string GetSettingsObjectValue(string aObjectName)
         {
-            string myReturnValue = "";
-
             VisitorSettingsObject mySettingsObject = GetSettingsObject(aObjectName);
-            myReturnValue = mySettingsObject != null ? mySettingsObject.Value : "";
-
-            return myReturnValue;
+            return mySettingsObject != null ? mySettingsObject.Value : "";
         }
         /// <summary>
         /// Retourne true si le paramètre exists.
@@ -1214,7 +1190,7 @@ namespace alrorio.session
         {
             // Stored under the current base module, not under "$", so it outranks the global value
             // in DefineUICulture for this module only.
-            VisitorSettingsObject myUICultureSettingsObject = AddSettingsObject("UICulture", aUICulture);
+            AddSettingsObject("UICulture", aUICulture);
 
             mySessionManager.SaveSettings();
 

@@ -222,8 +222,7 @@ namespace alrorio.session
 		public bool IsSelectionObjectExists(string aApplicationModuleName, string aObjectName)
 		{
 			var lKeyName = (aApplicationModuleName + "." + aObjectName).ToUpper();
-			var lOBjectExists = this.IsSelectionObjectExistsWithKeyName(lKeyName);
-			return lOBjectExists;
+			return this.IsSelectionObjectExistsWithKeyName(lKeyName);
 		}
 
 		public bool IsSelectionObjectExists(string aObjectName)
@@ -240,8 +239,7 @@ namespace alrorio.session
 
 		public bool IsSelectionObjectExistsWithKeyName(string aKeyName)
 		{
-			var lOBjectExists = mySelectionObjects.Contains(aKeyName);
-			return lOBjectExists;
+			return mySelectionObjects.Contains(aKeyName);
 		}
 		
 		public string SelectionObject_GetDate(string aApplicationModuleName, string aObjectName)

@@ -137,8 +137,7 @@ namespace alrorio.session
 		public string GetKey()
 		{
 			// Same "MODULE.OBJECT" upper-case form as the selection table keys.
-			var lResult = (myApplicationModuleName + "." + myEntityName).ToUpper();
-			return lResult;
+			return (myApplicationModuleName + "." + myEntityName).ToUpper();
 		}
 
 		public string GetIdValue(string aName)

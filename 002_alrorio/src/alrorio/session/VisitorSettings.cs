@@ -66,9 +66,7 @@ namespace alrorio.session
         /// </summary>
         public string GetSettingsFileFolder()
         {
-            string str = "";
-            str = Path.GetDirectoryName(this.GetSettingsFilePath());
-            return str;
+            return Path.GetDirectoryName(this.GetSettingsFilePath());
         }
 
         /// <summary>
@@ -210,11 +208,10 @@ namespace alrorio.session
             {
                 return log;
             }
-            TaskLog log2 = log;
             string taskTitle = "";
             string taskElementName = "visitorsettings_" + this.myVisitor.Id + "_" + this.mySessionManager.LogVisitor.Id;
             string taskContext = "";
-            log2.Task_SetGeneralProperties(taskTitle, taskElementName, taskContext);
+            log.Task_SetGeneralProperties(taskTitle, taskElementName, taskContext);
             string settingsFilePath = this.GetSettingsFilePath();
             if (File.Exists(settingsFilePath))
             {

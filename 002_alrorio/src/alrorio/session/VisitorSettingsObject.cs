@@ -68,8 +68,7 @@ namespace alrorio.session
         /// </summary>
         public string GetKey()
         {
-            string str = (this.myApplicationModuleName + @"\" + this.myName).ToUpper();
-            return str;
+            return (this.myApplicationModuleName + @"\" + this.myName).ToUpper();
         }
     }
 }
