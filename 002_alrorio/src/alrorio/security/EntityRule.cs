@@ -90,9 +90,9 @@ namespace alrorio.security
             // decides.
             if (aPLATFORMUSERRow != null & lPERMISSIONDefinitionResult)
             {
-                foreach (SessionDataset.PLATFORMUSER_PLATFORMUSERPROFILE_ASSIGNEDTORow aPLATFORMUSER_PLATFORMUSERPROFILE_ASSIGNEDTORow in aPLATFORMUSERRow.GetPLATFORMUSER_PLATFORMUSERPROFILE_ASSIGNEDTORows())
+                foreach (SessionDataset.PLATFORMUSER_PLATFORMUSERPROFILE_ASSIGNEDTORow lPLATFORMUSER_PLATFORMUSERPROFILE_ASSIGNEDTORow in aPLATFORMUSERRow.GetPLATFORMUSER_PLATFORMUSERPROFILE_ASSIGNEDTORows())
                 {
-                    var lPLATFORMUSERPROFILERow = aPLATFORMUSER_PLATFORMUSERPROFILE_ASSIGNEDTORow.PLATFORMUSERPROFILERow;
+                    var lPLATFORMUSERPROFILERow = lPLATFORMUSER_PLATFORMUSERPROFILE_ASSIGNEDTORow.PLATFORMUSERPROFILERow;
                     var lPLATFORMUSERPROFILERULERows = lPLATFORMUSERPROFILERow.GetPLATFORMUSERPROFILERULERows().Where(e => e.PERMISSION_ENTITYKIND == aPERMISSIONRow.ENTITYKIND && e.PERMISSION_ENTITYNAME == aPERMISSIONRow.ENTITYNAME);
                     if (lPLATFORMUSERPROFILERULERows.Count() > 0)
                     {
@@ -100,20 +100,20 @@ namespace alrorio.security
                         // column read is "RULE" plus the upper-cased action kind, e.g. "edit"
                         // reads RULEEDIT.
                         aScriptInterpreter.Interpret(lPLATFORMUSERPROFILERULERows.ElementAt(0)["RULE" + aActionKind.ToUpper()].ToString(), out lSecureResult);
-                        bool lMyPLATFORMUSERPROFILERULERowResult = lSecureResult.ToUpper() == "TRUE";
+                        bool lPLATFORMUSERPROFILERULERowResult = lSecureResult.ToUpper() == "TRUE";
                         // Each profile can only narrow access: one profile returning anything
                         // other than "TRUE" makes the combined profile value false.
-                        lUserProfileRuleValue &= lMyPLATFORMUSERPROFILERULERowResult;
+                        lUserProfileRuleValue &= lPLATFORMUSERPROFILERULERowResult;
                     }
                 }
                 var lPLATFORMUSERRULERows = aPLATFORMUSERRow.GetPLATFORMUSERRULERows().Where(e => e.PERMISSION_ENTITYKIND == aPERMISSIONRow.ENTITYKIND && e.PERMISSION_ENTITYNAME == aPERMISSIONRow.ENTITYNAME);
                 if (lPLATFORMUSERRULERows.Count() > 0)
                 {
                     aScriptInterpreter.Interpret(lPLATFORMUSERRULERows.ElementAt(0)["RULE" + aActionKind.ToUpper()].ToString(), out lSecureResult);
-                    bool lMyPLATFORMUSERRULERowResult = lSecureResult.ToUpper() == "TRUE";
+                    bool lPLATFORMUSERRULERowResult = lSecureResult.ToUpper() == "TRUE";
                     // The personal rule replaces its default rather than accumulating, since only
                     // one row is read.
-                    lUserRuleValue = lMyPLATFORMUSERRULERowResult;
+                    lUserRuleValue = lPLATFORMUSERRULERowResult;
                 }
             }
             aActionKind = aActionKind.ToUpper().Trim();

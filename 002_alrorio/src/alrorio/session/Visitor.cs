@@ -811,10 +811,10 @@ namespace alrorio.session
                     // The part after the last match of the path is split on "/"; a segment holding
                     // "." is taken as a file name and becomes an empty level. With no match, every
                     // part is empty and the result is "".
-                    int myStartIndex2 = aUrl.LastIndexOf(myApplicationModuleUrlAlt) + myApplicationModuleUrlAlt.Length;
-                    string myValue = aUrl.Substring(myStartIndex2, aUrl.Length - myStartIndex2).Replace("\\", "/");
+                    int myStartIndex = aUrl.LastIndexOf(myApplicationModuleUrlAlt) + myApplicationModuleUrlAlt.Length;
+                    string myRestOfUrl = aUrl.Substring(myStartIndex, aUrl.Length - myStartIndex).Replace("\\", "/");
 
-                    string[] myFileUrlSplit = myValue.Split('/');
+                    string[] myFileUrlSplit = myRestOfUrl.Split('/');
                     if (myFileUrlSplit.Length > 0) { myLevel1Name = myFileUrlSplit[0].Contains(".") ? "" : myFileUrlSplit[0]; }
                     if (myFileUrlSplit.Length > 1) { myLevel2Name = myFileUrlSplit[1].Contains(".") ? "" : myFileUrlSplit[1]; }
                     if (myFileUrlSplit.Length > 2) { myLevel3Name = myFileUrlSplit[2].Contains(".") ? "" : myFileUrlSplit[2]; }
@@ -882,16 +882,16 @@ namespace alrorio.session
         {
             if (aUrl != null)
             {
-                int myDotIndex = aUrl.IndexOf("/");
+                int mySlashIndex = aUrl.IndexOf("/");
                 int myInitialIndex = -1;
 
                 // At most one pass runs: every branch returns. A URL with no "/" (index -1) skips
                 // the loop and gives "".
-                while (myDotIndex > myInitialIndex)
+                while (mySlashIndex > myInitialIndex)
                 {
                     // The last segment holding "." is taken as a file name and cut off; otherwise
-                    // a trailing "/" is made sure. An empty string that reaches line 839 would
-                    // throw, but it never gets there because IndexOf gives -1.
+                    // a trailing "/" is made sure. An empty string would throw in the Substring
+                    // below, but it never gets there because IndexOf gives -1.
                     if (Path.GetFileName(aUrl).Contains("."))
                     {
                         return aUrl.Substring(0, aUrl.LastIndexOf("/")) + "/";
