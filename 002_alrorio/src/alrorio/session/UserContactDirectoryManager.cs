@@ -265,13 +265,13 @@ namespace alrorio.session {
 					anEvaluatedUserContact.UserId = aRow.PLATFORMUSER_ID;
 					anEvaluatedUserContact.Kind = UserContactKind.Contact;
 					if (!aRow.IsNAMENull())
-						anEvaluatedUserContact.Name = aRow.NAME.ToString();
+						anEvaluatedUserContact.Name = aRow.NAME;
 					if (!aRow.IsCONTACT_EMAILADDRESSNull())
-						anEvaluatedUserContact.Email = aRow.CONTACT_EMAILADDRESS.ToString();
+						anEvaluatedUserContact.Email = aRow.CONTACT_EMAILADDRESS;
 					if (!aRow.IsCONTACT_PHONEMOBILENull())
-						anEvaluatedUserContact.SmsPhone = aRow.CONTACT_PHONEMOBILE.ToString();
+						anEvaluatedUserContact.SmsPhone = aRow.CONTACT_PHONEMOBILE;
 					if (!aRow.IsCONTACT_PHONEOFFICENull())
-						anEvaluatedUserContact.VocalPhone = aRow.CONTACT_PHONEOFFICE.ToString();
+						anEvaluatedUserContact.VocalPhone = aRow.CONTACT_PHONEOFFICE;
 					result.Add(anEvaluatedUserContact);
 				}
 			}
