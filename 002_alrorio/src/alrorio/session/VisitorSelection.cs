@@ -130,11 +130,9 @@ namespace alrorio.session
 		
 		public string GetSelectionFileFolder()
 		{
-			var lResult = "";
 			// Path.GetDirectoryName throws ArgumentException for the empty string returned when
 			// there is no session manager or visitor.
-			lResult = Path.GetDirectoryName(this.GetSelectionFilePath());
-			return lResult;
+			return Path.GetDirectoryName(this.GetSelectionFilePath());
 		}
 		
 		public Hashtable GetSelectionObjectsOfApplicationModule(string aApplicationModuleName)
