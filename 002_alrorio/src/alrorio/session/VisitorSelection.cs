@@ -130,27 +130,25 @@ namespace alrorio.session
 		
 		public string GetSelectionFileFolder()
 		{
-			var lResult = "";
 			// Path.GetDirectoryName throws ArgumentException for the empty string returned when
 			// there is no session manager or visitor.
-			lResult = Path.GetDirectoryName(this.GetSelectionFilePath());
-			return lResult;
+			return Path.GetDirectoryName(this.GetSelectionFilePath());
 		}
 		
 		public Hashtable GetSelectionObjectsOfApplicationModule(string aApplicationModuleName)
 		{
 			var lResult = new Hashtable();
-			foreach (DictionaryEntry lObject in mySelectionObjects)
+			foreach (DictionaryEntry lEntry in mySelectionObjects)
 			{
-				VisitorSelectionObject lVSO = default(VisitorSelectionObject);
-				lVSO = (VisitorSelectionObject)(lObject.Value);					
+				VisitorSelectionObject lSelectionObject = default(VisitorSelectionObject);
+				lSelectionObject = (VisitorSelectionObject)(lEntry.Value);					
 				// Compared in upper case, the form in which the selection object stores the
 				// module name.
-				if (lVSO.ApplicationModuleName==aApplicationModuleName.ToUpper())
+				if (lSelectionObject.ApplicationModuleName==aApplicationModuleName.ToUpper())
 				{
 					// The object's key is unique within the main table, so Add cannot meet a
 					// duplicate here.
-					lResult.Add(lVSO.GetKey(), lVSO);
+					lResult.Add(lSelectionObject.GetKey(), lSelectionObject);
 				}
 			}
 			return lResult;
@@ -222,8 +220,7 @@ namespace alrorio.session
 		public bool IsSelectionObjectExists(string aApplicationModuleName, string aObjectName)
 		{
 			var lKeyName = (aApplicationModuleName + "." + aObjectName).ToUpper();
-			var lOBjectExists = this.IsSelectionObjectExistsWithKeyName(lKeyName);
-			return lOBjectExists;
+			return this.IsSelectionObjectExistsWithKeyName(lKeyName);
 		}
 
 		public bool IsSelectionObjectExists(string aObjectName)
@@ -240,8 +237,7 @@ namespace alrorio.session
 
 		public bool IsSelectionObjectExistsWithKeyName(string aKeyName)
 		{
-			var lOBjectExists = mySelectionObjects.Contains(aKeyName);
-			return lOBjectExists;
+			return mySelectionObjects.Contains(aKeyName);
 		}
 		
 		public string SelectionObject_GetDate(string aApplicationModuleName, string aObjectName)
@@ -302,7 +298,7 @@ namespace alrorio.session
 			}
 			lResult.Task_SetGeneralProperties("", @"Load Visitor.Selection [" + myVisitor.Id + @"] from Visitor.Session [" + mySessionManager.LogVisitor.Id + @"]", "");
 			string lFilePath = this.GetSelectionFilePath();
-			// A missing file is not an error; the log then has no exceptions and is rated level 1.
+			// A missing file is not an error; the log then has no exceptions and is rated Ok.
 			if (File.Exists(lFilePath))
 			{
 				try
@@ -315,20 +311,20 @@ namespace alrorio.session
 					lDoc.XmlResolver = null;
 					lDoc.Load(lFilePath);
 					
-					lResult.AddTaskCheckpoint("Load XML document", 0, mySessionManager.CurrentVisitor.Navigation.GetCurrentApplicationModuleName());
+					lResult.AddTaskCheckpoint("Load XML document", TaskResult.TaskResultCriticality.None, mySessionManager.CurrentVisitor.Navigation.GetCurrentApplicationModuleName());
 					XmlNodeList lXPathSelectNodeList = default(XmlNodeList);
 				
 					lXPathSelectNodeList = lDoc.SelectNodes("Selection");
 				
-					foreach (XmlNode lVisitor in lXPathSelectNodeList)
+					foreach (XmlNode lVisitorNode in lXPathSelectNodeList)
 					{
-						if (lVisitor.Attributes["ID"] != null)
+						if (lVisitorNode.Attributes["ID"] != null)
 						{
 							// Only the Selection element whose ID matches the platform user is
 							// read; the comparison upper-cases the file value only.
-							if (lVisitor.Attributes["ID"].InnerText.ToUpper() == myVisitor.PlatformUser.ID.ToString())
+							if (lVisitorNode.Attributes["ID"].InnerText.ToUpper() == myVisitor.PlatformUser.ID.ToString())
 							{
-								XmlNodeList lXPathSelectApplicationNodeList = lVisitor.SelectNodes("APPLICATIONMODULE");
+								XmlNodeList lXPathSelectApplicationNodeList = lVisitorNode.SelectNodes("APPLICATIONMODULE");
 				
 								foreach (XmlNode lAPPLICATIONMODULE in lXPathSelectApplicationNodeList)
 								{										
@@ -403,16 +399,16 @@ namespace alrorio.session
 						}
 					}					
 				}
-				catch (Exception ex)
+				catch (Exception lException)
 				{
 					// Any failure while reading is logged as fatal; objects added before the
 					// failure stay in the table.
-					lResult.AddTaskException(ex, TaskResult.TaskResultCriticality.Fatal, mySessionManager.CurrentVisitor.Navigation.GetCurrentApplicationModuleName());
+					lResult.AddTaskException(lException, TaskResult.TaskResultCriticality.Fatal, mySessionManager.CurrentVisitor.Navigation.GetCurrentApplicationModuleName());
 				}
 			}
 			
-			// Level 1 means no exceptions and no errors; warnings alone do not lower it.
-			lResult.SetResultLevel((!lResult.HasTaskExceptions() && !lResult.HasTaskErrors()) ? 1 : 0);
+			// Ok means no exceptions and no errors; warnings alone do not lower it.
+			lResult.SetResultLevel((!lResult.HasTaskExceptions() && !lResult.HasTaskErrors()) ? TaskResult.TaskResultLevel.Ok : TaskResult.TaskResultLevel.Error);
 
 			if ((!lResult.HasTaskExceptions() && !lResult.HasTaskErrors() && !lResult.HasTaskWarnings()))
 			{
@@ -445,7 +441,7 @@ namespace alrorio.session
 
 				var lDoc = new XmlDocument();
 
-				XmlElement lVisitorNode = (XmlElement)lDoc.CreateElement("Selection", "");
+				XmlElement lVisitorNode = lDoc.CreateElement("Selection", "");
 				// Without a platform user the ID attribute is left out, and Load then matches no
 				// Selection element.
 				if (myVisitor.PlatformUser != null)
@@ -461,9 +457,9 @@ namespace alrorio.session
 					lAPPLICATIONMODULENode.SetAttribute("NAME", lAPPLICATIONMODULEROW.NAME);
 
 					Hashtable lSelectionObjects = this.GetSelectionObjectsOfApplicationModule(lAPPLICATIONMODULEROW.NAME);
-					foreach (DictionaryEntry lENTRY in lSelectionObjects)
+					foreach (DictionaryEntry lEntry in lSelectionObjects)
 					{										
-						VisitorSelectionObject lSelectionObject = (VisitorSelectionObject)(lENTRY.Value);
+						VisitorSelectionObject lSelectionObject = (VisitorSelectionObject)(lEntry.Value);
 				
 						XmlElement lObjectNode = (XmlElement)lAPPLICATIONMODULENode.AppendChild(lDoc.CreateElement("OBJECT", ""));			
 						lObjectNode.SetAttribute("NAME", lSelectionObject.EntityName);
