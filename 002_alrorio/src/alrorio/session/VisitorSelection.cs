@@ -130,8 +130,8 @@ namespace alrorio.session
 		
 		public string GetSelectionFileFolder()
 		{
-			// Path.GetDirectoryName throws ArgumentException for the empty string returned when
-			// there is no session manager or visitor.
+			// Path.GetDirectoryName gives null for the empty string returned when there is no
+			// session manager or visitor.
 			return Path.GetDirectoryName(this.GetSelectionFilePath());
 		}
 		
