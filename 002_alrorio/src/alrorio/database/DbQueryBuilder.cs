@@ -673,15 +673,15 @@ namespace alrorio.database
                     DataTable = aDataTable, 
                     IsAll = true });
             lDbDataQueryAdvanced.Fields.Add(
-                new DbDataField() { DataTable = Level.DEV_LEVEL_TABLE_THE_COLS_MODITYPE, 
+                new DbDataField() { DataTable = Level.DEV_LEVEL_TYPE_TABLE_ALIAS, 
                     Name = Level.DEV_LEVEL_TABLE_LEVEL_RUNTIME_TYPE_ID,
-                    Alias = Level.OBJECT_GROUTP_PARENT_TYPE_ID});
+                    Alias = Level.OBJECT_GROUP_PARENT_TYPE_ID});
             lDbDataQueryAdvanced.Fields.Add(
                new DbDataField()
                {
-                   DataTable = Level.DEV_LEVEL_TABLE_THE_COLS_MODITYPE,
+                   DataTable = Level.DEV_LEVEL_TYPE_TABLE_ALIAS,
                    Name = Level.DEV_LEVEL_TABLE_LEVEL_RUNTIME_TYPE_ID,
-                   Alias = Level.OBJECT_GROUTP_CHILD_TYPE_ID
+                   Alias = Level.OBJECT_GROUP_CHILD_TYPE_ID
                });
             lDbDataQueryAdvanced.FromClause.Add(
                     new DbDataQueryFromStatement()
@@ -712,7 +712,7 @@ namespace alrorio.database
                                 Type = DbDataQueryJointureType.RightOuterJointure,
                                 DataModule = Level.GetDevLevelDataModuleAlias(),
                                 DataTable = Level.DEV_LEVEL_TABLE_NAME,
-                                DataTableAlias = Level.DEV_LEVEL_TABLE_THE_COLS_MODITYPE,
+                                DataTableAlias = Level.DEV_LEVEL_TYPE_TABLE_ALIAS,
                                 Condition = new DataExpression(null, "" + aGlobalLanguageCode + ")")
                             }
                         }
@@ -744,7 +744,7 @@ namespace alrorio.database
                     new DbDataQueryOrderByStatement()
                     { 
                         Field = new DbDataField {  
-                            DataTable = Level.DEV_LEVEL_TABLE_THE_COLS_MODITYPE, 
+                            DataTable = Level.DEV_LEVEL_TYPE_TABLE_ALIAS, 
                             Name = Level.DEV_LEVEL_TABLE_LEVEL_RUNTIME_TYPE_ID},
                         Sorting = DbDataQuerySortingOrder.Ascending
                     }

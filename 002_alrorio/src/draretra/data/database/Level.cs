@@ -19,7 +19,7 @@ namespace draretra.data.database
         public const string DEV_LEVEL_TABLE_NAME = "DEV_LEVEL";
 
         /// <summary>Alias of the level table when it gives the type of a level.</summary>
-        public const string DEV_LEVEL_TABLE_THE_COLS_MODITYPE = "DEV_LEVEL_TYPE";
+        public const string DEV_LEVEL_TYPE_TABLE_ALIAS = "DEV_LEVEL_TYPE";
 
         /// <summary>Column of the level id.</summary>
         public const string DEV_LEVEL_TABLE_LEVEL_ID = "LEVEL_ID";
@@ -28,10 +28,10 @@ namespace draretra.data.database
         public const string DEV_LEVEL_TABLE_LEVEL_RUNTIME_TYPE_ID = "LEVEL_RUNTIME_TYPE_ID";
 
         /// <summary>Alias of the field giving the type id of the parent group.</summary>
-        public const string OBJECT_GROUTP_PARENT_TYPE_ID = "PARENT_TYPE_ID";
+        public const string OBJECT_GROUP_PARENT_TYPE_ID = "PARENT_TYPE_ID";
 
         /// <summary>Alias of the field giving the type id of the child group.</summary>
-        public const string OBJECT_GROUTP_CHILD_TYPE_ID = "CHILD_TYPE_ID";
+        public const string OBJECT_GROUP_CHILD_TYPE_ID = "CHILD_TYPE_ID";
 
         private const string DEV_LEVEL_DATA_MODULE = "DEV_LEVEL_MODULE";
         private const string DEV_LEVEL_TREE_TABLE_NAME = "DEV_LEVEL_TREE";
