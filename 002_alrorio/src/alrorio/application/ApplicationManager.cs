@@ -21,13 +21,10 @@ using draretra.data;
 using draretra.system;
 using draretra.system.tasks;
 using draretra.system.tracking;
-using draretra.system.tools;
 
-using alrorio.system.services;
 using alrorio.business.dictionaries;
 
 using draretra.business.objects;
-using draretra.business.profiles;
 using draretra.business.services;
 
 using alrorio.data.platform;

@@ -10,7 +10,6 @@ using System.Xml.Linq;
 using draretra.data.database;
 using draretra.system.script;
 using draretra.system.tracking;
-using draretra.utils;
 using alrorio.application;
 using alrorio.session;
 

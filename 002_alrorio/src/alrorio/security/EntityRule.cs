@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 
 using draretra.system.script;
-using draretra.system.tracking;
 using alrorio.actions;
 using alrorio.data.platform;
 using alrorio.data.session;

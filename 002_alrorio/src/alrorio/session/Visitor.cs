@@ -6,20 +6,13 @@ using System.Collections;
 using System.Collections.Generic;
 
 using draretra.data;
-using draretra.http;
 
 using alrorio.data.platform;
 using alrorio.data.session;
 using alrorio.security;
 using alrorio.actions;
-using alrorio.user.message;
-using alrorio.theme;
 
-using alrorio.page;
-using alrorio.http;
 using alrorio.application;
-using alrorio.mail;
-using alrorio.form;
 
 using PLATFORMUSERRow = alrorio.data.session.SessionDataset.PLATFORMUSERRow;
 using PLATFORMUSERCONTACTRow = alrorio.data.session.SessionDataset.PLATFORMUSERCONTACTRow;

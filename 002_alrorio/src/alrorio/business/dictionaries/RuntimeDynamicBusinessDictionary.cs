@@ -5,7 +5,6 @@ using System.Xml.Schema;
 using System.Collections;
 using draretra.data.serialization;
 using draretra.data;
-using draretra.utils;
 using draretra.business.dictionaries;
 using draretra.business.libraries;
 using draretra.system.tracking;
