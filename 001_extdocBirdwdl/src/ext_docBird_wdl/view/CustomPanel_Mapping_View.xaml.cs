@@ -17,8 +17,8 @@ namespace ext_docBird_wdl.view
     public partial class CustomPanel_Mapping_View : UserControl
     {
         Window_Main Parent_Window_View = null;
-        TemplateDefinition_DataMapping_Table SelectedItem = null;
-        ObjectAttribute SelectedMapping = null;
+        TemplateDefinition_DataMapping_Table Mapping = null;
+        ObjectAttribute SelectedFieldMapping = null;
         /// <summary>
         /// While false, the next SelectionChanged of that combo box counts as a programmatic
         /// change. It skips the confirm dialog and sets the flag back to true.
@@ -27,7 +27,7 @@ namespace ext_docBird_wdl.view
         bool combobox_StarterItem_SelectionChanged_Output = true;
         /// <summary>
         /// True while Refresh rebuilds the grids, so the selection events this raises leave
-        /// SelectedMapping as it was.
+        /// SelectedFieldMapping as it was.
         /// </summary>
         bool populate_Mode = true;
 
@@ -49,47 +49,47 @@ namespace ext_docBird_wdl.view
         /// </summary>
         public void Initialize(object aMapping)
         {
-            SelectedItem = aMapping as TemplateDefinition_DataMapping_Table;
+            Mapping = aMapping as TemplateDefinition_DataMapping_Table;
 
 
             ComboBox_InputTemplate.Items.Clear();
             // The blank first item has a null Tag and stands for no template.
-            ComboBoxItem zeroItem = new ComboBoxItem();
-            zeroItem.Content = "";
-            zeroItem.Tag = null;
-            ComboBox_InputTemplate.Items.Add(zeroItem);
+            ComboBoxItem lBlankInputItem = new ComboBoxItem();
+            lBlankInputItem.Content = "";
+            lBlankInputItem.Tag = null;
+            ComboBox_InputTemplate.Items.Add(lBlankInputItem);
             // This is set after Clear because clearing can itself raise SelectionChanged, and that
             // event would reset the flag to true.
             combobox_StarterItem_SelectionChanged_Input = false;
 
 
             ComboBox_OutputTemplate.Items.Clear();
-            ComboBoxItem zeroItem2 = new ComboBoxItem();
-            zeroItem2.Content = "";
-            zeroItem2.Tag = null;
-            ComboBox_OutputTemplate.Items.Add(zeroItem2);
+            ComboBoxItem lBlankOutputItem = new ComboBoxItem();
+            lBlankOutputItem.Content = "";
+            lBlankOutputItem.Tag = null;
+            ComboBox_OutputTemplate.Items.Add(lBlankOutputItem);
             combobox_StarterItem_SelectionChanged_Output = false;
 
 
             if (Parent_Window_View.MainView.SelectedProject != null)
-                foreach (TemplateDefinition_Text_Table mTemplate in Parent_Window_View.MainView.SelectedProject.Templates)
+                foreach (TemplateDefinition_Text_Table tTemplate in Parent_Window_View.MainView.SelectedProject.Templates)
                 {
 
-                    ComboBoxItem aItem = new ComboBoxItem();
-                    aItem.Content = mTemplate.Name == null ? "" : mTemplate.Name;
-                    aItem.Tag = mTemplate;
+                    ComboBoxItem tInputItem = new ComboBoxItem();
+                    tInputItem.Content = tTemplate.Name == null ? "" : tTemplate.Name;
+                    tInputItem.Tag = tTemplate;
                     // Only the first input template id is matched, even if the mapping lists more.
-                    if (SelectedItem.InputTemplateIds != null && SelectedItem.InputTemplateIds.Count > 0 && mTemplate.Id == SelectedItem.InputTemplateIds[0])
-                        aItem.IsSelected = true;
-                    ComboBox_InputTemplate.Items.Add(aItem);
+                    if (Mapping.InputTemplateIds != null && Mapping.InputTemplateIds.Count > 0 && tTemplate.Id == Mapping.InputTemplateIds[0])
+                        tInputItem.IsSelected = true;
+                    ComboBox_InputTemplate.Items.Add(tInputItem);
 
 
-                    ComboBoxItem aItem2 = new ComboBoxItem();
-                    aItem2.Content = mTemplate.Name == null ? "" : mTemplate.Name;
-                    aItem2.Tag = mTemplate;
-                    if (SelectedItem.OutputTemplateId != null && mTemplate.Id == SelectedItem.OutputTemplateId)
-                        aItem2.IsSelected = true;
-                    ComboBox_OutputTemplate.Items.Add(aItem2);
+                    ComboBoxItem tOutputItem = new ComboBoxItem();
+                    tOutputItem.Content = tTemplate.Name == null ? "" : tTemplate.Name;
+                    tOutputItem.Tag = tTemplate;
+                    if (Mapping.OutputTemplateId != null && tTemplate.Id == Mapping.OutputTemplateId)
+                        tOutputItem.IsSelected = true;
+                    ComboBox_OutputTemplate.Items.Add(tOutputItem);
                 }
 
             // Items.Count is at least one here because of the blank item, so a mapping with no
@@ -116,9 +116,9 @@ namespace ext_docBird_wdl.view
                 new NavigationPanel("headline_mapping01", "", true, Parent_Window_View.GetSelectedProject())
             );
 
-            if (SelectedItem != null)
+            if (Mapping != null)
             {
-                Label_Title.Content = SelectedItem.Name + " ...";
+                Label_Title.Content = Mapping.Name + " ...";
             }
             else
             {
@@ -135,21 +135,21 @@ namespace ext_docBird_wdl.view
             populate_Mode = true;
 
             // Clearing ItemsSource raises selection events; populate_Mode stops them from wiping
-            // SelectedMapping.
+            // SelectedFieldMapping.
             DataGrid_FieldMappings_Input.ItemsSource = null;
             DataGrid_FieldMappings_Output.ItemsSource = null;
 
-            if (SelectedItem != null)
-                if (SelectedItem.MappingStatement != null)
+            if (Mapping != null)
+                if (Mapping.MappingStatement != null)
                 {
                     // Both grids share this one list sorted by Index, so row n on the left and row
                     // n on the right are the same attribute.
-                    List<ObjectAttribute> mappings = SelectedItem.MappingStatement.Attributes.OrderBy(t => t.Index).ToList();
+                    List<ObjectAttribute> lFieldMappings = Mapping.MappingStatement.Attributes.OrderBy(t => t.Index).ToList();
 
-                    DataGrid_FieldMappings_Input.ItemsSource = mappings;
+                    DataGrid_FieldMappings_Input.ItemsSource = lFieldMappings;
                     // The column bindings are set again on every refresh, so the converter
                     // parameter follows the current variant, or is "" when there is none.
-                    DataGrid_FieldMappings_Output.ItemsSource = mappings;
+                    DataGrid_FieldMappings_Output.ItemsSource = lFieldMappings;
 
                     ((DataGridTextColumn)(DataGrid_FieldMappings_Output.Columns[0])).Binding = new Binding("Value");
                     ((DataGridTextColumn)(DataGrid_FieldMappings_Output.Columns[1])).Binding = new Binding("OutputExpression");
@@ -161,7 +161,7 @@ namespace ext_docBird_wdl.view
 
             // The list is new but holds the same attribute objects, so the previous selection
             // comes back when that attribute still exists.
-            DataGrid_FieldMappings_Input.SelectedItem = SelectedMapping;
+            DataGrid_FieldMappings_Input.SelectedItem = SelectedFieldMapping;
 
             populate_Mode = false;
         }
@@ -176,7 +176,7 @@ namespace ext_docBird_wdl.view
 
         private void Link_Edit_Clicked(object sender, RoutedEventArgs e)
         {
-            Parent_Window_View.MainView.ShowPanel("panelName_mapping00", true, true, SelectedItem);
+            Parent_Window_View.MainView.ShowPanel("panelName_mapping00", true, true, Mapping);
         }
 
 
@@ -184,16 +184,16 @@ namespace ext_docBird_wdl.view
         private void Combox_InputTemplate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
 
-            ComboBoxItem aItem = (ComboBoxItem)ComboBox_InputTemplate.SelectedItem;
+            ComboBoxItem lItem = (ComboBoxItem)ComboBox_InputTemplate.SelectedItem;
 
             // With a null item, as after a Clear, no dialog shows, but the flag is still reset to
             // true below.
-            if ((aItem != null) & combobox_StarterItem_SelectionChanged_Input)
+            if ((lItem != null) & combobox_StarterItem_SelectionChanged_Input)
             {
                 if (MessageBox.Show("messageBox_changeTemplate00", "app_01", MessageBoxButton.YesNo, MessageBoxImage.Asterisk) == MessageBoxResult.Yes)
                 {
                     // The blank item gives an empty id list, not null.
-                    SelectedItem.InputTemplateIds = aItem.Tag != null ? new List<string> { ((TemplateDefinition_Text_Table)(aItem.Tag)).Id } : new List<string> { };
+                    Mapping.InputTemplateIds = lItem.Tag != null ? new List<string> { ((TemplateDefinition_Text_Table)(lItem.Tag)).Id } : new List<string> { };
                     // Repair runs before Refresh so the grids show the repaired mappings;
                     // DeclareUpdate comes last.
                     Parent_Window_View.MainView.SelectedProject.Repair();
@@ -218,14 +218,14 @@ namespace ext_docBird_wdl.view
         private void Combox_OutputTemplate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
 
-            ComboBoxItem aItem = (ComboBoxItem)ComboBox_OutputTemplate.SelectedItem;
+            ComboBoxItem lItem = (ComboBoxItem)ComboBox_OutputTemplate.SelectedItem;
 
-            if ((aItem != null) & combobox_StarterItem_SelectionChanged_Output)
+            if ((lItem != null) & combobox_StarterItem_SelectionChanged_Output)
             {
                 if (MessageBox.Show("messageBox_changeTemplate01", "app_01", MessageBoxButton.YesNo, MessageBoxImage.Asterisk) == MessageBoxResult.Yes)
                 {
                     // The Tag is null for the blank item and is passed on as it is.
-                    SelectedItem.UpdateOutputTemplate((TemplateDefinition_Text_Table)(aItem.Tag));
+                    Mapping.UpdateOutputTemplate((TemplateDefinition_Text_Table)(lItem.Tag));
                     Refresh();
                     Parent_Window_View.MainView.SelectedProject.DeclareUpdate();
                 }
@@ -244,22 +244,22 @@ namespace ext_docBird_wdl.view
 
         private void hyperlink_getInput_ClickMapOutput(object sender, RoutedEventArgs e)
         {
-            ComboBoxItem aItem = (ComboBoxItem)ComboBox_InputTemplate.SelectedItem;
+            ComboBoxItem lItem = (ComboBoxItem)ComboBox_InputTemplate.SelectedItem;
 
-            if (aItem == null)
+            if (lItem == null)
                 return;
-            Parent_Window_View.MainView.ShowPanel("panelName_mapping04", true, true, aItem.Tag as TemplateDefinition_Text_Table);
+            Parent_Window_View.MainView.ShowPanel("panelName_mapping04", true, true, lItem.Tag as TemplateDefinition_Text_Table);
         }
 
 
 
         private void hyperlink_getOutput_Click(object sender, RoutedEventArgs e)
         {
-            ComboBoxItem aItem = (ComboBoxItem)ComboBox_OutputTemplate.SelectedItem;
+            ComboBoxItem lItem = (ComboBoxItem)ComboBox_OutputTemplate.SelectedItem;
 
-            if (aItem == null)
+            if (lItem == null)
                 return;
-            Parent_Window_View.MainView.ShowPanel("panelName_mapping04", true, true, aItem.Tag as TemplateDefinition_Text_Table);
+            Parent_Window_View.MainView.ShowPanel("panelName_mapping04", true, true, lItem.Tag as TemplateDefinition_Text_Table);
         }
 
 
@@ -267,10 +267,10 @@ namespace ext_docBird_wdl.view
         {
             if (DataGrid_FieldMappings_Input.SelectedItem != null)
             {
-                ObjectAttribute aItem = (ObjectAttribute)DataGrid_FieldMappings_Input.SelectedItem;
+                ObjectAttribute lFieldMapping = (ObjectAttribute)DataGrid_FieldMappings_Input.SelectedItem;
                 // ShowDialog blocks until the editor closes, so the Refresh after it shows the
                 // edits.
-                new Window_Mapping_FieldMapping_View(Parent_Window_View, SelectedItem, aItem).ShowDialog();
+                new Window_Mapping_FieldMapping_View(Parent_Window_View, Mapping, lFieldMapping).ShowDialog();
                 Refresh();
             }
         }
@@ -288,7 +288,7 @@ namespace ext_docBird_wdl.view
             if (populate_Mode)
                 return;
 
-            SelectedMapping = (ObjectAttribute)DataGrid_FieldMappings_Input.SelectedItem;
+            SelectedFieldMapping = (ObjectAttribute)DataGrid_FieldMappings_Input.SelectedItem;
         }
 
 
