@@ -68,11 +68,11 @@ namespace ext_docBird_wdl.view
 
             // Only Name and ColumnFilter_Expression can be edited. The two dates are shown
             // read-only because they are set when the mapping is added.
-            List<ObjectFormBoxPropertyAttribute> aFormBoxAttributes = new List<ObjectFormBoxPropertyAttribute>();
-            aFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "Name", Label = "Name", IsFocus = true });
-            aFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "ColumnFilter_Expression", Label = "ColumnFilter_Expression", ControlType = DataFormAttribute.AttributeControlType.ControlTextBoxLarge });
-            aFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "CreationDate", Label = "Creatio Date", IsReadOnly = true });
-            aFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "LastModificationDate", Label = "Last modif Date", IsReadOnly = true });
+            List<ObjectFormBoxPropertyAttribute> myFormBoxAttributes = new List<ObjectFormBoxPropertyAttribute>();
+            myFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "Name", Label = "Name", IsFocus = true });
+            myFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "ColumnFilter_Expression", Label = "ColumnFilter_Expression", ControlType = DataFormAttribute.AttributeControlType.ControlTextBoxLarge });
+            myFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "CreationDate", Label = "Creatio Date", IsReadOnly = true });
+            myFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "LastModificationDate", Label = "Last modif Date", IsReadOnly = true });
 
             this.formBox_Mapping.ImageSourceSet = new FormBoxAttributeViewer.FormBoxAttributeViewer_ImageSourceSet()
             {
@@ -82,7 +82,7 @@ namespace ext_docBird_wdl.view
             };
 
             // Called on every Refresh, so the form is rebuilt from the mapping's current values.
-            this.formBox_Mapping.SetObject(this.mMapping, aFormBoxAttributes);
+            this.formBox_Mapping.SetObject(this.mMapping, myFormBoxAttributes);
         }
 
         /// <summary>
@@ -91,8 +91,8 @@ namespace ext_docBird_wdl.view
         /// </summary>
         private void formBox_Mapping_OnAttributeUpdated(DataFormAttribute aFormAttribute, TaskLog aTaskLog)
         {
-            DocBirdProject myTemplate = this.mWindow_Main.MainView.SelectedProject;
-            myTemplate.DeclareUpdate();
+            DocBirdProject myProject = this.mWindow_Main.MainView.SelectedProject;
+            myProject.DeclareUpdate();
             this.mMapping.DeclareUpdate();
             this.Refresh();
         }

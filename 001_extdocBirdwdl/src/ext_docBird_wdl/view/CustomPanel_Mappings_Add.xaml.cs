@@ -36,10 +36,10 @@ namespace ext_docBird_wdl.view
         {
             mMapping = new TemplateDefinition_DataMapping_Table();
 
-            List<ObjectFormBoxPropertyAttribute> aFormBoxAttributes = new List<ObjectFormBoxPropertyAttribute>();
+            List<ObjectFormBoxPropertyAttribute> myFormBoxAttributes = new List<ObjectFormBoxPropertyAttribute>();
 
-			aFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "Name", Label = "Name", IsFocus = true });
-			aFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "ColumnFilter_Expression", Label = "ColumnFilter_Expression", ControlType = DataFormAttribute.AttributeControlType.ControlTextBoxLarge });
+			myFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "Name", Label = "Name", IsFocus = true });
+			myFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "ColumnFilter_Expression", Label = "ColumnFilter_Expression", ControlType = DataFormAttribute.AttributeControlType.ControlTextBoxLarge });
 
 			formBox_Mapping.ImageSourceSet = new FormBoxAttributeViewer.FormBoxAttributeViewer_ImageSourceSet()
 			{
@@ -48,7 +48,7 @@ namespace ext_docBird_wdl.view
 				Source_SaveCancel = new System.Windows.Media.Imaging.BitmapImage(new System.Uri(@"/ext_docBird_wdl;component/view/resources/images/image_editbox_savecancel_24x24.png", System.UriKind.Relative))
 			};
 
-            formBox_Mapping.SetObject(mMapping, aFormBoxAttributes);
+            formBox_Mapping.SetObject(mMapping, myFormBoxAttributes);
         }
 
         public void Refresh()

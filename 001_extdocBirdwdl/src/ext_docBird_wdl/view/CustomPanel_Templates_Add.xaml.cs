@@ -38,8 +38,8 @@ namespace ext_docBird_wdl.view
         {
             mTemplate = new TemplateDefinition_Text_Table();
 
-            List<ObjectFormBoxPropertyAttribute> aFormBoxAttributes = new List<ObjectFormBoxPropertyAttribute>();
-            aFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "Name", Label = "Name", IsFocus = true });
+            List<ObjectFormBoxPropertyAttribute> myFormBoxAttributes = new List<ObjectFormBoxPropertyAttribute>();
+            myFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "Name", Label = "Name", IsFocus = true });
 
             formBox_Template.ImageSourceSet = new FormBoxAttributeViewer.FormBoxAttributeViewer_ImageSourceSet()
             {
@@ -48,7 +48,7 @@ namespace ext_docBird_wdl.view
                 Source_SaveCancel = new System.Windows.Media.Imaging.BitmapImage(new System.Uri(@"/ext_docBird_wdl;component/view/resources/images/image_editbox_savecancel_24x24.png", System.UriKind.Relative))
             };
 
-            formBox_Template.SetObject(mTemplate, aFormBoxAttributes);
+            formBox_Template.SetObject(mTemplate, myFormBoxAttributes);
         }
 
         /// <summary>
