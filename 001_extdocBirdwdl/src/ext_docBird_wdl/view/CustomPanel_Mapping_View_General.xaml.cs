@@ -55,9 +55,7 @@ namespace ext_docBird_wdl.view
             // The crumb reopens this panel with the project and the mapping. With no mapping its
             // text is empty and has no trailing " >".
             NavigationPanel myNavigationObjectId = new NavigationPanel("CustomPanel_Mapping_View_General", (this.mMapping == null ? "" : MainView.GetShortString(this.mMapping.Name, 20) + " >"), true, new object[] { this.mWindow_Main.GetSelectedProject(), this.mMapping });
-            NavigationPanel myNavigationObject1 = null;
-            NavigationPanel myNavigationObject2 = null;
-            myMainView.ShowTitleLinks(myNavigationProject, myNavigationDocBirdProjectMapping, myNavigationObjectId, myNavigationObject1, myNavigationObject2);
+            myMainView.ShowTitleLinks(myNavigationProject, myNavigationDocBirdProjectMapping, myNavigationObjectId, null, null);
 
             if (this.mMapping == null)
             {

@@ -57,11 +57,8 @@ namespace ext_docBird_wdl.view
 
             NavigationPanel myNavigationProject = new NavigationPanel("View_ProjectView", (this.mWindow_Main.GetSelectedProject() == null ? "" : MainView.GetShortString(this.mWindow_Main.GetSelectedProject().Name, 20)) + " >", true, new object[] { this.mWindow_Main.GetSelectedProject() });
             NavigationPanel myNavigationDocBirdProjectMapping = new NavigationPanel("View_ProjectView", "Mappings", true, new object[] { this.mWindow_Main.GetSelectedProject() });
-            NavigationPanel myNavigationObjectId = null;
-            NavigationPanel myNavigationObject1 = null;
-            NavigationPanel myNavigationObject2 = null;
 
-            myMainView.ShowTitleLinks(myNavigationProject, myNavigationDocBirdProjectMapping, myNavigationObjectId, myNavigationObject1, myNavigationObject2);
+            myMainView.ShowTitleLinks(myNavigationProject, myNavigationDocBirdProjectMapping, null, null, null);
             // The grid gets its own copy of the list. Grid changes reach the project only when
             // ViewEditBox_Mappings_UpdateObjectList writes them back.
             viewEditBox_Mappings.CurrentObjectList = new List<object>(this.mWindow_Main.GetSelectedProject().Mappings);
