@@ -62,27 +62,27 @@ namespace ext_docBird_wdl.view
 		#region make field form
 		void MakeFieldForm()
 		{
-			List<DataFormAttributeOption> aVariantOptions = new List<DataFormAttributeOption>();
+			List<DataFormAttributeOption> lVariantOptions = new List<DataFormAttributeOption>();
 
-			foreach (TemplateDefinition_Text_Table.TemplateDefinition_Text_Table_Variant var in template.Variants)
+			foreach (TemplateDefinition_Text_Table.TemplateDefinition_Text_Table_Variant tVariant in template.Variants)
 			{
 				// A variant with no title is listed with an empty label.
-				aVariantOptions.Add(new DataFormAttributeOption(var.Id, var.Title == null ? "" : var.Title.GetLabel()));
+				lVariantOptions.Add(new DataFormAttributeOption(tVariant.Id, tVariant.Title == null ? "" : tVariant.Title.GetLabel()));
 			}
 
-			List<DataFormAttributeOption> aNumberOptions = new List<DataFormAttributeOption>();
+			List<DataFormAttributeOption> lNumberOptions = new List<DataFormAttributeOption>();
 
 			// Values 1 to 255 inclusive; value and label are the same text, e.g. "7".
 			for (int i = 1; i <= 255; i++)
 			{
-				aNumberOptions.Add(new DataFormAttributeOption(i.ToString(), i.ToString()));
+				lNumberOptions.Add(new DataFormAttributeOption(i.ToString(), i.ToString()));
 			}
 
-			List<ObjectFormBoxPropertyAttribute> aProperties = new List<ObjectFormBoxPropertyAttribute>()
+			List<ObjectFormBoxPropertyAttribute> lProperties = new List<ObjectFormBoxPropertyAttribute>()
 			{
 				 new ObjectFormBoxPropertyAttribute()	 { PropertyName = Window_Main.INT_DB_attribute_templ_1_Title, Label=Window_Main.INT_DB_attribute_templ_1_Title
 					 ,ControlType=AttributeControlType.ComboBox
-					,Options = aNumberOptions }
+					,Options = lNumberOptions }
 				,new ObjectFormBoxPropertyAttribute()	 { PropertyName = Window_Main.INT_DB_attribute_templ_Description, Label=Window_Main.INT_DB_attribute_templ_Description  }
 				,new ObjectFormBoxPropertyAttribute() { PropertyName = Window_Main.INT_DB_attribute_grid_12_Field_DataEntryHelper, Label=Window_Main.INT_DB_attribute_grid_12_Field_DataEntryHelper, ControlType=AttributeControlType.Truth }
 			};				
@@ -102,39 +102,39 @@ namespace ext_docBird_wdl.view
 							+ Window_Main.INT_DB_STR_ImgExt_SaveCancel))
 			};
 
-			formBox_Field.SetObject(dataField, aProperties);
+			formBox_Field.SetObject(dataField, lProperties);
 		}
 		#endregion
 
 		#region refresh
 		public void Refresh()
 		{
-			MainView aMainView = mainWindow.MainView;
+			MainView lMainView = mainWindow.MainView;
 
 			// Project name cut to 20 characters; with no selected project only HeaderPart2 shows.
-			NavigationPanel aNavigationPanel = new NavigationPanel(
+			NavigationPanel lNavigationPanel = new NavigationPanel(
 				Window_Main.INT_DB_STR_1st_Panel_Projects
 				, (mainWindow.GetSelectedProject() == null ? "" : MainView.GetShortString(mainWindow.GetSelectedProject().Name, 20)) + Window_Main.INT_DB_STR_HeaderPart2
 				, true, mainWindow.GetSelectedProject());
-			NavigationPanel aNavigationPanel_Overview = new NavigationPanel(
+			NavigationPanel lNavigationPanel_Overview = new NavigationPanel(
 				Window_Main.INT_DB_STR_2nd_Panel_TemplateProperties
 				, Window_Main.INT_DB_STR_2nd_Panel_TemplateProperties_Name
 				, true, mainWindow.GetSelectedProject());
 			// The conditional binds looser than +, so with no template the whole label is empty.
-			NavigationPanel aNavigationPanel_Model = new NavigationPanel(
+			NavigationPanel lNavigationPanel_Model = new NavigationPanel(
 					Window_Main.INT_DB_STR_3rd_Panel_Template
 					, template == null ? "" : MainView.GetShortString(template.Name, 20) + Window_Main.INT_DB_STR_HeaderPart3Model
 					, true, mainWindow.GetSelectedProject(), template);
 
-			NavigationPanel aNavigationPanel_Title2 = null;
-			NavigationPanel aNavigationPanel_Title3 = null;
+			NavigationPanel lNavigationPanel_Title2 = null;
+			NavigationPanel lNavigationPanel_Title3 = null;
 
-			aMainView.ShowTitleLinks(
-				aNavigationPanel
-				, aNavigationPanel_Overview
-				, aNavigationPanel_Model
-				, aNavigationPanel_Title2
-				, aNavigationPanel_Title3
+			lMainView.ShowTitleLinks(
+				lNavigationPanel
+				, lNavigationPanel_Overview
+				, lNavigationPanel_Model
+				, lNavigationPanel_Title2
+				, lNavigationPanel_Title3
 			);
 
 			if (dataField == null)
@@ -162,10 +162,10 @@ namespace ext_docBird_wdl.view
 				case Window_Main.INT_DB_attribute_templ_Description:
 					// The form box has already written the new Name, so the old one is the name kept
 					// from before; UpdateFieldName needs both names for the project-wide rename.
-					string aOldName = dataFieldName;
-					string aNewName = dataFieldName = aFormAttribute.GetValue();
-					dataField.Title.SetValue(aNewName);					
-					mainWindow.MainView.SelectedProject.UpdateFieldName(template, aOldName, aNewName);
+					string lOldName = dataFieldName;
+					string lNewName = dataFieldName = aFormAttribute.GetValue();
+					dataField.Title.SetValue(lNewName);					
+					mainWindow.MainView.SelectedProject.UpdateFieldName(template, lOldName, lNewName);
 					template.DeclareUpdate();
 					mainWindow.MainView.SelectedProject.DeclareUpdate();
 					break;
@@ -185,20 +185,20 @@ namespace ext_docBird_wdl.view
 		public TaskLog CheckValues(ObjectAttribute aField)
 		{
 
-			TaskLog aLog = new TaskLog(TaskLog.LogMode.CommandLine);
+			TaskLog lLog = new TaskLog(TaskLog.LogMode.CommandLine);
 
 			if (aField == null)
 			{
-				TaskResult aResult = aLog.AddTaskError("Invalid field.", TaskResult.TaskResultCriticality.Error, "CheckValues", "");
-				return aLog;
+				TaskResult lResult = lLog.AddTaskError("Invalid field.", TaskResult.TaskResultCriticality.Error, "CheckValues", "");
+				return lLog;
 			}
 
 			if (aField.Name == null || aField.Name == "")
 			{
-				aLog.AddTaskError("No `name` specified for the field.", TaskResult.TaskResultCriticality.Error, "CheckValues", "");
+				lLog.AddTaskError("No `name` specified for the field.", TaskResult.TaskResultCriticality.Error, "CheckValues", "");
 			}
 
-			return aLog;
+			return lLog;
 
 		}
 		#endregion
