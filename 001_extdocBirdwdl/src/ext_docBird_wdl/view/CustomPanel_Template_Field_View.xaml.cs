@@ -126,15 +126,12 @@ namespace ext_docBird_wdl.view
 					, template == null ? "" : MainView.GetShortString(template.Name, 20) + Window_Main.INT_DB_STR_HeaderPart3Model
 					, true, mainWindow.GetSelectedProject(), template);
 
-			NavigationPanel lNavigationPanel_Title2 = null;
-			NavigationPanel lNavigationPanel_Title3 = null;
-
 			lMainView.ShowTitleLinks(
 				lNavigationPanel
 				, lNavigationPanel_Overview
 				, lNavigationPanel_Model
-				, lNavigationPanel_Title2
-				, lNavigationPanel_Title3
+				, null
+				, null
 			);
 
 			if (dataField == null)
@@ -189,7 +186,7 @@ namespace ext_docBird_wdl.view
 
 			if (aField == null)
 			{
-				TaskResult lResult = lLog.AddTaskError("Invalid field.", TaskResult.TaskResultCriticality.Error, "CheckValues", "");
+				lLog.AddTaskError("Invalid field.", TaskResult.TaskResultCriticality.Error, "CheckValues", "");
 				return lLog;
 			}
 
