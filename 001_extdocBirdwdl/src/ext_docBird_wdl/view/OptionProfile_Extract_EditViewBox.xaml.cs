@@ -42,10 +42,10 @@ namespace ext_docBird_wdl.view
 		/// </summary>
 		private bool bIsInternalInputTemplateChanged = true;
 		private bool bIsInternalKindChanged = true;
-		private bool bIsInternalInputSelectionChanged = true;
+		private bool bIsInternalInputFormatChanged = true;
 		private bool bIsInternalOutputTemplateChanged = true;
-		private bool bIsInternalOutputSelectionChanged = true;
-		private bool bIsInternalSelectionChanged = true;
+		private bool bIsInternalOutputFormatChanged = true;
+		private bool bIsInternalMappingChanged = true;
 		private bool bIsInternalFilePathChanged = true;
 		private bool bIsInternalFolderPathChanged = true;
 		private bool bIsInternalOutputFolderPathChanged = true;
@@ -162,8 +162,8 @@ namespace ext_docBird_wdl.view
 			
 			
 			// Only the Name property is shown in the form box.
-			var lList = new List<ObjectFormBoxPropertyAttribute>();
-			lList.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "Name", Label = "Name" });
+			var lFormBoxAttributes = new List<ObjectFormBoxPropertyAttribute>();
+			lFormBoxAttributes.Add(new ObjectFormBoxPropertyAttribute() { PropertyName = "Name", Label = "Name" });
 			
 			formBox_OptionProfile.ImageSourceSet = new FormBoxAttributeViewer.FormBoxAttributeViewer_ImageSourceSet()
 			{
@@ -172,7 +172,7 @@ namespace ext_docBird_wdl.view
 				Source_SaveCancel = new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/sol_winControls_wdl;component/sources/images_24x24/object_cancel_24x24.png"))
 			};
 
-			formBox_OptionProfile.SetObject(OptionProfile, lList);
+			formBox_OptionProfile.SetObject(OptionProfile, lFormBoxAttributes);
 		}
 		
 		/// <summary>
@@ -182,7 +182,7 @@ namespace ext_docBird_wdl.view
 		public void Refresh()
 		{
 			// Input Format
-			bIsInternalInputSelectionChanged = true;
+			bIsInternalInputFormatChanged = true;
 
 			// Input.Configuration must be non-null here; a null InformationFormatId matches no
 			// item. Matching is case-insensitive.
@@ -194,8 +194,8 @@ namespace ext_docBird_wdl.view
 				ComboBox_InputFormat.SelectedIndex = 0;
 
 			// Output Format
-			bIsInternalInputSelectionChanged = false;
-			bIsInternalOutputSelectionChanged = true;
+			bIsInternalInputFormatChanged = false;
+			bIsInternalOutputFormatChanged = true;
 			
 			if (OptionProfile != null)
 				ComboBox_OutputFormat.SelectedItem = ComboBox_OutputFormat.Items.Cast<ComboBoxItem>().Where(ci => ci.Tag.ToString().ToLower() == OptionProfile.Output.Configuration.InformationFormatId?.ToLower()).FirstOrDefault();
@@ -203,7 +203,7 @@ namespace ext_docBird_wdl.view
 			if (ComboBox_OutputFormat.SelectedItem == null)
 				ComboBox_OutputFormat.SelectedIndex = 0;
 			
-			bIsInternalOutputSelectionChanged = false;
+			bIsInternalOutputFormatChanged = false;
 			
 			// Folder and File Paths
 			bIsInternalFolderPathChanged = true;
@@ -218,12 +218,12 @@ namespace ext_docBird_wdl.view
 			
 			RepositoryFile lFile = null;
 			
-			string lString = "";
+			string lRepositoryFileXml = "";
 			
 			if (OptionProfile != null)
 			{
-				lString = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
-				lFile = RepositoryFile.LoadFromXmlString(lString);
+				lRepositoryFileXml = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+				lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 				
 				if (lFile != null)
 				{
@@ -264,7 +264,7 @@ namespace ext_docBird_wdl.view
 			// Templates
 			bIsInternalInputTemplateChanged = true;
 			bIsInternalOutputTemplateChanged = true;
-			bIsInternalSelectionChanged = true;
+			bIsInternalMappingChanged = true;
 			
 			// The flags are still true here because Items.Clear fires SelectionChanged with
 			// SelectedItem null, which the handlers would dereference.
@@ -313,7 +313,7 @@ namespace ext_docBird_wdl.view
 			RefreshEnable();
 
 			// Final
-			bIsInternalSelectionChanged = false;
+			bIsInternalMappingChanged = false;
 		}
 		/// <summary>
 		/// Reloads the output path and filter from the stored value under the output flags, so the
@@ -329,8 +329,8 @@ namespace ext_docBird_wdl.view
 			
 			if (OptionProfile != null)
 			{
-				string lString = OptionProfile.Output.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
-				RepositoryFile lFile = RepositoryFile.LoadFromXmlString(lString);
+				string lRepositoryFileXml = OptionProfile.Output.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+				RepositoryFile lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 				
 				if (lFile != null)
 				{
@@ -406,7 +406,7 @@ namespace ext_docBird_wdl.view
 		{
 			// The flag is held true while the list is rebuilt so ComboBox_Mapping_SelectionChanged
 			// doesn't overwrite MappingId with the cleared or default selection.
-			bIsInternalSelectionChanged = true;
+			bIsInternalMappingChanged = true;
 			
 			ComboBox_Mapping.Items.Clear();
 			ComboBox_Mapping.Items.Add(new ComboBoxItem() { Content = "[Miscellaneous_Empty]", Tag = null });
@@ -436,7 +436,7 @@ namespace ext_docBird_wdl.view
 			if (ComboBox_Mapping.SelectedItem == null & ComboBox_Mapping.Items.Count > 0)
 				ComboBox_Mapping.SelectedIndex = 0;
 			
-			bIsInternalSelectionChanged = false;
+			bIsInternalMappingChanged = false;
 		}
 		
 		private void RefreshEnable()
@@ -664,9 +664,9 @@ namespace ext_docBird_wdl.view
 			// Update
 			RepositoryFile lFile = null;
 					
-			string lString = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+			string lRepositoryFileXml = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
 			
-			lFile = RepositoryFile.LoadFromXmlString(lString);
+			lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 			
 			if (lFile == null) lFile = new RepositoryFile();
 			
@@ -689,9 +689,9 @@ namespace ext_docBird_wdl.view
 			// Update
 			RepositoryFile lFile = null;
 					
-			string lString = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+			string lRepositoryFileXml = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
 			
-			lFile = RepositoryFile.LoadFromXmlString(lString);
+			lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 			
 			if (lFile == null) lFile = new RepositoryFile();
 			
@@ -749,8 +749,8 @@ namespace ext_docBird_wdl.view
 		
 		private void Hyperlink_DetectInputTemplate_Click(object sender, System.EventArgs e)
 		{
-			string lString = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
-			RepositoryFile lFile = RepositoryFile.LoadFromXmlString(lString);
+			string lRepositoryFileXml = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+			RepositoryFile lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 
 			if (lFile == null) lFile = new RepositoryFile();
 			
@@ -794,8 +794,8 @@ namespace ext_docBird_wdl.view
 			if (System.Windows.MessageBox.Show("[Message_TheDocumentSettingsShouldBeUsedAsTheBasisOfTheInputTemplate]", "[HeaderInformation_Question]",System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Question) != System.Windows.MessageBoxResult.Yes)
 				return;
 			
-			string lString = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
-			RepositoryFile lFile = RepositoryFile.LoadFromXmlString(lString);
+			string lRepositoryFileXml = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+			RepositoryFile lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 
 			if (lFile == null) lFile = new RepositoryFile();
 			
@@ -919,8 +919,8 @@ namespace ext_docBird_wdl.view
 				if (lSetting == null)
 					OptionProfile.Input.Configuration.SettingsDefinitionObject = lSetting = new SettingsDefinition_File_Excel();
 
-				string lString = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
-				RepositoryFile lFile = RepositoryFile.LoadFromXmlString(lString);
+				string lRepositoryFileXml = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+				RepositoryFile lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 				
 				// The Excel editor gets the first repository file with this configuration
 				// attached. With no stored input value it gets null.
@@ -970,8 +970,8 @@ namespace ext_docBird_wdl.view
 
 				// The file handed to the Excel editor comes from the input value, not the output
 				// one.
-				string lString = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
-				RepositoryFile lFile = RepositoryFile.LoadFromXmlString(lString);
+				string lRepositoryFileXml = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+				RepositoryFile lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 				
 				var lPanel = new SettingsDefinitionEditors.Window_SettingsDefinitionEditor_Excel(MainWindow.MainView, (SettingsDefinition_File_Excel)lSetting, lFile);
 				lPanel.ShowDialog();
@@ -1018,7 +1018,7 @@ namespace ext_docBird_wdl.view
 		
 		private void ComboBox_Mapping_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
 		{
-			if (bIsInternalSelectionChanged == true)
+			if (bIsInternalMappingChanged == true)
 				return;
 
 			ComboBoxItem lItem = (ComboBoxItem)ComboBox_Mapping.SelectedItem;
@@ -1106,9 +1106,9 @@ namespace ext_docBird_wdl.view
 			bIsInternalFolderFilterChanged = true;
 			RepositoryFile lFile = null;
 					
-			string lString = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+			string lRepositoryFileXml = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
 			
-			lFile = RepositoryFile.LoadFromXmlString(lString);
+			lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 			
 			if (lFile == null) lFile = new RepositoryFile();
 			
@@ -1135,9 +1135,9 @@ namespace ext_docBird_wdl.view
 			bIsInternalFolderFilterChanged = true;
 			RepositoryFile lFile = null;
 					
-			string lString = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+			string lRepositoryFileXml = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
 			
-			lFile = RepositoryFile.LoadFromXmlString(lString);
+			lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 
 			if (lFile == null) lFile = new RepositoryFile();
 			
@@ -1159,9 +1159,9 @@ namespace ext_docBird_wdl.view
 			// Update
 			RepositoryFile lFile = null;
 					
-			string lString = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+			string lRepositoryFileXml = OptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
 			
-			lFile = RepositoryFile.LoadFromXmlString(lString);
+			lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 
 			if (lFile == null) lFile = new RepositoryFile();
 			
@@ -1189,7 +1189,7 @@ namespace ext_docBird_wdl.view
 		
 		private void ComboBox_OutputFormat_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
 		{
-			if (bIsInternalOutputSelectionChanged == true)
+			if (bIsInternalOutputFormatChanged == true)
 				return;
 			
 			OptionProfile.Output.ValueType = ObjectAttributeValueType.Information;
@@ -1216,7 +1216,7 @@ namespace ext_docBird_wdl.view
 		}
 		private void ComboBox_InputFormat_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
 		{
-			if (bIsInternalInputSelectionChanged == true)
+			if (bIsInternalInputFormatChanged == true)
 				return;
 
 			OptionProfile.Input.ValueType = ObjectAttributeValueType.Information;
@@ -1258,9 +1258,9 @@ namespace ext_docBird_wdl.view
 			// Update
 			RepositoryFile lFile = null;
 					
-			string lString = OptionProfile.Output.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+			string lRepositoryFileXml = OptionProfile.Output.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
 			
-			lFile = RepositoryFile.LoadFromXmlString(lString);
+			lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 			
 			if (lFile == null) lFile = new RepositoryFile();
 			
@@ -1282,9 +1282,9 @@ namespace ext_docBird_wdl.view
 			// Update
 			RepositoryFile lFile = null;
 					
-			string lString = OptionProfile.Output.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+			string lRepositoryFileXml = OptionProfile.Output.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
 			
-			lFile = RepositoryFile.LoadFromXmlString(lString);
+			lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 			
 			if (lFile == null) lFile = new RepositoryFile();
 			
@@ -1302,9 +1302,9 @@ namespace ext_docBird_wdl.view
 			// Update
 			RepositoryFile lFile = null;
 					
-			string lString = OptionProfile.Output.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+			string lRepositoryFileXml = OptionProfile.Output.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
 			
-			lFile = RepositoryFile.LoadFromXmlString(lString);
+			lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 			
 			if (lFile == null) lFile = new RepositoryFile();
 			
@@ -1337,9 +1337,9 @@ namespace ext_docBird_wdl.view
 		{
 			RepositoryFile lFile = null;
 
-			string lString = OptionProfile.Output.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
+			string lRepositoryFileXml = OptionProfile.Output.GetStringValue(draretra.system.script.DataExpressionKind.InformationValue, null, null);
 
-			lFile = RepositoryFile.LoadFromXmlString(lString);
+			lFile = RepositoryFile.LoadFromXmlString(lRepositoryFileXml);
 
 			if (lFile == null) lFile = new RepositoryFile();
 			
@@ -1442,8 +1442,8 @@ namespace ext_docBird_wdl.view
 		{
 			// DeclareUpdate is called on the selected project, not on OptionProfile. Refresh then
 			// reloads all controls from the profile.
-			var lOptionProfile = MainWindow.MainView.SelectedProject;
-		    lOptionProfile.DeclareUpdate();
+			var lProject = MainWindow.MainView.SelectedProject;
+		    lProject.DeclareUpdate();
 
 			Refresh();
 		}
