@@ -126,11 +126,11 @@ namespace ext_docBird_wdl.view
 
         private void RefreshCurrentExecutionButtons()
         {
-            Thread projectExecutorTask = MainWindow.MainView.ExecutionThread;
+            Thread projectExecutorThread = MainWindow.MainView.ExecutionThread;
 
             // A run is active while its thread is alive, whether running or waiting; a finished
             // or unstarted thread shows the idle controls.
-            if (projectExecutorTask != null && MainWindow.MainView.ExecutionThread.IsAlive)
+            if (projectExecutorThread != null && MainWindow.MainView.ExecutionThread.IsAlive)
             {
                 Grid_CurrentExecution_Pending.Visibility = Visibility.Visible;
                 Grid_CurrentExecution_None.Visibility = Visibility.Collapsed;
@@ -305,8 +305,8 @@ namespace ext_docBird_wdl.view
 
         private void TextBlock_ViewResults_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            string url = MainWindow.ProjectExecutor.GetTaskLogFilePath();
-            MainWindow.ShowTaskLog(url);
+            string lTaskLogFilePath = MainWindow.ProjectExecutor.GetTaskLogFilePath();
+            MainWindow.ShowTaskLog(lTaskLogFilePath);
         }
 
         private void button_ExecuteNow_Click(object sender, System.Windows.RoutedEventArgs e)
@@ -339,9 +339,9 @@ namespace ext_docBird_wdl.view
                 if (MessageBox.Show(d.ij(14832), d.ij(14896), MessageBoxButton.YesNo, MessageBoxImage.Information) == MessageBoxResult.Yes) //DevSkim: ignore DS137138
                 {
                     //Open task log
-                    String lViewUrl = MainWindow.ProjectExecutor.GetTaskLogFilePath();
+                    String lTaskLogFilePath = MainWindow.ProjectExecutor.GetTaskLogFilePath();
 
-                    MainWindow.ShowTaskLog(lViewUrl);
+                    MainWindow.ShowTaskLog(lTaskLogFilePath);
                 }
             }
         }
@@ -490,8 +490,8 @@ namespace ext_docBird_wdl.view
                     RepositoryFile lInputRepositoryFile = null;
                     // The input location is read as a transformation-script string and parsed as
                     // repository-file XML.
-                    String s = aOptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.TransformationScript, null, null);
-                    lInputRepositoryFile = RepositoryFile.LoadFromXmlString(s);
+                    String lInputRepositoryFileXml = aOptionProfile.Input.GetStringValue(draretra.system.script.DataExpressionKind.TransformationScript, null, null);
+                    lInputRepositoryFile = RepositoryFile.LoadFromXmlString(lInputRepositoryFileXml);
                     // A string that yields no repository file gets one error. A file without a
                     // path gets a different one.
                     if (lInputRepositoryFile == null)
@@ -541,10 +541,10 @@ namespace ext_docBird_wdl.view
                     }
 
                     RepositoryFile lOutputRepositoryFile = null;
-                    String s = aOptionProfile.Output.GetStringValue(draretra.system.script.DataExpressionKind.TransformationScript, null, null);
+                    String lOutputRepositoryFileXml = aOptionProfile.Output.GetStringValue(draretra.system.script.DataExpressionKind.TransformationScript, null, null);
                     // Output location handling mirrors the input: a parse failure and an empty
                     // path each get their own error.
-                    lOutputRepositoryFile = RepositoryFile.LoadFromXmlString(s);
+                    lOutputRepositoryFile = RepositoryFile.LoadFromXmlString(lOutputRepositoryFileXml);
                     if (lOutputRepositoryFile == null)
                         lResultTaskLog.AddTaskError(d.ij(15339), TaskResult.TaskResultCriticality.Stop, d.ij(10427), ""); //DevSkim: ignore DS137138
 
