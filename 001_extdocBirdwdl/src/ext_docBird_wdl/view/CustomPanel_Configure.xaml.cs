@@ -59,9 +59,8 @@ namespace ext_docBird_wdl.view
             // With no selected project the name part is empty; otherwise it is the project name
             // passed through GetShortString with 20. A space is always appended.
             string aTitlePanelAsString = (MainWindowRef.GetSelectedProject() == null ? "" : MainView.GetShortString(MainWindowRef.GetSelectedProject().Name, 20)) + " ";
-            bool isSelected = true;
             // Only the first title link is filled; the other four slots are passed as null.
-            MainWindowRef.MainView.ShowTitleLinks(new NavigationPanel(aTitlePanel, aTitlePanelAsString, isSelected, MainWindowRef.GetSelectedProject()), null, null, null, null);
+            MainWindowRef.MainView.ShowTitleLinks(new NavigationPanel(aTitlePanel, aTitlePanelAsString, true, MainWindowRef.GetSelectedProject()), null, null, null, null);
         }
 
         /// <summary>

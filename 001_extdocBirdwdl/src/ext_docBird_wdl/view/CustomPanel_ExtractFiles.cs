@@ -86,8 +86,7 @@ namespace ext_docBird_wdl.view
             DocBirdProject selectedProject = MainWindow.MainView.SelectedProject;
             // The project's current profile id is reset to empty first. It keeps a value only when
             // a profile is loaded in this panel.
-            string selectedOptionProfileId = "";
-            selectedProject.CurrentOptionProfileId = selectedOptionProfileId;
+            selectedProject.CurrentOptionProfileId = "";
 
             if (CurrentOptionProfile != null)
             {

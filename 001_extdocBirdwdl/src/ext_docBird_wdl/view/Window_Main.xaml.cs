@@ -214,8 +214,7 @@ namespace ext_docBird_wdl.view
         public void ShowTaskLog(string aLogFilePath)
         {
             // ShowDialog blocks this window until the result viewer is closed.
-            Window_Result_View_Extractor result = new Window_Result_View_Extractor( this, aLogFilePath);
-            result.ShowDialog();
+            new Window_Result_View_Extractor( this, aLogFilePath).ShowDialog();
         }
 
         //

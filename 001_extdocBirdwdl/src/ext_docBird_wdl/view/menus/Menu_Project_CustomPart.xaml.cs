@@ -37,9 +37,7 @@ namespace ext_docBird_wdl.view.menus
       #endregion
 
 			#region format components according to status
-			string aActivePanelTitle = mainView.GetTitle2NavigationPanelName();
-
-			string aActivePanel = aActivePanelTitle;
+			string aActivePanel = mainView.GetTitle2NavigationPanelName();
 
 			// The second-level title panel takes precedence; an empty one falls back to the
 			// current navigation panel.
