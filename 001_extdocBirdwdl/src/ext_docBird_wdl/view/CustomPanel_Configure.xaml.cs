@@ -55,12 +55,12 @@ namespace ext_docBird_wdl.view
         /// </summary>
         public void Refresh()
         {
-            string aTitlePanel = "Configure : ";
+            string lTitlePanelName = "Configure : ";
             // With no selected project the name part is empty; otherwise it is the project name
             // passed through GetShortString with 20. A space is always appended.
-            string aTitlePanelAsString = (MainWindowRef.GetSelectedProject() == null ? "" : MainView.GetShortString(MainWindowRef.GetSelectedProject().Name, 20)) + " ";
+            string lTitleText = (MainWindowRef.GetSelectedProject() == null ? "" : MainView.GetShortString(MainWindowRef.GetSelectedProject().Name, 20)) + " ";
             // Only the first title link is filled; the other four slots are passed as null.
-            MainWindowRef.MainView.ShowTitleLinks(new NavigationPanel(aTitlePanel, aTitlePanelAsString, true, MainWindowRef.GetSelectedProject()), null, null, null, null);
+            MainWindowRef.MainView.ShowTitleLinks(new NavigationPanel(lTitlePanelName, lTitleText, true, MainWindowRef.GetSelectedProject()), null, null, null, null);
         }
 
         /// <summary>
@@ -71,8 +71,8 @@ namespace ext_docBird_wdl.view
             // These handlers are attached only to the text hyperlinks in the XAML. The underline
             // appears on hover, and setting it to null on leave restores the XAML's starting
             // state.
-            Hyperlink aHyperlink = (Hyperlink) sender;
-            aHyperlink.TextDecorations = System.Windows.TextDecorations.Underline;
+            Hyperlink lHyperlink = (Hyperlink) sender;
+            lHyperlink.TextDecorations = System.Windows.TextDecorations.Underline;
         }
 
         /// <summary>
@@ -80,8 +80,8 @@ namespace ext_docBird_wdl.view
         /// </summary>
         private void OnMouseOutHyperlinkEvent(object sender, System.EventArgs e)
         {
-            Hyperlink aHyperlink = (Hyperlink) sender;
-            aHyperlink.TextDecorations = null;
+            Hyperlink lHyperlink = (Hyperlink) sender;
+            lHyperlink.TextDecorations = null;
         }
 
         /// <summary>

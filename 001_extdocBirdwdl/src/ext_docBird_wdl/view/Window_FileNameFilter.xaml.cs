@@ -69,15 +69,15 @@ namespace ext_docBird_wdl.view
         {
             // Splices aContent in at the caret. Example: text "ab", caret 1 and "{+}" give "a{+}b"
             // with the caret moved to 4, so a second click inserts after the first.
-            string tBackup = this.TextBox_Filter.Text;
+            string tText = this.TextBox_Filter.Text;
 
             int tCaretIndex = TextBox_Filter.CaretIndex;
 
-            string tBefore = "";
-            if (tCaretIndex > 0) tBefore = tBackup.Substring(0, tCaretIndex);
-            tBefore = tBefore + aContent;
-            if (tCaretIndex < tBackup.Length) tBefore = tBefore + tBackup.Substring(tCaretIndex);
-            TextBox_Filter.Text = tBefore;
+            string tNewText = "";
+            if (tCaretIndex > 0) tNewText = tText.Substring(0, tCaretIndex);
+            tNewText = tNewText + aContent;
+            if (tCaretIndex < tText.Length) tNewText = tNewText + tText.Substring(tCaretIndex);
+            TextBox_Filter.Text = tNewText;
             TextBox_Filter.CaretIndex = tCaretIndex + aContent.Length;
 
             this.TextBox_Filter.Focus();

@@ -122,9 +122,9 @@ namespace ext_docBird_wdl.view
                     // Takes the text between the first and last '#'. Example: "#Amount#" gives
                     // offsets 0 and 7, so Substring(1, 6) yields "Amount". A single '#' names no
                     // column.
-                    int tOffset1 = tScript.IndexOf("#");
-                    int tOffset2 = tScript.LastIndexOf("#");
-                    tMappedName = tScript.Substring(tOffset1 + 1, (tOffset2 - tOffset1) - 1);
+                    int tFirstOffset = tScript.IndexOf("#");
+                    int tLastOffset = tScript.LastIndexOf("#");
+                    tMappedName = tScript.Substring(tFirstOffset + 1, (tLastOffset - tFirstOffset) - 1);
                 }
 
                 if ( tTemplate != null )

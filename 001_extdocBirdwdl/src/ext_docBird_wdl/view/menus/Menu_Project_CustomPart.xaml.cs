@@ -37,18 +37,18 @@ namespace ext_docBird_wdl.view.menus
       #endregion
 
 			#region format components according to status
-			string aActivePanel = mainView.GetTitle2NavigationPanelName();
+			string lActivePanelName = mainView.GetTitle2NavigationPanelName();
 
 			// The second-level title panel takes precedence; an empty one falls back to the
 			// current navigation panel.
-			if (aActivePanel == "")
-				aActivePanel = mainView.GetCurrentNavigationPanelName();
+			if (lActivePanelName == "")
+				lActivePanelName = mainView.GetCurrentNavigationPanelName();
 
 			// A null name leaves both links normal.
-			if (aActivePanel == null)
+			if (lActivePanelName == null)
 				return;
 
-			switch (aActivePanel)
+			switch (lActivePanelName)
 			{
         case Window_Main.INT_DB_ProjectProperties_2nd_EP_22_RunAutoExtract:
           Hyperlink_Project_ExtractFiles.FontWeight = FontWeights.DemiBold;
@@ -68,16 +68,16 @@ namespace ext_docBird_wdl.view.menus
 		/// </summary>
 		private void Hyperlink_MouseEnter(object sender, EventArgs e)
 		{
-			Hyperlink h = (Hyperlink)sender;
+			Hyperlink lHyperlink = (Hyperlink)sender;
 
-			h.TextDecorations = TextDecorations.Underline;
+			lHyperlink.TextDecorations = TextDecorations.Underline;
 		}
 
 		private void Hyperlink_MouseLeave(object sender, EventArgs e)
 		{
-			Hyperlink h = (Hyperlink)sender;
+			Hyperlink lHyperlink = (Hyperlink)sender;
 
-			h.TextDecorations = null;
+			lHyperlink.TextDecorations = null;
 
 		}
 

@@ -36,16 +36,16 @@ namespace ext_docBird_wdl.view.menus
 		#region events
 		private void Hyperlink_MouseEnter(object sender, EventArgs e)
 		{
-			Hyperlink h = (Hyperlink)sender;
+			Hyperlink lHyperlink = (Hyperlink)sender;
 
-			h.TextDecorations = TextDecorations.Underline;
+			lHyperlink.TextDecorations = TextDecorations.Underline;
 		}
 
 		private void Hyperlink_MouseLeave(object sender, EventArgs e)
 		{
-			Hyperlink h = (Hyperlink)sender;
+			Hyperlink lHyperlink = (Hyperlink)sender;
 
-			h.TextDecorations = null;
+			lHyperlink.TextDecorations = null;
 
 		}
 
