@@ -7,10 +7,6 @@ using ext_docBird_wdl.model;
 using ext_docBird_wdl.model.navigation;
 using draretra.data.objects;
 using draretra.data.repository;
-using sol_winControls_wdl.panels;
-using sol_winControls_wdl.panels.grids;
-using draretra.gui.forms;
-using draretra.gui.forms.grids;
 
 
 namespace ext_docBird_wdl.view

@@ -5,7 +5,6 @@ using draretra.data.information;
 using draretra.data.repository;
 using draretra.data.settings;
 using draretra.system.tracking;
-using alrorio.core.presentation;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media.Imaging;
 using ecm_standard_blb.classes.templates;
-using draretra.data.containers;
 using draretra.data.objects;
 using draretra.data.templates;
 using sol_bizLibFormsGrids_blb.classes.forms;
@@ -15,7 +14,6 @@ using static sol_bizLibFormsGrids_blb.classes.forms.DataFormAttribute;
 using sol_winControls_wdl.controls.databind.forms;
 using draretra.system.tracking;
 using static sol_winControls_wdl.controls.databind.forms.viewers.FormBoxAttributeViewer;
-using sol_winControls_wdl.controls.connections;
 
 namespace ext_docBird_wdl.view
 {

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using ext_docBird_wdl.model;
 using ext_docBird_wdl.view.SettingsDefinitionEditors;
 using ecm_standard_blb.classes.documents.handlers;
-using ecm_standard_blb.classes.information.configurations;
 using ecm_standard_blb.classes.settings;
 using ecm_standard_blb.classes.templates;
 using sol_bizLibFormsGrids_blb.classes.forms;

@@ -5,9 +5,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using ecm_standard_blb.classes.templates;
 using ext_docBird_wdl.model;
-using draretra.system.basic;
-using draretra.system.exceptions;
-using sol_winControls_wdl.classes.DataDisplay;
 using swh_security_blb.classes;
 using static ext_docBird_wdl.view.controls.ObjectListGridBox;
 

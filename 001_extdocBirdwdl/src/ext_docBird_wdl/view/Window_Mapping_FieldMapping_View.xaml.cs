@@ -4,7 +4,6 @@ using draretra.data.objects;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
-using draretra.system.exceptions;
 using ecm_standard_blb.classes.templates;
 
 namespace ext_docBird_wdl.view
