@@ -112,10 +112,10 @@ namespace alrorio.session
             myNavigation = new VisitorNavigation(this);
 
             // test par défaut
-            myLastDate_News = DateTime.Now.AddMinutes(-50); ;
-            myLastDate_QuickMessages = DateTime.Now.AddMinutes(-50); ;
-            myLastDate_Documents = DateTime.Now.AddMinutes(-50); ;
-            myLastDate_SocialNetwork = DateTime.Now.AddMinutes(-50); ;
+            myLastDate_News = DateTime.Now.AddMinutes(-50);
+            myLastDate_QuickMessages = DateTime.Now.AddMinutes(-50);
+            myLastDate_Documents = DateTime.Now.AddMinutes(-50);
+            myLastDate_SocialNetwork = DateTime.Now.AddMinutes(-50);
 
         }
 

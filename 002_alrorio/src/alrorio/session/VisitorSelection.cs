@@ -67,7 +67,7 @@ namespace alrorio.session
 		
 		#region functions section
 	
-		//'ADD a VisitorSelectionObject
+		// ADD a VisitorSelectionObject
 		public VisitorSelectionObject AddSelectionObject(string aApplicationModuleName, string aObjectName)
 		{
 			var lNewSelectionObject = new VisitorSelectionObject(aApplicationModuleName, aObjectName);
@@ -162,7 +162,7 @@ namespace alrorio.session
 			return mySelectionObjects;
 		}
 
-		// ' GET a VisitorSelectionObject
+		// GET a VisitorSelectionObject
 		public VisitorSelectionObject GetSelectionObject(string aApplicationModuleName, string aObjectName)
 		{
 			VisitorSelectionObject lResult = default(VisitorSelectionObject);
